@@ -1,0 +1,7 @@
+// Stand-in for the game engine (UnityEngine): Component.
+namespace UnityEngine
+{
+    public partial class Component : Object
+    {
+    }
+}

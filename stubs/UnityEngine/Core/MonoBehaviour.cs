@@ -1,0 +1,7 @@
+// Stand-in for the game engine (UnityEngine): MonoBehaviour.
+namespace UnityEngine
+{
+    public partial class MonoBehaviour : Behaviour
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine (UnityEngine): RectTransform.
+namespace UnityEngine
+{
+    public partial class RectTransform : Transform
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine (UnityEngine): Transform.
+namespace UnityEngine
+{
+    public partial class Transform : Component
+    {
+    }
+}
