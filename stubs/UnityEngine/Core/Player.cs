@@ -9,10 +9,14 @@ namespace UnityEngine
     public static partial class Player
     {
         static readonly List<Action> frameHooks = new List<Action>();
+        static readonly List<Action> fixedHooks = new List<Action>();
         static readonly List<KeyValuePair<Task, Action>> pending = new List<KeyValuePair<Task, Action>>();
 
         // Called once a frame, after Update and before LateUpdate (DOTween's update).
         public static void AddFrameHook(Action hook) { frameHooks.Add(hook); }
+
+        // Called after each fixed step, after FixedUpdate (the physics stand-in's contacts).
+        public static void AddFixedHook(Action hook) { fixedHooks.Add(hook); }
 
         // Work in flight (a request): the loop waits for it, bounded, before the next frame,
         // then runs onDone on the loop.
@@ -24,6 +28,11 @@ namespace UnityEngine
         internal static void RunFrameHooks()
         {
             foreach (var hook in frameHooks.ToArray()) hook();
+        }
+
+        internal static void RunFixedHooks()
+        {
+            foreach (var hook in fixedHooks.ToArray()) hook();
         }
 
         // Waits for the tracked work (at most timeoutMs in all) and runs the callbacks of what finished.
