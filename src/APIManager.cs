@@ -49,7 +49,7 @@ public class APIManager : SingletonMonoBehaviour<APIManager> {
 	/// The login mode is exposed for the Inspector and defaults to NORMAL.
 	/// </summary>
 	[SerializeField]
-	public TitleLogin _titleLogin = TitleLogin.NORMAL;
+	public TitleLogin _titleLogin;
 
 
 	// ネットワークの状態

@@ -9,7 +9,7 @@ public class ActionIconList : MonoBehaviour
 
     public void SwitchIcon(int len)
     {
-        if(SingletonMonoBehaviour<LocalizeManager>.Instance.GetCurrentLanguage() == Define.LANGUAGE.JP)
+        if(SingletonMonoBehaviour<LocalizeManager>.Instance.GetCurrentLanguage() == Localization.CountryCodeKey.Jp)
         {
             _LengthCheckJp(len);
         }

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Mobilmo;
 
 using System;
-using Mobilmo.Constant;
 using BestHTTP;
 
 

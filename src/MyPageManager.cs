@@ -98,7 +98,7 @@ public class MyPageManager : SingletonMonoBehaviour<MyPageManager>
 	{
 		SingletonMonoBehaviour<UIManager>.Instance.SetLoading(true);
 		string SelectMoblityStr = SingletonMonoBehaviour<MyPageManager>.Instance.SelectMoblityId.ToString();
-		SingletonMonoBehaviour<ApiMobilityManager>.Instance.GetMobilityResponse(this.SelectMoblityId.ToString());
+		SingletonMonoBehaviour<ApiMobilityManager>.Instance.GetMobilityResponse(this.SelectMoblityId.ToString(), true, false);
 	}
 
 	/// <summary>

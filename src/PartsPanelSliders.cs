@@ -44,7 +44,7 @@ public class PartsPanelSliders : UnityEngine.MonoBehaviour
 	/// </summary>
 	public void Reset()
 	{
-		if( SingletonMonoBehaviour< CreateManager >.Instance.m_eCreateType == CREATE_TYPE.MOBILMO )
+		if( SingletonMonoBehaviour< CreateManager >.Instance.m_eCreateType == eCreateType.MOBILMO )
 		{
 			PartsPanel[0].GetComponent<RectTransform>().anchoredPosition = new UnityEngine.Vector2(-75f, 0f);
 			ConfigPanel[0].GetComponent<RectTransform>().anchoredPosition = new UnityEngine.Vector2(75f, 0f);
@@ -100,7 +100,7 @@ public class PartsPanelSliders : UnityEngine.MonoBehaviour
 	/// </summary>
 	void _SwitchPartsViewScaleButtons(bool enable)
 	{
-		if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == CREATE_TYPE.MOBILMO)
+		if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO)
 		{
 			foreach (var item in SingletonMonoBehaviour<CreateManager>.Instance.MobilmoConect.PartsViewPanel.ScaleButtons)
 			{
@@ -122,7 +122,7 @@ public class PartsPanelSliders : UnityEngine.MonoBehaviour
 	/// <param name="isShow">If set to <c>true</c> is show.</param>
 	public void OnCofigPanelFromShowControlPartsBarButon( bool isShow )
 	{
-		if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == CREATE_TYPE.MOBILMO)
+		if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO)
 		{
 			PartsBarButton[0].SetActive( isShow );
 		}
@@ -156,13 +156,13 @@ public class PartsPanelSliders : UnityEngine.MonoBehaviour
 			_SwitchPartsViewScaleButtons( false );
 			DG.Tweening.Tweener tw = PartsPanel[index].Show();
 			tw.OnStart(() => IsSubWindow = true);
-			if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == CREATE_TYPE.MOBILMO) ActionPartsPanel.Show();
+			if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO) ActionPartsPanel.Show();
 		}
 		else
 		{
 			DG.Tweening.Tweener tw = PartsPanel[index].Hide();
 			tw.OnComplete(() => IsSubWindow = false);
-			if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == CREATE_TYPE.MOBILMO) ActionPartsPanel.Hide();
+			if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO) ActionPartsPanel.Hide();
 		}
 	}
 
@@ -173,7 +173,7 @@ public class PartsPanelSliders : UnityEngine.MonoBehaviour
 	public void SwitchPartsPanel( bool enable )
 	{
 		// The back button and the panel objects are switched on or off together.
-		if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == CREATE_TYPE.MOBILMO)
+		if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO)
 		{
 			ShowBackButton( 0, enable );
 			PartsPanel[0].gameObject.SetActive(enable);
@@ -276,7 +276,7 @@ public class PartsPanelSliders : UnityEngine.MonoBehaviour
 	void _VisibleResetPanelAndButtons()
 	{
 		int number = default(int);
-		if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == CREATE_TYPE.MOBILMO)
+		if(SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO)
 		{
 			number = 0;
 

@@ -303,7 +303,7 @@ public class RecordMobility : MonoBehaviour
 
         // Panel 0 serves player builds and panel 1 serves the other build type; the panel that is
         // not in use is cleared and hidden.
-        if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCREATETYPE.PLAYER)
+        if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.CORE)
         {
             SingletonMonoBehaviour<MyPageManager>.Instance.createPanel[0].transform.GetComponent<CoreSelect>().DestoryAllCoreObj();
             SingletonMonoBehaviour<MyPageManager>.Instance.createPanel[0].SetActive(false);

@@ -27,12 +27,12 @@ namespace UnityEngine
 
         internal static void RunFrameHooks()
         {
-            foreach (var hook in frameHooks.ToArray()) hook();
+            foreach (var hook in frameHooks.ToArray()) try { hook(); } catch (Exception e) { Debug.LogException(e); }
         }
 
         internal static void RunFixedHooks()
         {
-            foreach (var hook in fixedHooks.ToArray()) hook();
+            foreach (var hook in fixedHooks.ToArray()) try { hook(); } catch (Exception e) { Debug.LogException(e); }
         }
 
         // Waits for the tracked work (at most timeoutMs in all) and runs the callbacks of what finished.
