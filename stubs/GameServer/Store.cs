@@ -34,7 +34,6 @@ namespace GameServer
         public class Module
         {
             public int Id, UserId;
-            public DateTime Created;
             public JsonObject Body, Motion;
         }
 
@@ -181,6 +180,7 @@ namespace GameServer
             o["registerdMotionList"] = v.Motions.DeepClone();
             if (shape == Shape.Nearmob)
             {
+                if (v.Recordings.Count == 0) return o;
                 var last = v.Recordings[v.Recordings.Count - 1];
                 var rec = (JsonObject)last.Item.DeepClone();
                 rec["recordedId"] = last.Id;

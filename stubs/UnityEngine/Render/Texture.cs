@@ -69,7 +69,6 @@ namespace UnityEngine
         public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
 
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         // Copies from RenderTexture.active (the screen, which shows nothing here, when none) into this texture at (destX, destY).
         public void ReadPixels(Rect source, int destX, int destY)
