@@ -5,13 +5,10 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random s_Random = new System.Random();
+        static readonly System.Random s_Random = new System.Random();
 
-        public static void InitState(int seed) { s_Random = new System.Random(seed); }
-
-        public static float value { get { return s_Random.Next(0, 16777217) / 16777216f; } }
-
-        public static float Range(float min, float max) { return min + (max - min) * value; }
+        // Both ends included, as in the engine.
+        public static float Range(float min, float max) { return min + (max - min) * (s_Random.Next(0, 16777217) / 16777216f); }
 
         public static int Range(int min, int max)
         {
