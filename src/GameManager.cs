@@ -31,8 +31,8 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
     private GameObject[] m_miniGameCharas;
 
     Light[] allLightSources;
-    Rigidbody[] allRigidbodys;
-    Collider[] allColliders;
+    Rigidbody[] allRigidbodys = {};
+    Collider[] allColliders = {};
     GameObject m_collisionObj;
 
     void Start ()

@@ -283,21 +283,19 @@ public sealed class RuntimeStlLoader : MonoBehaviour
         catch (FileNotFoundException e)
         {
             UnityEngine.Debug.LogError(e);
-            // If the StreamReader constructor itself threw, reader is still null and Close throws
-            // NullReferenceException out of this handler.
-            reader.Close();
+            reader?.Close();
             return EN_STL_FILE_FORMAT.UNKNOWN;
         }
         catch (IOException e)
         {
             UnityEngine.Debug.LogError(e);
-            reader.Close();
+            reader?.Close();
             return EN_STL_FILE_FORMAT.UNKNOWN;
         }
         catch (Exception e)
         {
             UnityEngine.Debug.LogError(e);
-            reader.Close();
+            reader?.Close();
             return EN_STL_FILE_FORMAT.UNKNOWN;
         }
 
@@ -352,7 +350,7 @@ public sealed class RuntimeStlLoader : MonoBehaviour
         catch (Exception e)
         {
             UnityEngine.Debug.LogError(e);
-            reader.Close();
+            reader?.Close();
             return EN_STL_FILE_FORMAT.UNKNOWN;
         }
 
@@ -1120,7 +1118,7 @@ public sealed class RuntimeStlLoader : MonoBehaviour
     private string[] parseVertexes(string src)
     {
         //頂点座標の正規表現
-        Regex reg = new Regex(@"-?[0-9]?\.[0-9]*e[\+|\-][0-9]*");
+        Regex reg = new Regex(@"-?[0-9]*\.[0-9]*e[\+|\-][0-9]*");
         MatchCollection match_result = reg.Matches(src);
 
         // Extra matches beyond three are ignored; only the first three numbers on the line are

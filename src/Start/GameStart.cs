@@ -2,13 +2,11 @@ using System;
 using System.IO;
 using UnityEngine;
 
-/// <summary>
-/// The program's start: the host's settings, the scene builders, then the player loop driven by
-/// typed commands (stdin, or the file named as the argument).
-/// </summary>
+// The program's start: the host's settings, the scene builders, then the player loop driven by
+// typed commands (stdin, or the file named as the argument).
 public static partial class GameStart
 {
-	/// <summary>GAME_SERVER: the server's base URL; unset, the code's own URLs stay.</summary>
+	// GAME_SERVER: the server's base URL; unset, the code's own URLs stay.
 	public static string ServerUrl;
 
 	public static int Main(string[] args)
@@ -22,7 +20,7 @@ public static partial class GameStart
 		return 0;
 	}
 
-	/// <summary>Points the API at the server and registers the scenes; GAME_DATA is read by Application.persistentDataPath.</summary>
+	// Points the API at the server and registers the scenes; GAME_DATA is read by Application.persistentDataPath.
 	public static void Setup(string server)
 	{
 		ServerUrl = string.IsNullOrEmpty(server) ? null : server.TrimEnd('/');

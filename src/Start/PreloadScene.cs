@@ -1,13 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The "Preload" scene: the progress screen and the first run's bundle downloads.</summary>
+// The "Preload" scene: the progress screen and the first run's bundle downloads.
 public static partial class GameStart
 {
-	/// <summary>The bundles that the first run downloads (LoadAssetBundle, UIManager, the area BGM).</summary>
+	// The bundles that the first run downloads: the manifest, the scenes' BGM, the mini-games' and the areas'.
 	public static readonly string[] BundleNames =
 	{
-		"Android", "bgm.start_1", "bgm.create_1", "bgm.mypage_1", "bgm.minigame_1", "bgm.minigame_2",
+		"Android", "bgm.start_1", "bgm.create_1", "bgm.mypage_1", "bgm_mini.w1_donut_game_1", "bgm_mini.w4_fruits_game_1",
 		"bgm_area.w1_donut_field_1", "bgm_area.w2_penguin_field_1", "bgm_area.w3_sea_field_1",
 		"bgm_area.w4_fruits_field_1", "bgm_area.w5_tsumiki_01", "bgm_area.w6_candy_01",
 		"bgm_area.w7_crystal_01", "bgm_area.w8_flower_01", "bgm_area.w9_whale_01",
@@ -41,7 +41,7 @@ public static partial class GameStart
 		go.SetActive(true);
 	}
 
-	/// <summary>A UI child object with a RectTransform.</summary>
+	// A UI child object with a RectTransform.
 	static GameObject Child(GameObject parent, string name)
 	{
 		var go = new GameObject(name, typeof(RectTransform));

@@ -63,6 +63,22 @@ namespace UnityEngine
             }
         }
 
+        // A new script's serialized arrays, lists and [Serializable] objects are empty, not null, as
+        // the engine's serializer leaves them.
+        internal static void FillSerialized(object o, int depth = 0)
+        {
+            for (Type t = o.GetType(); depth < 7 && t != null && t != typeof(MonoBehaviour) && !IsStandIn(t) && !IsSystem(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Fields))
+                {
+                    if (!Serialized(f) || f.GetValue(o) != null || typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(string)) continue;
+                    object v = f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0)
+                        : f.FieldType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                        ? Activator.CreateInstance(f.FieldType, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(f.FieldType);
+                    f.SetValue(o, v);
+                    if (!(v is IList)) FillSerialized(v, depth + 1);
+                }
+        }
+
         static bool Serialized(FieldInfo f)
         {
             return !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializableType(f.FieldType);

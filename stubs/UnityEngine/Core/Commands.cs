@@ -32,7 +32,7 @@ namespace UnityEngine
             {
                 case "wait": RunSeconds(float.Parse(w[1], Inv)); break;
                 case "frames": RunFrames(int.Parse(w[1], Inv)); break;
-                case "tap": Report(UIInput.Tap(FindPath(w[1]))); RunFrames(1); break;
+                case "tap": Report(UIInput.Tap(FindPath(line.Trim().Substring(3).Trim()))); RunFrames(1); break;
                 case "type": Report(UIInput.Type(FindPath(w[1]), line.Trim().Substring(line.Trim().IndexOf(w[1]) + w[1].Length).Trim())); RunFrames(1); break;
                 case "touch": Touch(new Vector2(float.Parse(w[1], Inv), float.Parse(w[2], Inv))); break;
                 case "drag":
@@ -45,7 +45,7 @@ namespace UnityEngine
                     Touch(new Vector2(p.x, p.y));
                     break;
                 case "key": PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); RunFrames(1); break;
-                case "show": Console.Out.Write(Show(w.Length > 1 ? w[1] : null)); break;
+                case "show": Console.Out.Write(Show(w.Length > 1 ? line.Trim().Substring(4).Trim() : null)); break;
                 case "quit": Quit(); break;
                 default: Report("unknown command: " + w[0]); break;
             }

@@ -92,7 +92,7 @@ namespace UnityEngine
             c.m_GameObject = this;
             m_Components.Add(c);
             var mb = c as MonoBehaviour;
-            if ((object)mb != null) { MonoBehaviour.s_All.Add(mb); mb.Refresh(); }
+            if ((object)mb != null) { Cloner.FillSerialized(mb); MonoBehaviour.s_All.Add(mb); mb.Refresh(); }
             return c;
         }
 
@@ -121,19 +121,20 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        // Depth first, this object first; inactive objects only when asked.
+        // Depth first, this object first: it is always searched, as the engine documents; inactive
+        // children only when asked.
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
-            Collect(m_Transform, includeInactive || activeInHierarchy, includeInactive, list);
+            Collect(m_Transform, true, includeInactive, list);
             return list.ToArray();
         }
 
-        static void Collect<T>(Transform t, bool active, bool includeInactive, List<T> list)
+        static void Collect<T>(Transform t, bool root, bool includeInactive, List<T> list)
         {
-            if (!includeInactive && !(active && t.m_GameObject.m_ActiveSelf)) return;
+            if (!root && !includeInactive && !t.m_GameObject.m_ActiveSelf) return;
             foreach (Component c in t.m_GameObject.m_Components) if (c is T x) list.Add(x);
-            foreach (Transform child in t.m_Children) Collect(child, true, includeInactive, list);
+            foreach (Transform child in t.m_Children) Collect(child, false, includeInactive, list);
         }
 
         public T GetComponentInParent<T>()
