@@ -95,7 +95,7 @@ namespace UnityEngine
             return null;
         }
 
-        // The subtree at the path (every scene root when none): names, active flags, texts, fills.
+        // The subtree at the path (every scene root when none): names, active flags, texts, fills, clips.
         public static string Show(string path)
         {
             var sb = new StringBuilder();
@@ -121,6 +121,8 @@ namespace UnityEngine
             if (field != null) sb.Append(" input=\"").Append(field.text).Append('"');
             Image image = go.GetComponent<Image>();
             if (image != null && image.fillAmount < 1f) sb.Append(" fill=").Append(image.fillAmount.ToString("0.##", Inv));
+            AudioSource audio = go.GetComponent<AudioSource>();
+            if (audio != null && audio.clip != null) sb.Append(" clip=").Append(audio.clip.name).Append(audio.isPlaying ? " (playing)" : "");
             foreach (Behaviour b in go.GetComponents<Behaviour>())
                 if (!b.enabled) sb.Append(" [").Append(b.GetType().Name).Append(" off]");
             sb.Append('\n');
