@@ -423,7 +423,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     public bool IsActionSetInOne()
     {
 		//１つでもアクション製作しているか否か
-        if(Poses[1].PoseButton)
+        if(Poses[1].PoseImage)
         {
             return true;
         }

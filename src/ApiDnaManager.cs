@@ -34,8 +34,7 @@ public class ApiDnaManager : SingletonMonoBehaviour<ApiDnaManager> {
 
     public void clickDnaFamilyTreeButton()
     {
-        // Always requests the tree for mobility 108 whatever is selected.
-        GetDnaResponse(108);
+        GetDnaResponse(SingletonMonoBehaviour<MyPageManager>.Instance.CurrentMobility.GetComponent<Mobilmo>().mobilmoId);
     }
 
     //======================== dna　→
@@ -81,8 +80,7 @@ public class ApiDnaManager : SingletonMonoBehaviour<ApiDnaManager> {
     private void OnGetDnaSuccess(string response)
     {
 
-        // A fresh list is made here, so objects from an earlier load that were not destroyed are
-        // no longer tracked.
+        DestoryDnaMobilityObject();
         childItemObjList = new List<GameObject>();
 
         if (_dnaChildrenListData.Count > 0)
@@ -103,8 +101,6 @@ public class ApiDnaManager : SingletonMonoBehaviour<ApiDnaManager> {
         GetDnaModel dnaModel = new GetDnaModel();
         dnaModel.DeSerialize(json);
 
-        // Each load instantiates new parent and self objects; call DestoryDnaMobilityObject first,
-        // or earlier ones stay in the scene untracked.
         mobilityParent = Instantiate(_mobilityPrefab, _parentMobilityTransform);
         mobilityParent.transform.localPosition = Vector3.zero;
         mobilityParent.transform.localScale = Vector3.one;

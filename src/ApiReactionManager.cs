@@ -198,8 +198,7 @@ public class ApiReactionManager : SingletonMonoBehaviour<ApiReactionManager>
             m_ilike = 0;
         }
 
-        // Five entries are appended per call; the list is cleared only after a send succeeds, so a
-        // failed or skipped send leaves them to pile up on the next call.
+        newReactionlist.Clear();
         newReactionlist.Add(new GetReactionList("FUNNY", m_ifunny));
         newReactionlist.Add(new GetReactionList("AMAZING", m_iamazing));
         newReactionlist.Add(new GetReactionList("CUTE", m_icute));

@@ -361,14 +361,13 @@ public class ApiUserManager : SingletonMonoBehaviour<ApiUserManager> {
 	public void SendUserUpdateRequestInEditUserNamePanel() 
 	{
 		// Unlike SendUserUpdateRequest, this sends the start position and main mobility kept from
-		// the last profile load, so editing the name does not move the start point. startPositionX
-		// here already carries the offset applied on load.
+		// the last profile load, so editing the name does not move the start point.
 		userupdateJson = JsonUtility.ToJson(new GetUserUpdateJson(loginedUserId
 			, editUserName
 			, countryNo
 			, SingletonMonoBehaviour<LocalizeManager>.Instance.LanguageNo
 			, mainMobilityId
-			, startPositionX
+			, startPositionX+10
 			, startPositionY
 			, startPositionZ
 			, startRotationX
@@ -541,8 +540,7 @@ public class ApiUserManager : SingletonMonoBehaviour<ApiUserManager> {
 		userCopiedCount = data.user_copied_count;
 		mainMobilityId = data.user_main_mobId;
 
-		// X is shifted by 10 on load, for example a stored 25 becomes 15. The edit path sends this
-		// shifted value back unchanged.
+		// X is shifted by 10 on load, for example a stored 25 becomes 15.
 		startPositionX =  data.user_startPosition_X-10;
 		startPositionY =  data.user_startPosition_Y;
 		startPositionZ =  data.user_startPosition_Z;

@@ -523,7 +523,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
 
     public void SelectPartsReset()
     {
-        m_SelectParts = null;
+        _SetSelectParts(null);
         m_Core = null;
         if (m_ModelParent != null)
         {

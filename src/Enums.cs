@@ -52,15 +52,16 @@ public enum eAREATYPE
     LUMBER_ROCK
 }
 
-// What is being built; MOBILMO = 0 and MODULE = 1 are the numbers ChangeCreateType takes.
+// What is being built; MOBILMO = 0 and MODULE = 1 are the numbers ChangeCreateType takes. PARTS and
+// NORMAL name the vehicle (parts) build too: SliderMaster's panel 2 and SubCameraHandler's panel 0.
 public enum eCreateType
 {
     MOBILMO = 0,
     MODULE = 1,
     CORE,
-    PARTS,
-    NORMAL,
-    MODE_CREATE
+    MODE_CREATE,
+    PARTS = MOBILMO,
+    NORMAL = MOBILMO
 }
 
 // Dialog background; the value indexes Dialog's colour table.

@@ -108,7 +108,6 @@ public class MobilityNameEditPanel : MonoBehaviour {
             // vehicle list.
             var id = SingletonMonoBehaviour<MyPageManager>.Instance.CurrentMobility.GetComponent<Mobilmo>().mobilmoId;
             SingletonMonoBehaviour<ApiMobilityManager>.Instance.SendMobilityUpdateRequest(id, nameInputField.text, "MAIN", "Description");
-            SingletonMonoBehaviour<ApiMobilityManager>.Instance.GetMyMobilityResponse();
         }
     }
 }

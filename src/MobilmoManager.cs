@@ -830,7 +830,7 @@ public class MobilmoManager : SingletonMonoBehaviour<MobilmoManager> {
 		// The saved start position is used only when a main mobility is set and all three
 		// coordinates are non-zero. A position with any axis exactly 0 is ignored.
 		if(ApiUserManager.Instance.mainMobilityId != 0 && ApiUserManager.Instance.startPositionX != 0 && ApiUserManager.Instance.startPositionY != 0 && ApiUserManager.Instance.startPositionZ != 0 && isTouchRecoredObject == false) {
-			mobilmo.transform.localPosition = new Vector3(ApiUserManager.Instance.startPositionX, ApiUserManager.Instance.startPositionY, ApiUserManager.Instance.startPositionZ);
+			PlayerMobilmoManager.Instance.m_vSavePos = mobilmo.transform.localPosition = new Vector3(ApiUserManager.Instance.startPositionX, ApiUserManager.Instance.startPositionY, ApiUserManager.Instance.startPositionZ);
 		}
 
 		// The default animation is set only after all modules are in place and renamed.

@@ -124,7 +124,7 @@ public class MyPageContents : MonoBehaviour
         // Index 1 assumes dnaPanelText holds at least two entries.
         SingletonMonoBehaviour<ApiDnaManager>.Instance.dnaPanelText[1].enabled = false;
 
-        SingletonMonoBehaviour<ApiEventManager>.Instance.SendEncountRequest(SingletonMonoBehaviour<ApiUserManager>.Instance.loginedUserId, SingletonMonoBehaviour<MyPageManager>.Instance.SelectMoblityId);
+        SingletonMonoBehaviour<ApiEventManager>.Instance.SendEncountRequest(SingletonMonoBehaviour<ApiUserManager>.Instance.loginedUserId, SingletonMonoBehaviour<MyPageManager>.Instance.CurrentMobility.GetComponent<Mobilmo>().mobilmoId);
 
         // Indexes element 0, so this throws if mobilityJsonArray is empty, even though the value
         // is not used afterwards.

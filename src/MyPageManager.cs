@@ -228,6 +228,7 @@ public class MyPageManager : SingletonMonoBehaviour<MyPageManager>
     public void ResetMyMobilityInEditMobilityName()
     {
         _DeleteMyMobilmoItemList();
+        SingletonMonoBehaviour<ApiMobilityManager>.Instance.GetMyMobilityResponse();
     }
 
     public void pressUserNameButton()
@@ -368,6 +369,7 @@ public class MyPageManager : SingletonMonoBehaviour<MyPageManager>
         }
         // All later neighbour lookups read CurrentIndex, so it has to be set before any of them.
         CurrentIndex = count;
+        CurrentMobility = MyMobilmoItemList[count].Obj;
 
         _getReactionAndPrized();
 

@@ -936,9 +936,9 @@ public class MobilmoDnaController : MonoBehaviour
             reactionPanel.SetActive(false);
             cnt = 0;
 
-                // When the logged-in user is the creator of the recorded vehicle, the prize for
+                // When the logged-in user is the creator of the shown vehicle, the prize for
                 // this vehicle is granted.
-                if (SingletonMonoBehaviour<ApiUserManager>.Instance.loginedUserId == SingletonMonoBehaviour<ApiReactionManager>.Instance.selectRecMobilmoObj.GetComponent<Mobilmo>()
+                if (SingletonMonoBehaviour<ApiUserManager>.Instance.loginedUserId == raderMobilmoObject.GetComponent<Mobilmo>()
                     .createdUserId)
                 {
                     SingletonMonoBehaviour<PrizedManager>.Instance.getNarcissistPrized(selectedModId);

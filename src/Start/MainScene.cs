@@ -41,6 +41,10 @@ public static partial class GameStart
 		BuildOther();
 		BuildRegis();
 		BuildMyPage();
+		BuildCreate();
+		BuildWorldScreens();
+		BuildActionParts();
+		BuildRader();
 		foreach (GameObject root in s_Roots)
 		{
 			root.SetActive(true);
@@ -136,7 +140,7 @@ public static partial class GameStart
 		main.tag = "MainCamera";
 		main.AddComponent<Camera>();
 		main.AddComponent<Blur>();
-		main.AddComponent<FSEffect>();
+		Player.SetField(main.AddComponent<FSEffect>(), "colorGradingMaterial", new Material());
 
 		var start = Child3D(rig, "StartCamera");
 		cameras.StartCamera = start.AddComponent<Camera>();
@@ -160,7 +164,8 @@ public static partial class GameStart
 		for (int i = 0; i < teleporters.Length; i++)
 		{
 			teleporters[i] = Child3D(planet, "Teleporter" + i).transform;
-			teleporters[i].position = Quaternion.Euler(0f, i * 40f, 30f) * Vector3.up * 50f;
+			// 10 below its area's ground: the respawn lifts the vehicle 11, so it stands just above it.
+			teleporters[i].position = AreaDirection(i) * (PlanetRadius - 10f);
 		}
 		Root("TeleportManager").AddComponent<TeleportManager>().Teleporters = teleporters;
 		Root("WorldMapManager").AddComponent<WorldMapManager>();

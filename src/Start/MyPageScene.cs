@@ -12,7 +12,7 @@ public static partial class GameStart
 
 		// The stage: the previous-but-one, previous, current, next and next-but-one slots, left to right.
 		var area = Root("MobilityArea");
-		Find<CameraAreaMonitor>().AreaObjs = new AreaObjs { MobilityArea = area };
+		Find<CameraAreaMonitor>().AreaObjs.MobilityArea = area;
 		var location = Child3D(area, "CreationLocation").AddComponent<MyPageCreationLocation>();
 		var slots = new Transform[5];
 		for (int i = 0; i < slots.Length; i++)

@@ -61,7 +61,7 @@ public static partial class GameStart
 		UIButton(about, "Close", null).gameObject.AddComponent<ButtonOnClickChangeScene>();
 
 		// Contact: e-mail, user name and text fields (a touched field is highlighted and the form
-		// slides up), the send button, and the toast that tells the result.
+		// slides up), the send and close buttons, and the toast that tells the result.
 		var contactPage = Panel("Contact", eSCENETYPE.CONTACT);
 		var contact = contactPage.AddComponent<ContactPanel>();
 		contact.Label = UIText(contactPage, "Label").rectTransform;
@@ -75,8 +75,7 @@ public static partial class GameStart
 		{
 			int index = i;
 			var field = Child(form, fields[i]).AddComponent<ContactField>();
-			field.InputField = Child(field.gameObject, "InputField").AddComponent<InputField>();
-			field.InputField.textComponent = UIText(field.InputField.gameObject, "Text");
+			field.InputField = UIInputField(field.gameObject, "InputField");
 			field.Pressed = UIImage(field.gameObject, "Pressed").gameObject;
 			field.Pressed.SetActive(false);
 			UIButton(field.gameObject, "Delete", field.OnDeleteTextContent);
@@ -85,6 +84,7 @@ public static partial class GameStart
 		}
 		contactDialog.userNameText = contactDialog.Fields[1].InputField.textComponent;
 		UIButton(form, "Send", contactDialog.OnSend);
+		UIButton(contactPage, "Close", contact.OnCloseToOtherReturn);
 
 		var toast = Child(contactPage, "Toast").AddComponent<Toast>();
 		UIText(toast.gameObject, "Text");

@@ -23,7 +23,7 @@ public static partial class GameStart
 		creator.PermitText = UIText(creator.gameObject, "PermitText");
 		creator.PermitText.color = new Color(1f, 1f, 1f, 0f);
 		creator.PermitTime = 1f;
-		creator.ExplainText = UIText(creator.gameObject, "ExplainText");
+		creator.ExplainText = UIText(creator.gameObject, "ExplainText", "Please use 20 characters or fewer.");
 
 		var namePanel = Child(creator.gameObject, "NamePanel").AddComponent<NamePanel>();
 		creator.NamePanel = namePanel.gameObject;

@@ -3,6 +3,9 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
+        // One made with new has no sound behind it, and the engine compares it equal to null;
+        // loaded clips (Resources, AssetBundle) are real.
+        public AudioClip() { m_Destroyed = true; }
     }
 
     public class AudioSource : Behaviour
