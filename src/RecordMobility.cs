@@ -99,6 +99,7 @@ public class RecordMobility : MonoBehaviour
         }
 
         Parts parts = recordMob.GetComponent<Parts>();
+        SingletonMonoBehaviour<PlayerMobilmoManager>.Instance.selectingcopyObj = recordMob.gameObject;
 
         // Always reads the first recorded entry, whatever vehicle was tapped; an empty array
         // throws here.

@@ -36,5 +36,6 @@ public class TeleportManager : SingletonMonoBehaviour<TeleportManager>
         // Area values are offset by one from teleporter indices, so teleporter 0 maps to area
         // value 1.
         SingletonMonoBehaviour<WorldManager>.Instance.NextArea = (eAREATYPE)System.Enum.ToObject(typeof(eAREATYPE),index + 1);
+        IsMove = false;
     }
 }

@@ -252,8 +252,7 @@ public class UIManager : SingletonMonoBehaviour< UIManager>
 
 			case eSCENETYPE.WORLDMAP:
 				m_WorldMapUI.OnWorldMapEnd();
-				// Hides the player's mobilmo after leaving the world map.
-				PlayerMobilmoManager.Instance.m_MobilmoObj.SetActive(false);
+				PlayerMobilmoManager.Instance.m_MobilmoObj.SetActive(true);
 				break;
 
 			case eSCENETYPE.DEMOWORLD:

@@ -25,7 +25,8 @@ public static partial class GameStart
 		var creates = Find<CreateManager>();
 		var panel = creates.Module.GetComponent<ModulePanel>();
 		var conect = creates.Module.GetComponent<ModulePartsConect>();
-		var sliders = creates.Mobilmo.GetComponent<MobilimoPartsConect>().Sliders;
+		var mobilmo = creates.Mobilmo.GetComponent<MobilimoPartsConect>();
+		var sliders = mobilmo.Sliders;
 
 		var coreSelect = Child(creates.Module, "ModuleSelect").AddComponent<CoreSelect>();
 		var modeling = Child(creates.Module, "PartsConect");
@@ -64,10 +65,9 @@ public static partial class GameStart
 			UIButton(partsPanel, name, () => creates.ObjSelect(name));
 		}
 
-		conect.PartsViewPanel = creates.Mobilmo.GetComponent<MobilimoPartsConect>().PartsViewPanel;
+		conect.PartsViewPanel = mobilmo.PartsViewPanel;
 		var config = conect.ConfigPanel = Child(creates.Module, "ConfigPanel").AddComponent<ModelingConfigPanel>();
 		config.Slider = sliders.ConfigPanel[1] = Slide(config.gameObject, 0f, 750f);
-		UIButton(config.gameObject, "CloseButton", conect.OnConfigPanelHide);
 	}
 
 	// The pose editor: the action button that opens the list of action names, the four pose slots
@@ -144,9 +144,15 @@ public static partial class GameStart
 	// of its modules and the set area that a module is dragged to, complete and back.
 	static void BuildActionSet(GameObject prefabs)
 	{
-		Find<CreateManager>().m_MobilityArea = Root("MobilityArea").transform;
+		Find<CreateManager>().m_MobilityArea = Find<CameraAreaMonitor>().AreaObjs.MobilityArea.transform;
 
+		// On a canvas of its own, which stays on while the screen hides the main one.
+		var canvas = Root("MobilityCanvas", true);
+		canvas.AddComponent<Canvas>();
+		canvas.AddComponent<GraphicRaycaster>();
+		UIRoot.GetComponent<UIManager>().UImodules.Add(canvas.transform);
 		var page = Panel("ActionPartsSet", eSCENETYPE.ACTIONPARTSSET);
+		page.transform.SetParent(canvas.transform, false);
 		var action = page.AddComponent<MobilmoAction>();
 		action.Background = page.AddComponent<Image>();
 		Find<MyPageManager>().Contents.mobilmoAction = action;

@@ -43,6 +43,7 @@ public static partial class GameStart
 		BuildMyPage();
 		BuildCreate();
 		BuildWorldScreens();
+		BuildMiniGames();
 		BuildActionParts();
 		BuildRader();
 		foreach (GameObject root in s_Roots)

@@ -101,8 +101,12 @@ public static partial class GameStart
 		reactions.COOLBtn = UIImage(dna.reactionPanel, "Cool").gameObject.AddComponent<Toggle>();
 		reactions.LIKEBtn = UIImage(dna.reactionPanel, "Like").gameObject.AddComponent<Toggle>();
 
-		// The world's own view UI, which My Page's encounter hides.
-		var worldUI = UIButton(go, "WorldCloseButton", null).gameObject;
+		// The world's own view UI, which My Page's encounter hides: RecordMobility's close, and its copy
+		// of the encountered vehicle into the builder.
+		var records = Find<RecordMobility>();
+		Player.SetField(records, "m_mobilmoDnaController", dna);
+		var worldUI = UIButton(go, "WorldCloseButton", records.CloseMobilmoDnaUI).gameObject;
+		UIButton(worldUI, "CopyButton", records.MobilityCopy);
 		worldUI.SetActive(false);
 		Find<WorldManager>().DnaUiList = new[] { worldUI };
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -168,8 +167,7 @@ public static partial class GameStart
 		}
 		maps.WorldMapSkydome = Child3D(mini, "Skydome");
 		maps.WorldMapSkydome.AddComponent<MeshRenderer>();
-		var cameras = Find<CameraManager>();
-		cameras.WorldMapCamera.gameObject.AddComponent<FeedbackEffect>().Shader = Shader.Find("Hidden/FeedbackEffect");
+		Find<CameraManager>().WorldMapCamera.gameObject.AddComponent<FeedbackEffect>().Shader = Shader.Find("Hidden/FeedbackEffect");
 
 		var go = Panel("WorldMap", eSCENETYPE.WORLDMAP);
 		var map = go.AddComponent<WorldMapPanel>();

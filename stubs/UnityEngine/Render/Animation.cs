@@ -1,15 +1,22 @@
-// Stand-in for the game engine (UnityEngine): legacy Animation and AnimationClip (curves written to bound properties each frame), Animator.
+// Stand-in for the game engine (UnityEngine): legacy Animation and AnimationClip (curves written to bound properties each frame, events sent by name), Animator.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+    }
+
     public class AnimationClip : Object
     {
         class Binding { public string path, property; public Type type; public AnimationCurve curve; }
 
         readonly List<Binding> bindings = new List<Binding>();
+        readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
         public bool legacy;
         public WrapMode wrapMode;
@@ -25,6 +32,15 @@ namespace UnityEngine
             relativePath = relativePath ?? "";
             bindings.RemoveAll(b => b.path == relativePath && b.type == type && b.property == propertyName);
             if (curve != null) bindings.Add(new Binding { path = relativePath, type = type, property = propertyName, curve = new AnimationCurve(curve.keys) });
+        }
+
+        public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+
+        // Sends go the events that the clip passed going from time from to time to (after a wrap: past from, or up to to).
+        internal void SendEvents(GameObject go, float from, float to)
+        {
+            foreach (AnimationEvent e in events.ToArray())
+                if (to >= from ? e.time > from && e.time <= to : e.time > from || e.time <= to) go.SendMessage(e.functionName);
         }
 
         // Writes every curve's value at time to the property it is bound to under go ("" = go itself).
@@ -110,9 +126,11 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        class State { public string name; public AnimationClip clip; public WrapMode wrapMode; public float time; public bool playing, started; }
+        class State { public string name; public AnimationClip clip; public WrapMode wrapMode; public float time, sampled; public bool playing, started; }
 
         static readonly List<Animation> running = new List<Animation>();
+
+        static readonly List<Animation> all = new List<Animation>();
 
         static readonly List<KeyValuePair<Animation, object>> unstarted = new List<KeyValuePair<Animation, object>>();
 
@@ -122,8 +140,10 @@ namespace UnityEngine
         WrapMode m_WrapMode;
         // Instantiate copies this field, so a copy holds its original's token, not the one it was made with.
         object m_Token = new object();
+        // What the loop last saw: 0 nothing yet, 1 not live (inactive or disabled), 2 live.
+        int m_Seen;
 
-        public Animation() { unstarted.Add(new KeyValuePair<Animation, object>(this, m_Token)); }
+        public Animation() { unstarted.Add(new KeyValuePair<Animation, object>(this, m_Token)); all.Add(this); }
 
         public AnimationClip clip;
         public bool playAutomatically = true, animatePhysics;
@@ -184,6 +204,18 @@ namespace UnityEngine
                 if (!a || (object)a.m_GameObject == null || ReferenceEquals(a.m_Token, token)) continue;
                 a.Stop();
                 if (a.playAutomatically && a.clip != null && a.enabled) a.Play();
+                a.m_Seen = 2;
+            }
+            // One seen inactive or disabled that is live again plays its default clip from the start, as the
+            // engine does when it is enabled.
+            for (int i = all.Count - 1; i >= 0; i--)
+            {
+                Animation a = all[i];
+                if (!a) { all.RemoveAt(i); continue; }
+                if ((object)a.m_GameObject == null) continue;
+                bool live = a.enabled && a.m_GameObject.Live;
+                if (live && a.m_Seen == 1 && a.playAutomatically && a.clip != null) { a.Stop(); a.Play(); }
+                a.m_Seen = live ? 2 : 1;
             }
             for (int i = running.Count - 1; i >= 0; i--)
             {
@@ -198,6 +230,7 @@ namespace UnityEngine
             foreach (State s in states.ToArray())
             {
                 if (!s.playing) continue;
+                float from = s.started ? -1f : s.sampled;
                 if (s.started) s.started = false; else s.time += dt;
                 float len = s.clip.length, t = s.time;
                 bool end = false;
@@ -209,6 +242,8 @@ namespace UnityEngine
                     default: if (t >= len) { t = len; end = true; } break;
                 }
                 s.clip.SampleAnimation(gameObject, t);
+                s.sampled = t;
+                s.clip.SendEvents(gameObject, from, t);
                 if (end) { s.playing = false; s.time = 0f; }
             }
         }
