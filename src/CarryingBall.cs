@@ -172,7 +172,7 @@ public class CarryingBall : MonoBehaviour
 
                     PointUI.Add(check);
 
-                    // ballNum grows across calls to DeployGame, and only Reset does not clear it.
+                    // ballNum grows across calls to DeployGame until Reset clears it.
                     ballNum++;
                     i++;
                 }
@@ -232,7 +232,7 @@ public class CarryingBall : MonoBehaviour
         // The goal is hidden again until the next DeployGame.
         GoalCheckObj.gameObject.SetActive(false);
 
-        m_sTime = 0;
+        m_sTime = ballNum = goalBallNum = 0;
 
         foreach (var obj in PointUI)
         {
