@@ -81,10 +81,8 @@ public class FruitsSlider : MonoBehaviour
 			
 			if (JumpGuage.fillAmount >= 1)
 			{//ゲージが満タンになったら
-				// The gauge is zeroed before the jump, so the force multiplier read in
-				// OnJumpButton is 0 when the jump is automatic.
-				JumpGuage.fillAmount = 0;
                 OnJumpButton();
+				JumpGuage.fillAmount = 0;
 			}
 		}
 	}

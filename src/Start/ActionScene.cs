@@ -26,6 +26,7 @@ public static partial class GameStart
 		var panel = creates.Module.GetComponent<ModulePanel>();
 		var conect = creates.Module.GetComponent<ModulePartsConect>();
 		var mobilmo = creates.Mobilmo.GetComponent<MobilimoPartsConect>();
+		var mobilmoPanel = creates.Mobilmo.GetComponent<MobilmoPanel>();
 		var sliders = mobilmo.Sliders;
 
 		var coreSelect = Child(creates.Module, "ModuleSelect").AddComponent<CoreSelect>();
@@ -36,13 +37,13 @@ public static partial class GameStart
 		coreSelect.leftSelect = UIButton(coreSelect.gameObject, "Left", coreSelect.OnSelectToLeft).GetComponent<Image>();
 		coreSelect.rightSelect = UIButton(coreSelect.gameObject, "Right", coreSelect.OnSelectToRight).GetComponent<Image>();
 		panel.ModuleSelect = coreSelect.gameObject;
-		Find<MyPageManager>().createPanel = new[] { creates.Mobilmo.GetComponent<MobilmoPanel>().CoreSelect, coreSelect.gameObject };
+		Find<MyPageManager>().createPanel = new[] { mobilmoPanel.CoreSelect, coreSelect.gameObject };
 		panel.PartsConect = modeling;
 		conect.Sequences = new[] { coreSelect.gameObject, modeling };
 		conect.Sliders = sliders;
 
 		var complete = UIButton(modeling, "CompleteButton", conect.OnCompleteModeling).gameObject;
-		creates.Mobilmo.GetComponent<MobilmoPanel>().CompleteButton[1] = complete;
+		mobilmoPanel.CompleteButton[1] = complete;
 		sliders.CompleteButton[1] = complete;
 		sliders.PartsBarButton[1] = UIButton(modeling, "PartsBarButton", conect.OnPartsListShow).gameObject;
 		sliders.BackCoreSelectButton[1] = UIButton(modeling, "BackCoreSelectButton", conect.OnBackToCoreSelect).gameObject;
@@ -103,7 +104,7 @@ public static partial class GameStart
 		set.ActionListPanel.SetActive(false);
 		set.CompleteButton = UIButton(page, "CompleteButton", set.OnMoveToActionSet);
 
-		// The list of action names: one button a name, its label and an icon as wide as the label.
+		// The list of action names: one button a name, with its label and an icon as wide as the label.
 		var buttons = set.ActionButtons = Child(set.ActionListPanel, "ActionButtons").AddComponent<ActionButtons>();
 		actions.ActionButtons = buttons.gameObject;
 		buttons.ActionButton = set.ActionButton.gameObject;
@@ -167,7 +168,6 @@ public static partial class GameStart
 			int num = i;
 			move.ActionButtons[i] = UIButton(move.gameObject, "Button" + names[i], () => action.OnSwitchAction(num)).GetComponent<Image>();
 			move.ActionButtonTrans[i] = move.ActionButtons[i].rectTransform;
-			move.ActionButtonTrans[i].anchoredPosition = new Vector2(100f + i * 150f, 0f);
 		}
 		var list = Child(move.gameObject, "ListArea");
 		list.transform.localPosition = new Vector3(50f, 900f, 0f);
