@@ -279,14 +279,11 @@ public class PrizedManager : SingletonMonoBehaviour<PrizedManager>
         var prizedkey = "Key" + mobilmoId;
         var dickey = prizedkey + "Dic";
         _prizedList = PlayerPrefsUtility.LoadList<int>(prizedkey);
-        // The sender ids are stored under the same key as the earned-medal list. Both lists
-        // therefore read the same stored values, and the sender count includes any medal ids
-        // already saved there.
-        List<int> _mobilmoList = PlayerPrefsUtility.LoadList<int>(prizedkey);
+        List<int> _mobilmoList = PlayerPrefsUtility.LoadList<int>(prizedkey + "BackPack");
         if (_mobilmoList.IndexOf(recMobId) == -1)
         {
             _mobilmoList.Add(recMobId);
-            PlayerPrefsUtility.SaveList<int>(prizedkey, _mobilmoList);
+            PlayerPrefsUtility.SaveList<int>(prizedkey + "BackPack", _mobilmoList);
         }
         else
         {
@@ -301,8 +298,6 @@ public class PrizedManager : SingletonMonoBehaviour<PrizedManager>
                 UIManager.Instance.SetPrized(7);
                 ApiPrizedManager.Instance.SendPrizedRequest(7, mobilmoId);
                 _prizedList.Add(7);
-                // This save writes _prizedList, which does not contain the sender id just added.
-                // It overwrites the sender list saved a few lines above under the same key.
                 PlayerPrefsUtility.SaveList<int>(prizedkey, _prizedList);
                 break;
             case 50:

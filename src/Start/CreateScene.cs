@@ -33,6 +33,10 @@ public static partial class GameStart
 		cameras.SubCamera = Child3D(partsArea, "SubCamera").AddComponent<Camera>();
 		cameras.FrontSubCamera = Child3D(partsArea, "FrontSubCamera").AddComponent<Camera>();
 
+		// A joint tapped for joining shows the selected mark, the others the plain one; the arrow
+		// between the two views runs along the joint line.
+		creates.SelectJoint = Resources.Load<Sprite>("Create/JointSelect");
+		creates.NoSelectJoint = Resources.Load<Sprite>("Create/JointNoSelect");
 		creates.JointLine = Child3D(creates.gameObject, "JointLine").AddComponent<LineRenderer>();
 		creates.JointLine.enabled = false;
 		var prefabs = Child3D(creates.gameObject, "Prefabs");

@@ -46,6 +46,7 @@ public static partial class GameStart
 		BuildMiniGames();
 		BuildActionParts();
 		BuildRader();
+		BuildTutorial();
 		foreach (GameObject root in s_Roots)
 		{
 			root.SetActive(true);
