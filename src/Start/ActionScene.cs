@@ -29,13 +29,8 @@ public static partial class GameStart
 		var mobilmoPanel = creates.Mobilmo.GetComponent<MobilmoPanel>();
 		var sliders = mobilmo.Sliders;
 
-		var coreSelect = Child(creates.Module, "ModuleSelect").AddComponent<CoreSelect>();
-		var modeling = Child(creates.Module, "PartsConect");
-		modeling.SetActive(false);
-		coreSelect.selectCores = System.Array.ConvertAll(PartNames, name => new CoreContent { Prefab = Resources.Load<GameObject>("Parts/" + name) });
-		coreSelect.ModelingPanel = modeling;
-		coreSelect.leftSelect = UIButton(coreSelect.gameObject, "Left", coreSelect.OnSelectToLeft).GetComponent<Image>();
-		coreSelect.rightSelect = UIButton(coreSelect.gameObject, "Right", coreSelect.OnSelectToRight).GetComponent<Image>();
+		var coreSelect = CoreCarousel(creates.Module, "ModuleSelect");
+		var modeling = coreSelect.ModelingPanel;
 		panel.ModuleSelect = coreSelect.gameObject;
 		Find<MyPageManager>().createPanel = new[] { mobilmoPanel.CoreSelect, coreSelect.gameObject };
 		panel.PartsConect = modeling;

@@ -54,13 +54,8 @@ public static partial class GameStart
 		// The core carousel, then the build screen (the connector's two steps).
 		var panel = creates.Mobilmo.GetComponent<MobilmoPanel>();
 		var conect = creates.Mobilmo.GetComponent<MobilimoPartsConect>();
-		var coreSelect = Child(creates.Mobilmo, "CoreSelect").AddComponent<CoreSelect>();
-		var modeling = Child(creates.Mobilmo, "PartsConect");
-		modeling.SetActive(false);
-		coreSelect.selectCores = System.Array.ConvertAll(PartNames, name => new CoreContent { Prefab = Resources.Load<GameObject>("Parts/" + name) });
-		coreSelect.ModelingPanel = modeling;
-		coreSelect.leftSelect = UIButton(coreSelect.gameObject, "Left", coreSelect.OnSelectToLeft).GetComponent<Image>();
-		coreSelect.rightSelect = UIButton(coreSelect.gameObject, "Right", coreSelect.OnSelectToRight).GetComponent<Image>();
+		var coreSelect = CoreCarousel(creates.Mobilmo, "CoreSelect");
+		var modeling = coreSelect.ModelingPanel;
 		panel.CoreSelect = coreSelect.gameObject;
 		panel.PartsConect = modeling;
 		conect.Sequences = new[] { coreSelect.gameObject, modeling };
@@ -188,6 +183,20 @@ public static partial class GameStart
 		slide.NonActive = new Vector2(nonActive, 0f);
 		go.GetComponent<RectTransform>().anchoredPosition = slide.NonActive;
 		return slide;
+	}
+
+	// A core carousel with its arrows, and the build step (PartsConect) beside it that a picked core
+	// opens, hidden till then: the carousel's ModelingPanel.
+	static CoreSelect CoreCarousel(GameObject parent, string name)
+	{
+		var coreSelect = Child(parent, name).AddComponent<CoreSelect>();
+		var modeling = Child(parent, "PartsConect");
+		modeling.SetActive(false);
+		coreSelect.selectCores = System.Array.ConvertAll(PartNames, part => new CoreContent { Prefab = Resources.Load<GameObject>("Parts/" + part) });
+		coreSelect.ModelingPanel = modeling;
+		coreSelect.leftSelect = UIButton(coreSelect.gameObject, "Left", coreSelect.OnSelectToLeft).GetComponent<Image>();
+		coreSelect.rightSelect = UIButton(coreSelect.gameObject, "Right", coreSelect.OnSelectToRight).GetComponent<Image>();
+		return coreSelect;
 	}
 
 	// A size button, pressed through its EventTrigger, which the parts view switches off while the list is open.

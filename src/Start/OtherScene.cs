@@ -38,22 +38,13 @@ public static partial class GameStart
 
 		// The info pages: a label and a text that slide up at the first touch, a close button.
 		var privacy = Panel("Privacy", eSCENETYPE.PRIVACY).AddComponent<PrivacyPanel>();
-		privacy.Label = UIText(privacy.gameObject, "Label").rectTransform;
-		privacy.ScrollTextPanel = UIText(privacy.gameObject, "ScrollText").rectTransform;
-		Hook(privacy.ScrollTextPanel.gameObject, privacy.OnExpandFrameArea);
-		UIButton(privacy.gameObject, "Close", privacy.OnCloseToOtherReturn);
+		InfoPage(privacy.gameObject, out privacy.Label, out privacy.ScrollTextPanel, privacy.OnExpandFrameArea, privacy.OnCloseToOtherReturn);
 
 		var licenses = Panel("Licenses", eSCENETYPE.LICENCES).AddComponent<LicensesPanel>();
-		licenses.Label = UIText(licenses.gameObject, "Label").rectTransform;
-		licenses.ScrollTextPanel = UIText(licenses.gameObject, "ScrollText").rectTransform;
-		Hook(licenses.ScrollTextPanel.gameObject, licenses.OnExpandFrameArea);
-		UIButton(licenses.gameObject, "Close", licenses.OnCloseToOtherReturn);
+		InfoPage(licenses.gameObject, out licenses.Label, out licenses.ScrollTextPanel, licenses.OnExpandFrameArea, licenses.OnCloseToOtherReturn);
 
 		var terms = Panel("Terms", eSCENETYPE.REGISTION).AddComponent<RegulationPanel>();
-		terms.Label = UIText(terms.gameObject, "Label").rectTransform;
-		terms.ScrollTextPanel = UIText(terms.gameObject, "ScrollText").rectTransform;
-		Hook(terms.ScrollTextPanel.gameObject, terms.OnExpandFrameArea);
-		UIButton(terms.gameObject, "Close", terms.OnCloseToOtherReturn);
+		InfoPage(terms.gameObject, out terms.Label, out terms.ScrollTextPanel, terms.OnExpandFrameArea, terms.OnCloseToOtherReturn);
 
 		// About: the version label; its close button goes back (scene NONE).
 		var about = Panel("About", eSCENETYPE.ABOUT);
@@ -92,6 +83,15 @@ public static partial class GameStart
 		var contacts = Find<ApiContactManager>();
 		contacts.SendToToast = contactDialog.SendToToast = toast;
 		contacts.m_contactPanel = contact;
+	}
+
+	// An info page's label and text, which slide up at the first touch, and its close button.
+	static void InfoPage(GameObject page, out RectTransform label, out RectTransform text, UnityEngine.Events.UnityAction expand, UnityEngine.Events.UnityAction close)
+	{
+		label = UIText(page, "Label").rectTransform;
+		text = UIText(page, "ScrollText").rectTransform;
+		Hook(text.gameObject, expand);
+		UIButton(page, "Close", close);
 	}
 
 	// The dialog over every screen: its dimmed and blurred background, title, text and buttons.

@@ -67,6 +67,9 @@ public static partial class GameStart
 
 		// What the actions drive and the buttons that their hints point at.
 		var creates = Find<CreateManager>();
+		// The module build stays off until SelectCreateMode shows it, or its carousel's cores would
+		// stand among the vehicle carousel's ones.
+		creates.Module.SetActive(false);
 		tutorials.t_CoreSelect = creates.Mobilmo.GetComponentInChildren<CoreSelect>(true);
 		tutorials.t_PartsConect = creates.Mobilmo.GetComponent<MobilimoPartsConect>();
 		tutorials.t_MoveSet = Find<MoveSet>();

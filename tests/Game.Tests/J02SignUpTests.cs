@@ -1,9 +1,9 @@
-using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -14,24 +14,9 @@ namespace Game.Tests
         const string Input = Panel + "Input";
         const string Register = Panel + "Buttons/Register";
 
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
-
         static void Start(GameHarness game)
         {
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 2");
-        }
-
-        static void Restart(GameHarness game)
-        {
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            Start(game);
-        }
-
-        static string Localized(Localization.LocalizeKey key)
-        {
-            return LocalizeManager.Instance.GetLocalizeTextContents(key).Content;
+            game.Run("wait 10", TapStart, "wait 2");
         }
 
         [Fact]
@@ -49,8 +34,8 @@ namespace Game.Tests
                 Assert.Equal("Taro", PlayerPrefs.GetString("userName"));
 
                 game.Run("wait 16");
-                Assert.Equal("Taro", Player.FindPath("UI/Regis/SystemInput/NamePanel/NameText").GetComponent<Text>().text);
-                Assert.Equal("100", Player.FindPath("UI/Regis/SystemInput/InputPanel/Count").GetComponent<Text>().text);
+                Assert.Equal("Taro", Shown("UI/Regis/SystemInput/NamePanel/NameText"));
+                Assert.Equal("100", Shown("UI/Regis/SystemInput/InputPanel/Count"));
                 Assert.True(SingletonMonoBehaviour<UIManager>.Instance.IsCirclesSave);
                 Assert.Equal(eSCENETYPE.TUTORIAL, Scene);
             }
@@ -61,12 +46,12 @@ namespace Game.Tests
         {
             using (var game = new GameHarness())
             {
-                Start(game);
-                game.Run("type " + Input + " Taro", "tap " + Register, "wait 1");
+                game.SignUp();
                 var user = game.Server.Store.Users.Values.Single();
                 user.Points = 12;
 
-                Restart(game);
+                game.Restart();
+                Start(game);
                 var users = SingletonMonoBehaviour<ApiUserManager>.Instance;
                 Assert.Equal(user.Id, users.loginedUserId);
                 Assert.Equal("Taro", users._userNameText.text);
@@ -74,11 +59,10 @@ namespace Game.Tests
                 Assert.Equal("Rank D", users._EmblemImage.sprite.name);
                 Assert.Equal(eSCENETYPE.TUTORIAL, Scene);
 
-                var body = new System.Text.Json.Nodes.JsonObject { ["name"] = "Car", ["corePartsName"] = "partsCube", ["createdUserId"] = user.Id, ["childPartsList"] = new JsonArray() };
-                var vehicle = new GameServer.Store.Vehicle { Id = game.Server.Store.NewVehicleId(), UserId = user.Id, Created = DateTime.Now, Body = body };
-                game.Server.Store.Vehicles[vehicle.Id] = vehicle;
+                AddVehicle(game.Server.Store, user.Id, new System.Text.Json.Nodes.JsonObject { ["name"] = "Car", ["corePartsName"] = "partsCube", ["childPartsList"] = new JsonArray() });
                 PlayerPrefs.SetInt("EndTutorial", 1);
-                Restart(game);
+                game.Restart();
+                Start(game);
                 Assert.Equal("Taro", SingletonMonoBehaviour<ApiUserManager>.Instance._userNameText.text);
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
             }
@@ -89,8 +73,7 @@ namespace Game.Tests
         {
             using (var game = new GameHarness())
             {
-                var taken = new GameServer.Store.User { Id = game.Server.Store.NewUserId(), Name = "Hanako" };
-                game.Server.Store.Users[taken.Id] = taken;
+                AddUser(game.Server.Store, "Hanako");
                 Start(game);
                 var trigger = Player.FindPath(Register).GetComponent<UnityEngine.EventSystems.EventTrigger>();
                 var explain = Player.FindPath("UI/Regis/NameCreate/UserNameCreator/ExplainText").GetComponent<Text>();

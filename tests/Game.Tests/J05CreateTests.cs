@@ -1,9 +1,9 @@
-using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -18,29 +18,7 @@ namespace Game.Tests
         const string ModelingCamera = "CameraManager/ModelingCameraCenter/ModelingCamera";
         const string SubCamera = "PartsArea/SubCamera";
 
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
         static CreateManager Creates { get { return SingletonMonoBehaviour<CreateManager>.Instance; } }
-
-        // Signs "Taro" up, gives him the vehicles and starts again: the title's start opens My Page
-        // (or, with no vehicle, the build screen).
-        static int LogIn(GameHarness game, params string[] vehicles)
-        {
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 2",
-                "type UI/Regis/NameCreate/UserNameCreator/NamePanel/Input Taro", "tap UI/Regis/NameCreate/UserNameCreator/NamePanel/Buttons/Register", "wait 1");
-            int user = PlayerPrefs.GetInt("userId");
-            foreach (string body in vehicles)
-            {
-                var v = new GameServer.Store.Vehicle { Id = game.Server.Store.NewVehicleId(), UserId = user, Created = DateTime.Now, Body = JsonNode.Parse(body).AsObject() };
-                v.Body["createdUserId"] = user;
-                game.Server.Store.Vehicles[v.Id] = v;
-            }
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 3");
-            return user;
-        }
 
         static string PathOf(Transform t)
         {
@@ -87,7 +65,7 @@ namespace Game.Tests
         {
             using (var game = new GameHarness())
             {
-                LogIn(game, "{\"corePartsName\":\"partsCube\",\"corePartsColor\":0,\"corePartsScaleX\":1,\"corePartsScaleY\":1,\"corePartsScaleZ\":1,\"name\":\"Old\",\"parentId\":0,\"childPartsList\":[]}");
+                game.LogIn("wait 3", "{\"corePartsName\":\"partsCube\",\"corePartsColor\":0,\"corePartsScaleX\":1,\"corePartsScaleY\":1,\"corePartsScaleZ\":1,\"name\":\"Old\",\"parentId\":0,\"childPartsList\":[]}");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
                 game.Run("tap UI/MenuBar/CreateButton", "tap UI/CreateModeSelect/Select/MobilmoButton", "wait 1");
                 Assert.Equal(eSCENETYPE.CREATE, Scene);
@@ -167,7 +145,7 @@ namespace Game.Tests
         {
             using (var game = new GameHarness())
             {
-                LogIn(game, Car1());
+                game.LogIn("wait 3", Car1());
                 Assert.Equal("Car1", MyPageManager.Instance.CurrentMobility.GetComponent<Mobilmo>().mobilityName);
                 game.Run("tap UI/MyPage/EditButton", "wait 2");
 
@@ -216,7 +194,7 @@ namespace Game.Tests
             using (var game = new GameHarness())
             {
                 // With no vehicle yet, the start goes on to the build screen by itself.
-                LogIn(game);
+                game.LogIn("wait 3");
                 Assert.Equal(eSCENETYPE.CREATE, Scene);
                 GameObject core = Player.FindPath(Mobilmo + "CoreSelect").GetComponent<CoreSelect>().GetSelectObj();
                 Touch(game, core.transform, ModelingCamera);

@@ -1,11 +1,11 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -19,31 +19,10 @@ namespace Game.Tests
         const string Poses = "UI/Action/Pose";
         const string MoveSet = "MobilityCanvas/ActionPartsSet/MoveSet/";
 
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
-
-        static void Restart(GameHarness game)
-        {
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 4");
-        }
-
         // Signed up, the tutorial over with its vehicle on the server, started again: My Page.
         static void ToMyPage(GameHarness game)
         {
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 2",
-                "type UI/Regis/NameCreate/UserNameCreator/NamePanel/Input Taro", "tap UI/Regis/NameCreate/UserNameCreator/NamePanel/Buttons/Register", "wait 1");
-            var store = game.Server.Store;
-            int user = PlayerPrefs.GetInt("userId");
-            int id = store.NewVehicleId();
-            store.Vehicles[id] = new GameServer.Store.Vehicle
-            {
-                Id = id, UserId = user, Created = DateTime.Now,
-                Body = JsonNode.Parse("{\"corePartsName\":\"partsSphere\",\"corePartsColor\":0,\"corePartsScaleX\":1,\"corePartsScaleY\":1,\"corePartsScaleZ\":1,\"name\":\"First\",\"situation\":\"MAIN\",\"description\":\"\",\"parentId\":0,\"createdUserId\":" + user + ",\"childPartsList\":[]}").AsObject(),
-            };
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            Restart(game);
+            game.LogIn("wait 4", "{\"corePartsName\":\"partsSphere\",\"corePartsColor\":0,\"corePartsScaleX\":1,\"corePartsScaleY\":1,\"corePartsScaleZ\":1,\"name\":\"First\",\"situation\":\"MAIN\",\"description\":\"\",\"parentId\":0,\"childPartsList\":[]}");
             Assert.Equal(eSCENETYPE.MYPAGE, Scene);
         }
 
@@ -225,7 +204,7 @@ namespace Game.Tests
 
                 // After a restart, in the world with this vehicle: lever A plays the new module (its
                 // front cube tilts), lever X the default one.
-                Restart(game);
+                game.Restart("wait 10", TapStart, "wait 4");
                 game.Run("tap UI/MyPage/Background/SwitchButtons/Next", "wait 2", "tap UI/MyPage/WorldButton", "wait 5");
                 Assert.Equal(eSCENETYPE.WORLD, Scene);
                 var player = PlayerMobilmoManager.Instance.playerMobilmo;
@@ -259,7 +238,7 @@ namespace Game.Tests
                 var list = Player.FindPath("UI/ActionPartsPanel/ModuleList/Content").transform;
                 var ids = list.Cast<Transform>().Select(e => e.GetComponentInChildren<Module>().m_moduleId).ToArray();
                 Assert.Equal(new[] { "-1", "-2", "-3", "-4", "-5", "-6", "-7", "-8", module.Id.ToString() }, ids);
-                Assert.Equal("009/100", Player.FindPath("UI/ActionPartsPanel/ActionCount/Text").GetComponent<Text>().text);
+                Assert.Equal("009/100", Shown("UI/ActionPartsPanel/ActionCount/Text"));
                 var mine = list.GetChild(8);
                 Assert.Equal("Original", mine.Find("Badge/Text").GetComponent<Text>().text);
 
@@ -272,7 +251,7 @@ namespace Game.Tests
                 Assert.Equal(eSCENETYPE.ACTIONPARTSPANEL, Scene);
                 Assert.Equal(8, list.childCount);
                 Assert.DoesNotContain(list.Cast<Transform>(), e => e.GetComponentInChildren<Module>().m_moduleId == module.Id.ToString());
-                Assert.Equal("008/100", Player.FindPath("UI/ActionPartsPanel/ActionCount/Text").GetComponent<Text>().text);
+                Assert.Equal("008/100", Shown("UI/ActionPartsPanel/ActionCount/Text"));
 
                 game.Run("tap UI/ActionPartsPanel/BackButton", "wait 2");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);

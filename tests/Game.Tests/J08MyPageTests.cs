@@ -5,8 +5,8 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -17,27 +17,14 @@ namespace Game.Tests
         const string Infos = "UI/MyPage/Background/BilmoInfos/";
         const string Setting = "UI/Profile/UserSetting/";
 
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
-
-        static string Shown(string path) { return Player.FindPath(path).GetComponent<Text>().text; }
-
-        static string Localized(Localization.LocalizeKey key)
-        {
-            return LocalizeManager.Instance.GetLocalizeTextContents(key).Content;
-        }
-
         // The user "Tester" with the vehicles Car1, Car2, ... saved in that order.
         static Store.User Saved(GameHarness game, int vehicles)
         {
             var store = game.Server.Store;
-            var user = new Store.User { Id = store.NewUserId(), Name = "Tester", CountryNo = 1, Uuid = "tester" };
-            store.Users[user.Id] = user;
+            var user = AddUser(store, "Tester", "tester");
+            user.CountryNo = 1;
             for (int i = 1; i <= vehicles; i++)
-            {
-                var body = new System.Text.Json.Nodes.JsonObject { ["name"] = "Car" + i, ["corePartsName"] = "partsCube", ["createdUserId"] = user.Id, ["corePartsScaleX"] = 1, ["corePartsScaleY"] = 1, ["corePartsScaleZ"] = 1, ["childPartsList"] = new JsonArray() };
-                var vehicle = new Store.Vehicle { Id = store.NewVehicleId(), UserId = user.Id, Created = DateTime.Now, Body = body };
-                store.Vehicles[vehicle.Id] = vehicle;
-            }
+                AddVehicle(store, user.Id, new System.Text.Json.Nodes.JsonObject { ["name"] = "Car" + i, ["corePartsName"] = "partsCube", ["corePartsScaleX"] = 1, ["corePartsScaleY"] = 1, ["corePartsScaleZ"] = 1, ["childPartsList"] = new JsonArray() });
             return user;
         }
 
@@ -46,10 +33,8 @@ namespace Game.Tests
         static void StartOnMyPage(GameHarness game, Store.User user)
         {
             game.Run("frames 1");
-            PlayerPrefs.SetInt("userId", user.Id);
-            PlayerPrefs.SetString("uuid", user.Uuid);
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 3");
+            OnDevice(user);
+            game.Run("wait 10", TapStart, "wait 3");
             Assert.Equal(eSCENETYPE.MYPAGE, Scene);
         }
 
@@ -205,8 +190,7 @@ namespace Game.Tests
             {
                 var store = game.Server.Store;
                 var user = Saved(game, 1);
-                var other = new Store.User { Id = store.NewUserId(), Name = "Taken" };
-                store.Users[other.Id] = other;
+                AddUser(store, "Taken");
                 StartOnMyPage(game, user);
                 var dialog = SingletonMonoBehaviour<UIManager>.Instance.dialog;
 

@@ -1,11 +1,10 @@
-using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using JObject = System.Text.Json.Nodes.JsonObject;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -13,8 +12,6 @@ namespace Game.Tests
     // world button; and the area rules.
     public class WorldTests
     {
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
-
         // A vehicle as the client posts it: a cube core with a wheel (default action part -4) and a
         // booster (-6) on two of its joints, both on lever A.
         static GameServer.Store.Vehicle Vehicle(GameServer.Store store, GameServer.Store.User owner)
@@ -31,23 +28,15 @@ namespace Game.Tests
                 row["parentPartsJointNo"] = n + 4;
                 parts.Add(row);
             }
-            var body = new JObject { ["createdUserId"] = owner.Id, ["name"] = owner.Name + "'s car", ["corePartsName"] = "partsCube", ["corePartsColor"] = 1,
+            var body = new JObject { ["name"] = owner.Name + "'s car", ["corePartsName"] = "partsCube", ["corePartsColor"] = 1,
                 ["corePartsScaleX"] = 1, ["corePartsScaleY"] = 1, ["corePartsScaleZ"] = 1, ["parentId"] = 0, ["childPartsList"] = parts };
-            var v = new GameServer.Store.Vehicle { Id = store.NewVehicleId(), UserId = owner.Id, Created = DateTime.Now, Body = body };
+            var v = AddVehicle(store, owner.Id, body);
             foreach (string path in new[] { "ActionA", "ActionB", "ActionX", "ActionY", "AllAction" })
             {
                 var poses = path == "ActionA" || path == "AllAction" ? "[{\"poseKeyTime\":1,\"poseKeyValue\":-40},{\"poseKeyTime\":2,\"poseKeyValue\":-61}]" : "[{\"poseKeyTime\":0,\"poseKeyValue\":0}]";
                 v.Motions.Add(JsonNode.Parse("{\"motionId\":" + store.NewMotionId() + ",\"motionData\":[{\"poseId\":1,\"posePath\":\"" + path + "\",\"poseData\":" + poses + "}]}"));
             }
-            store.Vehicles[v.Id] = v;
             return v;
-        }
-
-        static GameServer.Store.User User(GameServer.Store store, string name)
-        {
-            var u = new GameServer.Store.User { Id = store.NewUserId(), Name = name, Uuid = name + "-device" };
-            store.Users[u.Id] = u;
-            return u;
         }
 
         // The first start downloads the bundles; the server then holds another player's vehicle
@@ -57,28 +46,18 @@ namespace Game.Tests
         {
             game.Run("wait 10");
             var store = game.Server.Store;
-            var other = User(store, "Hanako");
+            var other = AddUser(store, "Hanako", "Hanako-device");
             theirs = Vehicle(store, other);
             theirs.Recordings.Add(new GameServer.Store.Recording { Id = store.NewRecordingId(), UserId = other.Id, Item = JsonNode.Parse(
                 "{\"recordedDate\":\"x\",\"startPointX\":0,\"startPointY\":0,\"startPointZ\":671,\"startRotateX\":90,\"startRotateY\":0,\"startRotateZ\":0,"
                 + "\"motions\":[{\"motionStartTime\":0.5,\"motionNum\":1},{\"motionStartTime\":1,\"motionNum\":-1}]}").AsObject() });
-            var me = User(store, "Taro");
+            var me = AddUser(store, "Taro", "Taro-device");
             var mine = Vehicle(store, me);
             me.MainMobilityId = mine.Id;
             me.Start = new double[] { 20, 30, 679, 0, 0, 0 };
-            PlayerPrefs.SetInt("userId", me.Id);
-            PlayerPrefs.SetString("uuid", me.Uuid);
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 2", "tap UI/MyPage/WorldButton", "wait 2");
+            OnDevice(me);
+            game.Restart("wait 10", TapStart, "wait 2", "tap UI/MyPage/WorldButton", "wait 2");
             return mine;
-        }
-
-        static string Localized(Localization.LocalizeKey key)
-        {
-            return LocalizeManager.Instance.GetLocalizeTextContents(key).Content;
         }
 
         [Fact]
@@ -129,7 +108,7 @@ namespace Game.Tests
                 game.Run("tap UI/World/WorldMapButton", "wait 4");
                 Assert.Equal(eSCENETYPE.WORLDMAP, Scene);
                 for (int i = 0; i < keys.Length; i++)
-                    Assert.Equal(Localized(keys[i]), Player.FindPath("UI/WorldMap/AreaPoints/AreaPoint" + (i + 1) + "/Unselected/Name").GetComponent<Text>().text);
+                    Assert.Equal(Localized(keys[i]), Shown("UI/WorldMap/AreaPoints/AreaPoint" + (i + 1) + "/Unselected/Name"));
 
                 game.Run("tap UI/WorldMap/SelectButtons/AreaButton3", "wait 1.5");
                 var fader = Player.FindPath("UI/WorldMap/SelectPanel").GetComponent<AreaInfoCrossFader>();

@@ -5,6 +5,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -13,13 +14,8 @@ namespace Game.Tests
     // scoring rules of each game and the medal rules.
     public class MiniGameTests
     {
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
         static MiniGameManager Games { get { return MiniGameManager.Instance; } }
         static GameObject Vehicle { get { return SingletonMonoBehaviour<PlayerMobilmoManager>.Instance.m_MobilmoObj; } }
-
-        static string Text(string path) { return Player.FindPath(path).GetComponent<Text>().text; }
-
-        static string Localized(Localization.LocalizeKey key) { return LocalizeManager.Instance.GetLocalizeTextContents(key).Content; }
 
         static string Key(int vehicleId) { return PlayerPrefs.GetString("Key" + vehicleId); }
 
@@ -30,22 +26,14 @@ namespace Game.Tests
         {
             game.Run("wait 10");
             var store = game.Server.Store;
-            var me = new GameServer.Store.User { Id = store.NewUserId(), Name = "Taro", Uuid = "taro-device" };
-            store.Users[me.Id] = me;
+            var me = AddUser(store, "Taro", "taro-device");
             var body = JsonNode.Parse("{\"name\":\"Racer\",\"corePartsName\":\"partsCube\",\"corePartsColor\":1,\"corePartsScaleX\":1,\"corePartsScaleY\":1,"
                 + "\"corePartsScaleZ\":1,\"parentId\":0,\"childPartsList\":[]}").AsObject();
-            body["createdUserId"] = me.Id;
-            var mine = new GameServer.Store.Vehicle { Id = store.NewVehicleId(), UserId = me.Id, Created = DateTime.Now, Body = body };
-            store.Vehicles[mine.Id] = mine;
+            var mine = AddVehicle(store, me.Id, body);
             for (int i = 0; i < funny; i++) mine.Reactions[1000 + i] = new HashSet<string> { "FUNNY" };
             me.MainMobilityId = mine.Id;
-            PlayerPrefs.SetInt("userId", me.Id);
-            PlayerPrefs.SetString("uuid", me.Uuid);
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 2");
+            OnDevice(me);
+            game.Restart("wait 10", TapStart, "wait 2");
             if (world) game.Run("tap UI/MyPage/WorldButton", "wait 2");
             Assert.Equal(world ? eSCENETYPE.WORLD : eSCENETYPE.MYPAGE, Scene);
             return mine;
@@ -94,8 +82,8 @@ namespace Game.Tests
                 var store = game.Server.Store;
                 TapCharacter(game, "Planet/Area1/TimeAttackChara");
                 Assert.Equal(eSCENETYPE.MINIGAME_Info, Scene);
-                Assert.Equal(Localized(Localization.LocalizeKey.W080_TimeAttack_Caption), Text("UI/MiniGameInfo/Title"));
-                Assert.Equal(Localized(Localization.LocalizeKey.W080_TimeAttack_Lead), Text("UI/MiniGameInfo/Description"));
+                Assert.Equal(Localized(Localization.LocalizeKey.W080_TimeAttack_Caption), Shown("UI/MiniGameInfo/Title"));
+                Assert.Equal(Localized(Localization.LocalizeKey.W080_TimeAttack_Lead), Shown("UI/MiniGameInfo/Description"));
                 Assert.Empty(Games.GetComponent<TimeAttack>().CheckPointList);
 
                 Challenge(game);
@@ -112,10 +100,10 @@ namespace Game.Tests
                 MoveTo(game, points[2].transform.position);
                 Assert.False(Games.m_bIsGamePlay);
                 Assert.True(Games.ClearPannel.activeSelf);
-                string shown = Text("UI/MiniGamePlay/Time/Seconds") + "." + Text("UI/MiniGamePlay/Time/MilliSeconds");
+                string shown = Shown("UI/MiniGamePlay/Time/Seconds") + "." + Shown("UI/MiniGamePlay/Time/MilliSeconds");
                 float time = Mathf.Floor(float.Parse(shown, System.Globalization.CultureInfo.InvariantCulture) * 10) / 10;
                 Assert.InRange(time, 1f, 1.2f);
-                Assert.Equal("\n" + time, Text("UI/MiniGamePlay/ClearPannel/ChallengerValue"));
+                Assert.Equal("\n" + time, Shown("UI/MiniGamePlay/ClearPannel/ChallengerValue"));
                 var result = Assert.Single(store.Results);
                 Assert.Equal(new object[] { mine.Id, 1, (float)time, 0.0 }, new object[] { result.MobilityId, result.EventId, (float)result.Time, result.Score });
 
@@ -124,7 +112,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { 49, 10 }, PlayerPrefsUtility.LoadList<int>("Key" + mine.Id));
                 Assert.Contains(10, mine.Prizes);
                 game.Run("tap UI/Prized/CloseButton", "frames 2");
-                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_04), Text("UI/Prized/PrizedText"));
+                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_04), Shown("UI/Prized/PrizedText"));
                 Assert.True(Player.FindPath("UI/Prized").activeSelf);
 
                 game.Run("tap UI/MiniGamePlay/ClearPannel/OkButton", "wait 1");
@@ -141,17 +129,17 @@ namespace Game.Tests
                 Assert.Equal("Racer", entry.mobilityName.text);
                 Assert.Equal("Taro", entry.userName.text);
                 Assert.Equal(mine.Id, entry.mobilityId);
-                Assert.Equal(time.ToString("0.0"), Text("UI/MiniGamePlay/ClearPannel/ChampionValue"));
+                Assert.Equal(time.ToString("0.0"), Shown("UI/MiniGamePlay/ClearPannel/ChampionValue"));
 
                 Challenge(game);
                 Assert.Equal(3, Games.GetComponent<TimeAttack>().CheckPointList.Count);
                 Assert.Equal(new[] { "PointOff", "PointOff", "PointOff" }, Marks());
-                Assert.Equal("00", Text("UI/MiniGamePlay/Time/Seconds"));
+                Assert.Equal("00", Shown("UI/MiniGamePlay/Time/Seconds"));
                 game.Run("tap UI/MiniGamePlay/RetireButton", "frames 2");
-                Assert.Equal(Localized(Localization.LocalizeKey.D000_MiniGame_End_Caption_Confirm), Text("UI/Dialog/Panel/Title"));
+                Assert.Equal(Localized(Localization.LocalizeKey.D000_MiniGame_End_Caption_Confirm), Shown("UI/Dialog/Panel/Title"));
                 game.Run("tap UI/Dialog/Panel/Ok", "frames 2");
                 Assert.True(Games.GameOverPannel.activeSelf);
-                Assert.Equal(Localized(Localization.LocalizeKey.W080_Giveup), Text("UI/MiniGamePlay/GameOverPannel/GameOverText"));
+                Assert.Equal(Localized(Localization.LocalizeKey.W080_Giveup), Shown("UI/MiniGamePlay/GameOverPannel/GameOverText"));
                 game.Run("tap UI/MiniGamePlay/GameOverPannel/OkButton", "wait 1");
                 Assert.Equal(eSCENETYPE.WORLD, Scene);
                 Assert.Single(store.Results);
@@ -166,7 +154,7 @@ namespace Game.Tests
                 EnterWorld(game);
                 TapCharacter(game, "Planet/Area1/TimeAttackChara");
                 game.Run("tap UI/MiniGameInfo/ChallengeButton", "wait 2.5");
-                Assert.Equal("0000", Text("UI/MiniGamePlay/Time/Seconds") + Text("UI/MiniGamePlay/Time/MilliSeconds"));
+                Assert.Equal("0000", Shown("UI/MiniGamePlay/Time/Seconds") + Shown("UI/MiniGamePlay/Time/MilliSeconds"));
                 Assert.False(Games.m_bIsGamePlay);
                 game.Run("wait 0.6");
                 Assert.True(Games.m_bIsGamePlay);
@@ -179,14 +167,14 @@ namespace Game.Tests
                 MoveTo(game, points[0].transform.position, "wait 1");
                 Assert.Equal(new[] { "PointOn", "PointOff", "PointOff" }, Marks());
                 Assert.True(Games.m_bIsGamePlay);
-                Assert.Equal("01", Text("UI/MiniGamePlay/Time/Seconds"));
+                Assert.Equal("01", Shown("UI/MiniGamePlay/Time/Seconds"));
 
                 // Touching another area's ground ends the game; nothing is posted.
                 var other = GameObject.Find("Planet/Area2/Lv_P_P_top").transform;
                 MoveTo(game, other.TransformPoint(new Vector3(0f, 20.3f, 0f)));
                 Assert.False(Games.m_bIsGamePlay);
                 Assert.True(Games.GameOverPannel.activeSelf);
-                Assert.Equal(Localized(Localization.LocalizeKey.W080_Area), Text("UI/MiniGamePlay/GameOverPannel/GameOverText"));
+                Assert.Equal(Localized(Localization.LocalizeKey.W080_Area), Shown("UI/MiniGamePlay/GameOverPannel/GameOverText"));
                 game.Run("tap UI/MiniGamePlay/GameOverPannel/OkButton", "wait 1");
                 Assert.Equal(eSCENETYPE.WORLD, Scene);
                 Assert.Empty(game.Server.Store.Results);
@@ -231,7 +219,7 @@ namespace Game.Tests
                     Assert.Equal(round, store.Results.Count);
                     Assert.Equal(2, result.EventId);
                     Assert.InRange(result.Time, 0.9, 1.1);
-                    Assert.Equal("\n" + (float)result.Time, Text("UI/MiniGamePlay/ClearPannel/ChallengerValue"));
+                    Assert.Equal("\n" + (float)result.Time, Shown("UI/MiniGamePlay/ClearPannel/ChallengerValue"));
                     game.Run("tap UI/MiniGamePlay/ClearPannel/OkButton", "wait 1");
                     Assert.Equal(eSCENETYPE.WORLD, Scene);
                     Assert.False(goal.gameObject.activeSelf);
@@ -247,7 +235,7 @@ namespace Game.Tests
                 var mine = EnterWorld(game);
                 var fruits = Games.GetComponent<FruitsSlider>();
                 TapCharacter(game, "Planet/Area3/FruitsSliderChara");
-                Assert.Equal(Localized(Localization.LocalizeKey.W080_FruitsSlider_Caption), Text("UI/MiniGameInfo/Title"));
+                Assert.Equal(Localized(Localization.LocalizeKey.W080_FruitsSlider_Caption), Shown("UI/MiniGameInfo/Title"));
                 Challenge(game);
                 Assert.False(Player.FindPath("UI/MiniGamePlay/Time").activeSelf);
                 Assert.True(fruits.JumpArea.activeInHierarchy);
@@ -275,7 +263,7 @@ namespace Game.Tests
                 Vector3 air = ground.TransformPoint(new Vector3(0f, 26f, 40f));
                 MoveTo(game, air);
                 float distance = Vector3.Distance(jumpPos, air);
-                Assert.Equal(distance.ToString("F0").PadLeft(6, '0'), Text("UI/MiniGamePlay/Score/ScoreText"));
+                Assert.Equal(distance.ToString("F0").PadLeft(6, '0'), Shown("UI/MiniGamePlay/Score/ScoreText"));
                 MoveTo(game, ground.TransformPoint(new Vector3(0f, 20.3f, 40f)));
                 Assert.False(Games.m_bIsGamePlay);
                 Assert.False(fruits.m_bIsJump);
@@ -284,7 +272,7 @@ namespace Game.Tests
                 game.Run("wait 3");
                 float score = Mathf.Floor(distance * 10) / 10;
                 Assert.True(Games.ClearPannel.activeSelf);
-                Assert.Equal("\n" + score, Text("UI/MiniGamePlay/ClearPannel/ChallengerValue"));
+                Assert.Equal("\n" + score, Shown("UI/MiniGamePlay/ClearPannel/ChallengerValue"));
                 var result = Assert.Single(game.Server.Store.Results);
                 Assert.Equal(new object[] { mine.Id, 3, 0.0, score }, new object[] { result.MobilityId, result.EventId, result.Time, (float)result.Score });
             }
@@ -301,20 +289,20 @@ namespace Game.Tests
                 var mine = EnterWorld(game, funny: 10, world: false);
                 Assert.Equal(new[] { 19 }, PlayerPrefsUtility.LoadList<int>("Key" + mine.Id));
                 Assert.Equal(new[] { 19 }, mine.Prizes);
-                Assert.Equal("1", Text("UI/MyPage/Medal"));
+                Assert.Equal("1", Shown("UI/MyPage/Medal"));
                 Assert.True(Player.FindPath("UI/Prized").activeSelf);
-                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_06), Text("UI/Prized/PrizedText"));
+                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_06), Shown("UI/Prized/PrizedText"));
                 game.Run("tap UI/Prized/CloseButton", "frames 2");
                 Assert.False(Player.FindPath("UI/Prized").activeSelf);
 
                 game.Run("tap UI/MyPage/WorldButton", "wait 2");
-                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_18), Text("UI/Prized/PrizedText"));
+                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_18), Shown("UI/Prized/PrizedText"));
                 game.Run("tap UI/Prized/CloseButton", "frames 2");
                 TapCharacter(game, "Planet/Area1/TimeAttackChara");
                 Challenge(game);
                 foreach (var point in Games.GetComponent<TimeAttack>().CheckPointList.ToArray()) MoveTo(game, point.transform.position);
                 Assert.True(Games.ClearPannel.activeSelf);
-                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_04), Text("UI/Prized/PrizedText"));
+                Assert.Equal(Localized(Localization.LocalizeKey.P000_ID_04), Shown("UI/Prized/PrizedText"));
                 Assert.Equal(new[] { 19, 49, 10 }, PlayerPrefsUtility.LoadList<int>("Key" + mine.Id));
                 Assert.Equal(1, PlayerPrefsUtility.LoadDict<string, int>("Key" + mine.Id + "Dic")["Challenger"]);
                 Assert.Equal(new[] { 19, 49, 10 }, mine.Prizes);
@@ -322,7 +310,7 @@ namespace Game.Tests
                 game.Run("tap UI/Prized/CloseButton", "frames 2", "tap UI/Prized/CloseButton", "frames 2");
                 game.Run("tap UI/MiniGamePlay/ClearPannel/OkButton", "wait 1", "tap UI/World/MyPageButton", "wait 2");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
-                Assert.Equal("3", Text("UI/MyPage/Medal"));
+                Assert.Equal("3", Shown("UI/MyPage/Medal"));
                 Assert.False(Player.FindPath("UI/Prized").activeSelf);
             }
         }

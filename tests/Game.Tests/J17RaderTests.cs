@@ -4,33 +4,23 @@ using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
     // Three players' vehicles on the server; Taro plays on this device and comes back to My Page.
     static class ThreePlayers
     {
-        public static int User(GameServer.Store s, string name, string uuid = null)
-        {
-            var u = new GameServer.Store.User { Id = s.NewUserId(), Name = name, Uuid = uuid };
-            s.Users[u.Id] = u;
-            return u.Id;
-        }
-
         // A cube core, copied from parent (0: none), with the action part module on the core (0: none).
         public static int Vehicle(GameServer.Store s, int user, string name, int parent = 0, int module = 0)
         {
             var body = JsonNode.Parse("{\"corePartsId\":0,\"corePartsName\":\"partsCube\",\"corePartsColor\":1,\"corePartsScaleX\":1,\"corePartsScaleY\":1,\"corePartsScaleZ\":1,\"situation\":\"MAIN\",\"description\":\"\",\"childPartsList\":[]}").AsObject();
             body["name"] = name;
             body["parentId"] = parent;
-            body["createdUserId"] = user;
             if (module != 0)
                 body["childPartsList"].AsArray().Add(JsonNode.Parse("{\"partsType\":\"Module\",\"moduleId\":" + module + ",\"childPartsName\":\"1\",\"childPartsColor\":0,\"childPartsId\":\"0\",\"parentPartsName\":\"ChildObj0\",\"parentPartsJointNo\":0,\"childPartsJointNo\":0,\"childPartsScaleX\":1,\"childPartsScaleY\":1,\"childPartsScaleZ\":1,\"moduleScaleX\":1,\"moduleScaleY\":1,\"moduleScaleZ\":1,\"parentModuleId\":0}"));
-            var v = new GameServer.Store.Vehicle { Id = s.NewVehicleId(), UserId = user, Created = DateTime.Now, Body = body };
-            s.Vehicles[v.Id] = v;
-            return v.Id;
+            return AddVehicle(s, user, body).Id;
         }
 
         // An action part made by user (the first built-in one's parts and motion), copied by the others given.
@@ -50,19 +40,9 @@ namespace Game.Tests
         public static void Start(GameHarness game, int me)
         {
             game.Run("wait 10");
-            PlayerPrefs.SetInt("userId", me);
+            OnDevice(game.Server.Store.UserOf(me));
             PlayerPrefs.SetString("userName", game.Server.Store.UserOf(me).Name);
-            PlayerPrefs.SetString("uuid", game.Server.Store.UserOf(me).Uuid);
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            game.Run("wait 10", "tap UI/Title/StartPanel/StartButton", "wait 3");
-        }
-
-        public static string Text(string path)
-        {
-            return Player.FindPath(path).GetComponent<Text>().text;
+            game.Restart("wait 10", TapStart, "wait 3");
         }
     }
 
@@ -88,14 +68,14 @@ namespace Game.Tests
             using (var game = new GameHarness())
             {
                 var s = game.Server.Store;
-                int taro = ThreePlayers.User(s, "Taro", "device-taro"), jiro = ThreePlayers.User(s, "Jiro"), saburo = ThreePlayers.User(s, "Saburo");
+                int taro = AddUser(s, "Taro", "device-taro").Id, jiro = AddUser(s, "Jiro").Id, saburo = AddUser(s, "Saburo").Id;
                 int alpha = ThreePlayers.Vehicle(s, taro, "Alpha"), beta = ThreePlayers.Vehicle(s, jiro, "Beta"), gamma = ThreePlayers.Vehicle(s, saburo, "Gamma");
                 s.Vehicles[beta].Reactions[saburo] = new System.Collections.Generic.HashSet<string> { "FUNNY" };
                 ThreePlayers.Start(game, taro);
 
                 game.Run("tap UI/MenuBar/RaderButton", "wait 1");
                 var raders = SingletonMonoBehaviour<ApiRaderManager>.Instance;
-                Assert.Equal(eSCENETYPE.BILMO_RADER, SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType);
+                Assert.Equal(eSCENETYPE.BILMO_RADER, Scene);
                 Assert.Equal(new[] { gamma, beta, alpha }, raders.raderObjList.Select(v => v.GetComponent<Mobilmo>().mobilmoId));
                 for (int i = 0; i < 3; i++)
                 {
@@ -105,14 +85,14 @@ namespace Game.Tests
 
                 TouchVehicle(game, raders.raderObjList[1]);
                 Assert.Equal(beta, raders.selectedModId);
-                Assert.Equal("Beta", ThreePlayers.Text("UI/Dna/MobilmoName"));
-                Assert.Equal("Jiro", ThreePlayers.Text("UI/Dna/UserName"));
-                Assert.Equal("1", ThreePlayers.Text("UI/Dna/HeartCount"));
+                Assert.Equal("Beta", Shown("UI/Dna/MobilmoName"));
+                Assert.Equal("Jiro", Shown("UI/Dna/UserName"));
+                Assert.Equal("1", Shown("UI/Dna/HeartCount"));
                 Assert.False(raders.raderObjList[0].activeSelf);
 
                 game.Run("tap UI/Dna/HeartButton", "wait 0.5", "tap UI/Dna/ReactionPanel/Like", "tap UI/Dna/ReactionPanel/Cute", "tap UI/Dna/HeartButton", "wait 0.5");
                 Assert.Equal(new[] { "CUTE", "LIKE" }, Mine(s, beta, taro));
-                Assert.Equal("3", ThreePlayers.Text("UI/Dna/HeartCount"));
+                Assert.Equal("3", Shown("UI/Dna/HeartCount"));
 
                 // The second send: the reply turned LIKE and CUTE back on; CUTE is taken off.
                 var reactions = SingletonMonoBehaviour<ApiReactionManager>.Instance;
@@ -120,7 +100,7 @@ namespace Game.Tests
                 Assert.True(reactions.LIKEBtn.isOn && reactions.CUTEBtn.isOn && !reactions.FUNNYBtn.isOn);
                 game.Run("tap UI/Dna/ReactionPanel/Cute", "tap UI/Dna/HeartButton", "wait 0.5");
                 Assert.Equal(new[] { "LIKE" }, Mine(s, beta, taro));
-                Assert.Equal("2", ThreePlayers.Text("UI/Dna/HeartCount"));
+                Assert.Equal("2", Shown("UI/Dna/HeartCount"));
 
                 game.Run("tap UI/Rader/DnaCloseButton", "wait 0.5");
                 Assert.True(raders.raderObjList.All(v => v.activeSelf));
@@ -137,7 +117,7 @@ namespace Game.Tests
             using (var game = new GameHarness())
             {
                 var s = game.Server.Store;
-                int taro = ThreePlayers.User(s, "Taro", "device-taro"), jiro = ThreePlayers.User(s, "Jiro");
+                int taro = AddUser(s, "Taro", "device-taro").Id, jiro = AddUser(s, "Jiro").Id;
                 ThreePlayers.Vehicle(s, taro, "Alpha");
                 int beta = ThreePlayers.Vehicle(s, jiro, "Beta"), delta = ThreePlayers.Vehicle(s, jiro, "Delta");
                 s.Vehicles[delta].Reactions[taro] = new System.Collections.Generic.HashSet<string> { "COOL", "AMAZING" };
@@ -152,12 +132,12 @@ namespace Game.Tests
                 game.Run("tap UI/Dna/HeartButton", "wait 0.5", "tap UI/Dna/HeartButton", "wait 0.5");
                 Assert.Empty(s.Vehicles[beta].Reactions);
                 Assert.Null(posted.GetValue(reactions));
-                Assert.Equal("0", ThreePlayers.Text("UI/Dna/HeartCount"));
+                Assert.Equal("0", Shown("UI/Dna/HeartCount"));
                 game.Run("tap UI/Rader/DnaCloseButton", "wait 0.5");
 
                 TouchVehicle(game, raders.raderObjList[0]);
                 Assert.Equal(delta, raders.selectedModId);
-                Assert.Equal("2", ThreePlayers.Text("UI/Dna/HeartCount"));
+                Assert.Equal("2", Shown("UI/Dna/HeartCount"));
                 Assert.Equal(new[] { false, true, false, true, false },
                     new[] { reactions.FUNNYBtn, reactions.AMAZINGBtn, reactions.CUTEBtn, reactions.COOLBtn, reactions.LIKEBtn }.Select(t => t.isOn));
                 game.Run("tap UI/Dna/HeartButton", "wait 0.5", "tap UI/Dna/ReactionPanel/Amazing", "tap UI/Dna/ReactionPanel/Funny", "tap UI/Dna/HeartButton", "wait 0.5");

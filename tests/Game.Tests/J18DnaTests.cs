@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -15,7 +16,7 @@ namespace Game.Tests
             using (var game = new GameHarness())
             {
                 var s = game.Server.Store;
-                int taro = ThreePlayers.User(s, "Taro", "device-taro"), jiro = ThreePlayers.User(s, "Jiro"), saburo = ThreePlayers.User(s, "Saburo");
+                int taro = AddUser(s, "Taro", "device-taro").Id, jiro = AddUser(s, "Jiro").Id, saburo = AddUser(s, "Saburo").Id;
                 s.UserOf(taro).Points = 9;
                 int module = ThreePlayers.Module(s, jiro, taro);
                 int beta = ThreePlayers.Vehicle(s, jiro, "Beta");
@@ -30,10 +31,10 @@ namespace Game.Tests
 
                 // The copy's family tree: each item loads its vehicle and shows its name and core.
                 game.Run("tap UI/MyPage/DnaButton", "wait 1");
-                Assert.Equal(eSCENETYPE.MOBILITY_DNA, SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType);
+                Assert.Equal(eSCENETYPE.MOBILITY_DNA, Scene);
                 var tree = Player.FindPath("UI/DnaFamilyTree").transform;
-                Assert.Equal("Beta", ThreePlayers.Text("UI/DnaFamilyTree/Parent/MobilityItem(Clone)/Name"));
-                Assert.Equal("Gamma", ThreePlayers.Text("UI/DnaFamilyTree/Self/MobilityItem(Clone)/Name"));
+                Assert.Equal("Beta", Shown("UI/DnaFamilyTree/Parent/MobilityItem(Clone)/Name"));
+                Assert.Equal("Gamma", Shown("UI/DnaFamilyTree/Self/MobilityItem(Clone)/Name"));
                 var children = tree.Find("Children").GetComponentsInChildren<MobilityItemGo>();
                 Assert.Equal(new[] { "Delta", "Echo" }, children.Select(c => c.transform.Find("Name").GetComponent<Text>().text));
                 Assert.All(tree.GetComponentsInChildren<MobilityItemGo>(), item => Assert.NotNull(item.transform.Find("partsCube(Clone)")));
@@ -50,7 +51,7 @@ namespace Game.Tests
                 Assert.Equal("20", users._userRankupPointText.text);
                 Assert.Equal("0", users._userPointText.text);
                 Assert.Equal(0f, users._RankGageImage.fillAmount);
-                Assert.Equal("Alpha", ThreePlayers.Text("UI/Dna/MobilmoName"));
+                Assert.Equal("Alpha", Shown("UI/Dna/MobilmoName"));
                 Assert.True(Player.FindPath("UI/DnaFamilyTree/CloseButton").activeSelf);
 
                 // The action part's lineage: the vehicles that use it, newest first; none left: the no-data text.
@@ -66,7 +67,7 @@ namespace Game.Tests
                 Assert.True(noData.enabled);
 
                 game.Run("tap UI/DnaFamilyTree/CloseButton", "wait 0.5");
-                Assert.Equal(eSCENETYPE.MYPAGE, SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType);
+                Assert.Equal(eSCENETYPE.MYPAGE, Scene);
                 Assert.False(Player.FindPath("UI/Dna").activeSelf);
             }
         }

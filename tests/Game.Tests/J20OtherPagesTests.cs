@@ -1,9 +1,8 @@
-using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -14,21 +13,12 @@ namespace Game.Tests
     {
         const string Form = "UI/Contact/ScrollPanel/Dialog/";
 
-        static eSCENETYPE Scene { get { return SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType; } }
-
-        static string Label(string path) { return Player.FindPath(path).GetComponent<Text>().text; }
-
-        static string Localized(Localization.LocalizeKey key)
-        {
-            return LocalizeManager.Instance.GetLocalizeTextContents(key).Content;
-        }
-
         // The game at My Page: a first start downloads the bundles, then a user with one vehicle who
         // has done the tutorial starts again and logs in.
         public static GameHarness AtMyPage()
         {
             var game = AtTitle();
-            game.Run("tap UI/Title/StartPanel/StartButton", "wait 2");
+            game.Run(TapStart, "wait 2");
             Assert.Equal(eSCENETYPE.MYPAGE, Scene);
             return game;
         }
@@ -39,17 +29,10 @@ namespace Game.Tests
             var game = new GameHarness();
             game.Run("wait 10");
             var store = game.Server.Store;
-            var user = new GameServer.Store.User { Id = store.NewUserId(), Name = "Taro" };
-            store.Users[user.Id] = user;
-            var body = new JsonObject { ["name"] = "Car", ["corePartsName"] = "partsCube", ["createdUserId"] = user.Id, ["childPartsList"] = new JsonArray() };
-            var vehicle = new GameServer.Store.Vehicle { Id = store.NewVehicleId(), UserId = user.Id, Created = DateTime.Now, Body = body };
-            store.Vehicles[vehicle.Id] = vehicle;
-            PlayerPrefs.SetInt("userId", user.Id);
-            PlayerPrefs.SetInt("EndTutorial", 1);
-            Player.Reset();
-            GameStart.Setup(game.Server.Url);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Preload");
-            game.Run("wait 10");
+            var user = AddUser(store, "Taro");
+            AddVehicle(store, user.Id, new JsonObject { ["name"] = "Car", ["corePartsName"] = "partsCube", ["childPartsList"] = new JsonArray() });
+            OnDevice(user);
+            game.Restart("wait 10");
             return game;
         }
 
@@ -65,15 +48,15 @@ namespace Game.Tests
                 Assert.Equal(notices.Count, Player.FindPath("UI/News/Scroller").transform.childCount);
                 for (int i = 0; i < notices.Count; i++)
                 {
-                    Assert.Equal(((string)notices[i]["createdAt"]).Split(' ')[0], Label("UI/News/Scroller/Cell " + i + "/Date"));
-                    Assert.Equal((string)notices[i]["title"], Label("UI/News/Scroller/Cell " + i + "/Title"));
+                    Assert.Equal(((string)notices[i]["createdAt"]).Split(' ')[0], Shown("UI/News/Scroller/Cell " + i + "/Date"));
+                    Assert.Equal((string)notices[i]["title"], Shown("UI/News/Scroller/Cell " + i + "/Title"));
                 }
 
                 game.Run("tap UI/News/Scroller/Cell 1", "wait 1");
                 Assert.Equal(eSCENETYPE.NEWSDETAIL, Scene);
-                Assert.Equal((string)notices[1]["title"], Label("UI/NewsDetail/Title"));
-                Assert.Equal(((string)notices[1]["createdAt"]).Split(' ')[0], Label("UI/NewsDetail/Date"));
-                Assert.Equal((string)notices[1]["notice"], Label("UI/NewsDetail/Text"));
+                Assert.Equal((string)notices[1]["title"], Shown("UI/NewsDetail/Title"));
+                Assert.Equal(((string)notices[1]["createdAt"]).Split(' ')[0], Shown("UI/NewsDetail/Date"));
+                Assert.Equal((string)notices[1]["notice"], Shown("UI/NewsDetail/Text"));
 
                 game.Run("key Space");
                 Assert.Equal(eSCENETYPE.NEWS, Scene);
@@ -88,7 +71,7 @@ namespace Game.Tests
                 var dialog = SingletonMonoBehaviour<UIManager>.Instance.dialog;
                 game.Run("tap UI/MenuBar/OtherButton", "tap UI/Other/Contact");
                 Assert.Equal(eSCENETYPE.CONTACT, Scene);
-                Assert.Equal("Taro", Label(Form + "Name/InputField/Text"));
+                Assert.Equal("Taro", Shown(Form + "Name/InputField/Text"));
 
                 game.Run("type " + Form + "Text/InputField Where is the donut field?", "tap " + Form + "Send", "wait 0.5");
                 Assert.True(dialog.gameObject.activeSelf);
@@ -102,7 +85,7 @@ namespace Game.Tests
                 Assert.Equal("Taro", (string)contact["nickName"]);
                 Assert.Equal("Where is the donut field?", (string)contact["text"]);
                 Assert.True(Player.FindPath("UI/Contact/Toast").activeSelf);
-                Assert.Equal(Localized(Localization.LocalizeKey.O050_Toast_Success), Label("UI/Contact/Toast/Text"));
+                Assert.Equal(Localized(Localization.LocalizeKey.O050_Toast_Success), Shown("UI/Contact/Toast/Text"));
 
                 game.Run("wait 1.5");
                 Assert.False(Player.FindPath("UI/Contact/Toast").activeSelf);
@@ -132,7 +115,7 @@ namespace Game.Tests
                     Assert.Equal(eSCENETYPE.OTHER, Scene);
                     Assert.False(Player.FindPath("UI/" + page).activeInHierarchy);
                 }
-                Assert.Equal("VERSION : " + Resources.Load<TextAsset>("Text/Version").text, Label("UI/About/Version"));
+                Assert.Equal("VERSION : " + Resources.Load<TextAsset>("Text/Version").text, Shown("UI/About/Version"));
 
                 game.Run("tap UI/Other/Privacy", "key Space");
                 Assert.Equal(eSCENETYPE.OTHER, Scene);

@@ -1,15 +1,13 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
     // J24 the texts in the system's language, J25 the clip that each sound event plays.
     public class ShellTests
     {
-        static string Label(string path) { return Player.FindPath(path).GetComponent<Text>().text; }
-
         // In that language: the contact form's dialog, the newest notice, and the first area's name
         // on the world map.
         static void ShownIn(string lang, string caption, string info, string notice, string area)
@@ -23,10 +21,10 @@ namespace Game.Tests
                 Assert.Equal(info, dialog.InfoText.text);
 
                 game.Run("tap UI/Dialog/Panel/Ok", "tap UI/Contact/Close", "tap UI/MenuBar/NewsButton", "wait 1");
-                Assert.Equal(notice, Label("UI/News/Scroller/Cell 0/Title"));
+                Assert.Equal(notice, Shown("UI/News/Scroller/Cell 0/Title"));
 
                 game.Run("tap UI/MenuBar/MyPageButton", "tap UI/MyPage/WorldButton", "wait 2", "tap UI/World/WorldMapButton", "wait 1");
-                Assert.Equal(area, Label("UI/WorldMap/AreaPoints/AreaPoint1/Unselected/Name"));
+                Assert.Equal(area, Shown("UI/WorldMap/AreaPoints/AreaPoint1/Unselected/Name"));
             }
         }
 
@@ -52,13 +50,13 @@ namespace Game.Tests
             {
                 var audio = SingletonMonoBehaviour<AudioManager>.Instance.MainAudio;
                 Assert.Equal("start_1", audio.clip.name);
-                game.Run("tap UI/Title/StartPanel/StartButton");
+                game.Run(TapStart);
                 Assert.Equal("Opening_Start_05", audio.lastPlayed.name);
 
                 game.Run("wait 2");
                 Assert.Equal("mypage_1", audio.clip.name);
                 game.Run("tap UI/MenuBar/OtherButton", "tap UI/Other/Close", "wait 1");
-                Assert.Equal(eSCENETYPE.MYPAGE, SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType);
+                Assert.Equal(eSCENETYPE.MYPAGE, Scene);
                 Assert.Equal("mypage_1", audio.clip.name);
                 Assert.True(audio.isPlaying);
 

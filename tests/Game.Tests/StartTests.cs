@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameHarness;
 
 namespace Game.Tests
 {
@@ -13,7 +14,7 @@ namespace Game.Tests
             {
                 game.Run("wait 3");
                 var title = Player.FindPath("UI/Title").GetComponent<TitleAnimator>();
-                Assert.Equal(eSCENETYPE.TITLE, SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType);
+                Assert.Equal(eSCENETYPE.TITLE, Scene);
                 Assert.False(title.IsComplete);
                 Assert.False(title.StartButtonEvent.enabled);
 
