@@ -29,7 +29,7 @@ public static partial class GameStart
 		var mobilmoPanel = creates.Mobilmo.GetComponent<MobilmoPanel>();
 		var sliders = mobilmo.Sliders;
 
-		var coreSelect = CoreCarousel(creates.Module, "ModuleSelect");
+		var coreSelect = CoreCarousel(creates.Module, "ModuleSelect", PartNames);
 		var modeling = coreSelect.ModelingPanel;
 		panel.ModuleSelect = coreSelect.gameObject;
 		Find<MyPageManager>().createPanel = new[] { mobilmoPanel.CoreSelect, coreSelect.gameObject };

@@ -10,6 +10,9 @@ public static partial class GameStart
 {
 	// The parts that the parts bar offers and the cores of the carousel (Resources/Parts).
 	static readonly string[] PartNames = { "partsCube", "partsSphere", "partsCapsule" };
+	// The vehicle carousel's order: the tutorial turns it right once, to the core whose joints take
+	// its action part (PartsId 1, the cube).
+	static readonly string[] VehicleCores = { "partsSphere", "partsCube", "partsCapsule" };
 
 	static void BuildCreate()
 	{
@@ -54,7 +57,7 @@ public static partial class GameStart
 		// The core carousel, then the build screen (the connector's two steps).
 		var panel = creates.Mobilmo.GetComponent<MobilmoPanel>();
 		var conect = creates.Mobilmo.GetComponent<MobilimoPartsConect>();
-		var coreSelect = CoreCarousel(creates.Mobilmo, "CoreSelect");
+		var coreSelect = CoreCarousel(creates.Mobilmo, "CoreSelect", VehicleCores);
 		var modeling = coreSelect.ModelingPanel;
 		panel.CoreSelect = coreSelect.gameObject;
 		panel.PartsConect = modeling;
@@ -187,12 +190,12 @@ public static partial class GameStart
 
 	// A core carousel with its arrows, and the build step (PartsConect) beside it that a picked core
 	// opens, hidden till then: the carousel's ModelingPanel.
-	static CoreSelect CoreCarousel(GameObject parent, string name)
+	static CoreSelect CoreCarousel(GameObject parent, string name, string[] cores)
 	{
 		var coreSelect = Child(parent, name).AddComponent<CoreSelect>();
 		var modeling = Child(parent, "PartsConect");
 		modeling.SetActive(false);
-		coreSelect.selectCores = System.Array.ConvertAll(PartNames, part => new CoreContent { Prefab = Resources.Load<GameObject>("Parts/" + part) });
+		coreSelect.selectCores = System.Array.ConvertAll(cores, part => new CoreContent { Prefab = Resources.Load<GameObject>("Parts/" + part) });
 		coreSelect.ModelingPanel = modeling;
 		coreSelect.leftSelect = UIButton(coreSelect.gameObject, "Left", coreSelect.OnSelectToLeft).GetComponent<Image>();
 		coreSelect.rightSelect = UIButton(coreSelect.gameObject, "Right", coreSelect.OnSelectToRight).GetComponent<Image>();

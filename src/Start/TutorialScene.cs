@@ -9,7 +9,6 @@ public static partial class GameStart
 	static void BuildTutorial()
 	{
 		var tutorials = Find<TutorialManager>();
-		var ui = UIRoot.GetComponent<UIManager>();
 
 		// The intro on the TUTORIAL screen: three rings, then the frames open and the logo is typed.
 		var intro = UIRoot.transform.Find("Tutorial").gameObject;
@@ -18,7 +17,6 @@ public static partial class GameStart
 		var circles = Child(intro, "Circles").AddComponent<TutorialCircles>();
 		circles.CircleObjs = Circles(circles.gameObject, 3);
 		circles.CircleSpeed = new[] { 0.1f, 0.15f, 0.2f };
-		animator.Circles = circles.gameObject;
 		var hello = Child(intro, "HelloWorldPanel").AddComponent<HelloWorldPanel>();
 		hello.HelloWorldText = UIText(hello.gameObject, "HelloWorldText");
 		hello.Frames = new RectTransform[4];
@@ -30,22 +28,18 @@ public static partial class GameStart
 		hello.TextSpeed = 1f;
 		animator.HelloWorldPanel = hello.gameObject;
 
-		// The talk panel, moved onto the tutorial's canvas: the guide, its name, the line, the talk
-		// button over them and its next arrow.
+		// The talk panel, moved onto the tutorial's canvas: the guide and its name, the talk button
+		// over the line and its next arrow.
 		var canvas = Root("TutorialCanvas", true);
 		canvas.AddComponent<Canvas>();
 		canvas.AddComponent<GraphicRaycaster>();
 		var talk = tutorials.TalkPanelObj;
 		talk.transform.SetParent(canvas.transform, false);
 		talk.SetActive(false);
-		animator.TalkPanel = talk;
 		var panel = talk.GetComponent<TalkPanel>();
-		panel.CanvasGroup.alpha = 0f;
 		panel.Navit = UIImage(talk, "Navit").gameObject;
 		panel.Navit.SetActive(false);
 		panel.NavitName = UIText(talk, "NavitName", "Navi");
-		panel.TalkField = UIImage(talk, "TalkField").gameObject;
-		panel.TalkText = tutorials.TalkText;
 		tutorials.talkButton = UIButton(talk, "TalkButton", tutorials.OnTalkButton);
 		tutorials.talkNextButton = UIImage(tutorials.talkButton.gameObject, "NextArrow").gameObject;
 
@@ -78,13 +72,13 @@ public static partial class GameStart
 		tutorials.t_MobilmoAction = Find<MobilmoAction>();
 		tutorials.t_DemoWorld = Find<DemoWorld>();
 		tutorials.mobilmoDnaCon = Find<MobilmoDnaController>();
-		tutorials.partsListButtonTran = Rect("Create/Mobilmo/PartsConect/PartsBarButton");
-		tutorials.modelingCompleteButton = Rect("Create/Mobilmo/PartsConect/CompleteButton");
-		tutorials.LeverX = Rect("Controller/ActionLever/Levers/LeverX");
-		tutorials.RollControl = Rect("Controller/TurnStick/TurnUI");
-		tutorials.createButton = Rect("MenuBar/CreateButton");
-		tutorials.t_WorldButton = Rect("MyPage/WorldButton");
-		tutorials.RecButton = Rect("World/RecordButton");
+		tutorials.partsListButtonTran = RectAt("Create/Mobilmo/PartsConect/PartsBarButton");
+		tutorials.modelingCompleteButton = RectAt("Create/Mobilmo/PartsConect/CompleteButton");
+		tutorials.LeverX = RectAt("Controller/ActionLever/Levers/LeverX");
+		tutorials.RollControl = RectAt("Controller/TurnStick/TurnUI");
+		tutorials.createButton = RectAt("MenuBar/CreateButton");
+		tutorials.t_WorldButton = RectAt("MyPage/WorldButton");
+		tutorials.RecButton = RectAt("World/RecordButton");
 
 		// The encounter's "got an action part" note in the vehicle view, closed by its OK button.
 		var dna = tutorials.mobilmoDnaCon;
@@ -94,7 +88,7 @@ public static partial class GameStart
 	}
 
 	// The RectTransform at that path under the UI root.
-	static RectTransform Rect(string path)
+	static RectTransform RectAt(string path)
 	{
 		return (RectTransform)UIRoot.transform.Find(path);
 	}

@@ -72,7 +72,7 @@ namespace Game.Tests
 
                 // The carousel: a flick to the left and the right arrow each turn it one core on.
                 var carousel = Player.FindPath(Mobilmo + "CoreSelect").GetComponent<CoreSelect>();
-                Assert.Equal("partsCube(Clone)", carousel.GetSelectObj().name);
+                Assert.Equal("partsSphere(Clone)", carousel.GetSelectObj().name);
                 game.Run("drag 600 300 300 300 0.2", "tap " + Mobilmo + "CoreSelect/Right", "wait 1");
                 GameObject core = carousel.GetSelectObj();
                 Assert.Equal("partsCapsule(Clone)", core.name);

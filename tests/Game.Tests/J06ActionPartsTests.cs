@@ -166,7 +166,7 @@ namespace Game.Tests
                 // the core's left (which the new module's front cube covers, so it goes there); tried
                 // out and named.
                 game.Run("tap UI/MenuBar/CreateButton", "wait 1", "tap UI/CreateModeSelect/Select/MobilmoButton", "wait 1",
-                    "touchobj CreateArea/partsCube(Clone)" + ModelingCamera, "wait 1", "tap UI/Create/Mobilmo/PartsConect/PartsBarButton", "wait 1");
+                    "tap UI/Create/Mobilmo/CoreSelect/Right", "wait 1", "touchobj CreateArea/partsCube(Clone)" + ModelingCamera, "wait 1", "tap UI/Create/Mobilmo/PartsConect/PartsBarButton", "wait 1");
                 var list = Player.FindPath("UI/Create/Mobilmo/PartsPanel/PartsBar/ActionScroll/Content").transform;
                 string vehicleCore = "CreateArea/Mobilmo/ChildObj0/partsCube(Clone)";
                 foreach (var pick in new[] { Tuple.Create(module.Id.ToString(), vehicleCore + "/Joint/J3"), Tuple.Create("-1", vehicleCore + "/Joint/J5") })
