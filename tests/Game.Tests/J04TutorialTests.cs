@@ -51,6 +51,8 @@ namespace Game.Tests
             game.Run("wait 20");
             Assert.Equal(eSCENETYPE.TUTORIAL, Scene);
             Assert.Equal(Say(LocalizeKey.T010_Opening_Serif, 0), Line);
+            // The first segment's voice number 4: the joy voice.
+            Assert.Equal("Tutorial_Voice_Fix_Joy", SingletonMonoBehaviour<AudioManager>.Instance.MainAudio.lastPlayed.name);
             Tap(game);
             Tap(game);
             Assert.Equal(eSCENETYPE.WORLD, Scene);
