@@ -46,7 +46,7 @@ public class APIManager : SingletonMonoBehaviour<APIManager> {
 	public string authkey = "YOUR_AUTH_KEY";
 
 	/// <summary>
-	/// The login mode is exposed for the Inspector and defaults to NORMAL.
+	/// The login mode is exposed for the Inspector.
 	/// </summary>
 	[SerializeField]
 	public TitleLogin _titleLogin;

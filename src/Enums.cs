@@ -52,16 +52,13 @@ public enum eAREATYPE
     LUMBER_ROCK
 }
 
-// What is being built; MOBILMO = 0 and MODULE = 1 are the numbers ChangeCreateType takes. PARTS and
-// NORMAL name the vehicle (parts) build too: SliderMaster's panel 2 and SubCameraHandler's panel 0.
+// What is being built; MOBILMO = 0 and MODULE = 1 are the numbers ChangeCreateType takes.
 public enum eCreateType
 {
     MOBILMO = 0,
     MODULE = 1,
     CORE,
-    MODE_CREATE,
-    PARTS = MOBILMO,
-    NORMAL = MOBILMO
+    MODE_CREATE
 }
 
 // Dialog background; the value indexes Dialog's colour table.

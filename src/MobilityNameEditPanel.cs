@@ -104,8 +104,8 @@ public class MobilityNameEditPanel : MonoBehaviour {
         }
         else
         {
-            // Renaming updates the current vehicle on the server, then asks again for the player's
-            // vehicle list.
+            // Renaming updates the current vehicle on the server; the vehicle list is asked for again
+            // once the update has succeeded.
             var id = SingletonMonoBehaviour<MyPageManager>.Instance.CurrentMobility.GetComponent<Mobilmo>().mobilmoId;
             SingletonMonoBehaviour<ApiMobilityManager>.Instance.SendMobilityUpdateRequest(id, nameInputField.text, "MAIN", "Description");
         }

@@ -25,7 +25,7 @@ public class SliderMaster : SingletonMonoBehaviour<SliderMaster> {
     /// </summary>
     public void resetPanel() {
 
-        // The index stays -1 outside CREATE with MODULE or PARTS and outside ACTION. Indexing
+        // The index stays -1 outside CREATE with MODULE or MOBILMO and outside ACTION. Indexing
         // ConfigPanels with -1 throws, so call only in those states.
         int panelIndex = -1;
         if( SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.CREATE ) {
@@ -36,9 +36,9 @@ public class SliderMaster : SingletonMonoBehaviour<SliderMaster> {
             panelIndex = 1;
         }
 
-        // Checked after the first block, so in CREATE the PARTS type selects 2.
+        // Checked after the first block, so in CREATE the MOBILMO type selects 2.
         if( SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.CREATE ) {
-            if( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.PARTS ) {
+            if( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO ) {
                 panelIndex = 2;
             }
         }
@@ -115,7 +115,7 @@ public class SliderMaster : SingletonMonoBehaviour<SliderMaster> {
         }
 
         if( SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.CREATE ) {
-            if( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.PARTS ) {
+            if( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO ) {
                 panelIndex = 2;
             }
         }

@@ -111,7 +111,7 @@ public class SubCameraHandler : MonoBehaviour
 		HideMainCamera( 0f, speed );
 
 		// パーツモード
-		if( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.NORMAL ) return;
+		if( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO ) return;
 		SingletonMonoBehaviour<CameraManager>.Instance.MobilityCamera.enabled = false;
 	}
 
@@ -162,7 +162,7 @@ public class SubCameraHandler : MonoBehaviour
 	{
 		// Panel index 0 is for normal create mode and 1 for the other modes; the back-to-core
 		// button shows only while the sub camera is off.
-		if ( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.NORMAL )
+		if ( SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO )
 		{
 			PartsPanelSliders.ShowPartsConfig( 0, isShow );
 			PartsPanelSliders.ShowPartsPanel( 0, isShow );

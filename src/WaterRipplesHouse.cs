@@ -5,9 +5,7 @@ using UnityEngine;
 // a frame written into the same mesh later becomes the new rest shape.
 public class WaterRipplesHouse : MonoBehaviour
 {
-	public float Height = 0.02f;
-	public float WaveLength = 0.5f;
-	public float Speed = 1f;
+	const float Height = 0.02f, WaveLength = 0.5f, Speed = 1f;
 
 	Mesh m_Mesh;
 	Vector3[] m_Rest;
