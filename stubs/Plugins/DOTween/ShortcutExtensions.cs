@@ -190,7 +190,7 @@ namespace DG.Tweening
                     int i = 1;
                     while (i < n && p > ends[i]) i++;
                     float seg = (p - ends[i - 1]) / (ends[i] - ends[i - 1]);
-                    target.localScale = s + points[i - 1] + (points[i] - points[i - 1]) * t.Eval(seg);
+                    target.localScale = p >= 1f ? s : s + points[i - 1] + (points[i] - points[i - 1]) * t.Eval(seg);
                 };
             });
         }

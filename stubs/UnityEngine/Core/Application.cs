@@ -1,5 +1,5 @@
-// Stand-in for the game engine (UnityEngine): Application and Screen, as a portrait phone running the
-// Linux player: language from LANG, local network, data folder from GAME_DATA (default ./gamedata).
+// Stand-in for the game engine (UnityEngine): Application and Screen, as the portrait Android phone the
+// game is built for: language from LANG, local network, data folder from GAME_DATA (default ./gamedata).
 using System;
 using System.IO;
 
@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }

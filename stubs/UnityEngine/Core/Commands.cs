@@ -1,6 +1,7 @@
 // Stand-in for the device (UnityEngine player): typed commands, one a line, that wait, touch, tap,
-// type and look at the scene; after each, the player runs the frames it needs.
+// type, move bodies and look at the scene; after each, the player runs the frames it needs.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -26,14 +27,16 @@ namespace UnityEngine
 
         public static void Command(string line)
         {
-            string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            line = line.Trim();
+            int[] ends;
+            string[] w = Words(line, out ends);
             if (w.Length == 0 || w[0].StartsWith("#")) return;
             switch (w[0])
             {
                 case "wait": RunSeconds(float.Parse(w[1], Inv)); break;
                 case "frames": RunFrames(int.Parse(w[1], Inv)); break;
-                case "tap": Report(UIInput.Tap(FindPath(line.Trim().Substring(3).Trim()))); RunFrames(1); break;
-                case "type": Report(UIInput.Type(FindPath(w[1]), line.Trim().Substring(line.Trim().IndexOf(w[1]) + w[1].Length).Trim())); RunFrames(1); break;
+                case "tap": Report(UIInput.Tap(FindPath(Rest(line, w, ends, 0)))); RunFrames(1); break;
+                case "type": Report(UIInput.Type(FindPath(w[1]), Rest(line, w, ends, 1))); RunFrames(1); break;
                 case "touch": Touch(new Vector2(float.Parse(w[1], Inv), float.Parse(w[2], Inv))); break;
                 case "drag":
                     Drag(new Vector2(float.Parse(w[1], Inv), float.Parse(w[2], Inv)), new Vector2(float.Parse(w[3], Inv), float.Parse(w[4], Inv)), w.Length > 5 ? float.Parse(w[5], Inv) : 0.5f);
@@ -44,11 +47,95 @@ namespace UnityEngine
                     Vector3 p = cam.GetComponent<Camera>().WorldToScreenPoint(target.transform.position);
                     Touch(new Vector2(p.x, p.y));
                     break;
+                case "move":
+                    GameObject body = FindPath(w[1]), goal = FindPath(w[2]);
+                    Vector3? point = Point(w[2]) ?? (goal != null ? goal.transform.position : (Vector3?)null);
+                    if (body == null || point == null) { Report("no such object"); break; }
+                    Move(body.transform, point.Value, w.Length > 3 ? float.Parse(w[3], Inv) : 0f);
+                    break;
                 case "key": PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); RunFrames(1); break;
-                case "show": Console.Out.Write(Show(w.Length > 1 ? line.Trim().Substring(4).Trim() : null)); break;
+                case "show": Console.Out.Write(Show(w.Length > 1 ? Rest(line, w, ends, 0) : null)); break;
                 case "quit": Quit(); break;
                 default: Report("unknown command: " + w[0]); break;
             }
+        }
+
+        // The words of a command, split on spaces; a word in double quotes may hold spaces. ends: where
+        // each word ends in the line.
+        static string[] Words(string line, out int[] ends)
+        {
+            var words = new List<string>();
+            var at = new List<int>();
+            for (int i = 0, end; i < line.Length; i++)
+            {
+                if (line[i] == ' ') continue;
+                if (line[i] == '"' && (end = line.IndexOf('"', i + 1)) > 0) words.Add(line.Substring(i + 1, end - i - 1));
+                else
+                {
+                    end = line.IndexOf(' ', i);
+                    if (end < 0) end = line.Length;
+                    words.Add(line.Substring(i, end - i));
+                }
+                at.Add(i = end);
+            }
+            ends = at.ToArray();
+            return words.ToArray();
+        }
+
+        // What follows word k: one word as it stands (unquoted), else the rest of the line as typed.
+        static string Rest(string line, string[] w, int[] ends, int k)
+        {
+            return w.Length == k + 2 ? w[k + 1] : line.Substring(ends[k]).Trim();
+        }
+
+        // "X,Y,Z" as a point; null for anything else.
+        static Vector3? Point(string s)
+        {
+            string[] c = s.Split(',');
+            float x, y, z;
+            if (c.Length == 3 && float.TryParse(c[0], NumberStyles.Float, Inv, out x) && float.TryParse(c[1], NumberStyles.Float, Inv, out y)
+                && float.TryParse(c[2], NumberStyles.Float, Inv, out z)) return new Vector3(x, y, z);
+            return null;
+        }
+
+        // What the engine's dynamics would do to carry a body to a point: equal steps over that many
+        // seconds (at least one frame), a frame each, so that the contacts fire on the way; what hangs
+        // under it goes along, and after each step a body that is not kinematic and is held by a joint
+        // to one that moved goes along by as much (its parts, the camera rig hinged to its centre).
+        static void Move(Transform body, Vector3 to, float seconds)
+        {
+            int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+            int steps = Math.Max(1, (int)Math.Round(seconds * fps));
+            Vector3 from = body.position;
+            for (int i = 1; i <= steps && !IsQuitting && body != null; i++)
+            {
+                Joint[] joints = Object.FindObjectsOfType<Joint>();
+                var before = new Dictionary<Transform, Vector3>();
+                foreach (Joint j in joints)
+                    if (j.connectedBody != null) { before[j.transform] = j.transform.position; before[j.connectedBody.transform] = j.connectedBody.transform.position; }
+                body.position = Vector3.Lerp(from, to, (float)i / steps);
+                RunFrames(1);
+                var moved = new HashSet<Transform>();
+                foreach (var b in before) if (b.Key != null && b.Key.position != b.Value) moved.Add(b.Key);
+                for (bool carried = true; carried; )
+                {
+                    carried = false;
+                    foreach (Joint j in joints)
+                    {
+                        if (j == null || j.connectedBody == null) continue;
+                        carried |= Carry(j.transform, j.connectedBody.transform, before, moved) || Carry(j.connectedBody.transform, j.transform, before, moved);
+                    }
+                }
+            }
+        }
+
+        // b goes along with a when a moved and b, held to it and not kinematic, did not move itself.
+        static bool Carry(Transform a, Transform b, Dictionary<Transform, Vector3> before, HashSet<Transform> moved)
+        {
+            Rigidbody rb = b.GetComponent<Rigidbody>();
+            if (!moved.Contains(a) || moved.Contains(b) || rb == null || rb.isKinematic) return false;
+            b.position += a.position - before[a];
+            return moved.Add(b);
         }
 
         static void Report(string refusal)
@@ -81,18 +168,37 @@ namespace UnityEngine
             RunFrames(1);
         }
 
-        // A hierarchy path from a scene root ("Canvas/Title/Start"), inactive objects included.
+        // A hierarchy path from a scene root ("Canvas/Title/Start"), inactive objects included; a
+        // segment "NAME#N" names the N-th object of that name there, counting from 1.
         public static GameObject FindPath(string path)
         {
-            string[] parts = path.Split(new[] { '/' }, 2);
+            string[] parts = path.Split('/');
+            int n, roots = 0;
+            string name = Segment(parts[0], out n);
             foreach (GameObject go in GameObject.s_All)
             {
-                if (go.m_Template || go.m_Transform.m_Parent != null || go.name != parts[0]) continue;
-                if (parts.Length == 1) return go;
-                Transform t = go.transform.Find(parts[1]);
+                if (go.m_Template || go.m_Transform.m_Parent != null || go.name != name || (n > 0 && ++roots != n)) continue;
+                Transform t = go.transform;
+                for (int i = 1; i < parts.Length && t != null; i++)
+                {
+                    int k;
+                    string child = Segment(parts[i], out k);
+                    Transform found = null;
+                    foreach (Transform c in t) if (c.name == child && --k <= 0) { found = c; break; }
+                    t = found;
+                }
                 if (t != null) return t.gameObject;
             }
             return null;
+        }
+
+        // "NAME#N": the name and N; a plain name: itself and 0.
+        static string Segment(string segment, out int n)
+        {
+            int hash = segment.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(segment.Substring(hash + 1), NumberStyles.None, Inv, out n) && n > 0) return segment.Substring(0, hash);
+            n = 0;
+            return segment;
         }
 
         // The subtree at the path (every scene root when none): names, active flags, texts, fills, clips.
@@ -123,6 +229,7 @@ namespace UnityEngine
             if (image != null && image.fillAmount < 1f) sb.Append(" fill=").Append(image.fillAmount.ToString("0.##", Inv));
             AudioSource audio = go.GetComponent<AudioSource>();
             if (audio != null && audio.clip != null) sb.Append(" clip=").Append(audio.clip.name).Append(audio.isPlaying ? " (playing)" : "");
+            if (audio != null && audio.lastOneShot != null) sb.Append(" oneshot=").Append(audio.lastOneShot.name);
             foreach (Behaviour b in go.GetComponents<Behaviour>())
                 if (!b.enabled) sb.Append(" [").Append(b.GetType().Name).Append(" off]");
             sb.Append('\n');

@@ -16,11 +16,12 @@ namespace UnityEngine
         public bool loop;
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public bool isPlaying { get; private set; }
-        // Not an engine member: the clip last started by Play or PlayOneShot, for checks.
+        // Not engine members: the clip last started by Play or PlayOneShot, and the last one-shot, for checks.
         public AudioClip lastPlayed { get; private set; }
+        public AudioClip lastOneShot { get; private set; }
 
         public void Play() { isPlaying = clip != null; if (clip != null) lastPlayed = clip; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) lastPlayed = clip; }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) lastPlayed = lastOneShot = clip; }
     }
 }

@@ -91,10 +91,19 @@ namespace UnityEngine.EventSystems
         }
 
         // Typing into an InputField: it is selected, its text set (onValueChanged), then onEndEdit.
+        // On a Dropdown: the option with that text picked from its list (onValueChanged).
         public static string Type(GameObject go, string text)
         {
             string refusal = Refusal(go);
             if (refusal != null) return refusal;
+            var dropdown = go.GetComponent<Dropdown>();
+            if (dropdown != null && dropdown.enabled)
+            {
+                int index = dropdown.options.FindIndex(o => o.text == text);
+                if (index < 0) return go.name + " has no option " + text;
+                dropdown.value = index;
+                return null;
+            }
             var field = go.GetComponent<InputField>();
             if (field == null || !field.enabled) return go.name + " has no InputField";
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(go, Pointer(go));
