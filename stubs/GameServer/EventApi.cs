@@ -25,14 +25,15 @@ namespace GameServer
                 return s.RankReply(u);
             });
 
-            // {mobilityId, point, time, score, eventId}: a mini-game result. prizedMasterId is the
-            // championship medal when the result takes the event's first place, else 0.
+            // {mobilityId, point, time, score, eventId}: a mini-game result (event 100: the tutorial's
+            // encounter). prizedMasterId is the championship medal when the result takes first place
+            // in an event with a champion list (the mini-games 1-3), else 0.
             Post("eventhistory", (c, b) =>
             {
                 var v = VehicleOf(b["mobilityId"]);
                 if (v == null) return null;
                 var r = new Store.Result { MobilityId = v.Id, EventId = Store.Int(b["eventId"]), Point = Store.Int(b["point"]), Time = Store.Num(b["time"]), Score = Store.Num(b["score"]), Date = DateTime.Now };
-                bool first = Champions(r.EventId).All(x => Better(r, x));
+                bool first = r.EventId >= 1 && r.EventId <= 3 && Champions(r.EventId).All(x => Better(r, x));
                 s.Results.Add(r);
                 var owner = s.UserOf(v.UserId);
                 if (owner != null) owner.Points += 1 + r.Point;

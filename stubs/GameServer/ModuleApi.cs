@@ -45,10 +45,13 @@ namespace GameServer
                 return new JsonObject { ["count"] = items.Count, ["items"] = items };
             });
 
+            // The module leaves every module list, and the asking user's vehicles that carry it go with it.
             Post("module/del/{id:int}", (c, b) =>
             {
                 if (!s.Modules.Remove(Id(c))) return null;
                 foreach (var u in s.Users.Values) u.Modules.Remove(Id(c));
+                var me = s.UserByUuid(Uuid(c));
+                foreach (var v in s.Vehicles.Values.Where(v => me != null && v.UserId == me.Id && Carries(v, Id(c))).ToList()) s.Vehicles.Remove(v.Id);
                 return new JsonObject();
             });
 
@@ -56,7 +59,7 @@ namespace GameServer
             Get("moduleDna/{id:int}", c =>
             {
                 int id = Id(c);
-                var users = s.Vehicles.Values.Where(v => (v.Body["childPartsList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Any(p => Store.Int(p["moduleId"]) == id));
+                var users = s.Vehicles.Values.Where(v => Carries(v, id));
                 var reply = s.VehicleList(users.OrderByDescending(v => v.Id), Store.Shape.MyMobility);
                 if (reply["items"].AsArray().Count == 0) { reply["code"] = 203; reply["message"] = "no vehicle uses this module"; }
                 return reply;
@@ -72,6 +75,11 @@ namespace GameServer
                 if (!u.Modules.Contains(id)) u.Modules.Add(id);
                 return new JsonObject();
             });
+        }
+
+        static bool Carries(Store.Vehicle v, int moduleId)
+        {
+            return (v.Body["childPartsList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Any(p => Store.Int(p["moduleId"]) == moduleId);
         }
     }
 }

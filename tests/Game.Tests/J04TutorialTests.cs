@@ -167,6 +167,7 @@ namespace Game.Tests
                 Tap(game);
                 Tap(game, 2f);
                 Assert.Contains(4, vehicle.Prizes);
+                Assert.DoesNotContain(10, vehicle.Prizes);
                 Assert.Equal(4, PlayerPrefs.GetInt("TutorialNum"));
                 Assert.Equal(1, PlayerPrefs.GetInt("EndTutorial"));
                 Assert.False(Tutorial.m_bIsTutorial);

@@ -232,6 +232,8 @@ namespace Game.Tests
                 ToMyPage(game);
                 BuildModule(game);
                 var module = SaveModule(game);
+                // A second vehicle of his carries the module (as the server keeps it).
+                AddVehicle(game.Server.Store, PlayerPrefs.GetInt("userId"), System.Text.Json.Nodes.JsonNode.Parse("{\"corePartsName\":\"partsCube\",\"name\":\"Car\",\"childPartsList\":[{\"partsType\":\"Module\",\"moduleId\":" + module.Id + "}]}").AsObject());
 
                 game.Run("tap UI/MyPage/PartsListButton", "wait 1");
                 Assert.Equal(eSCENETYPE.ACTIONPARTSPANEL, Scene);
@@ -242,11 +244,13 @@ namespace Game.Tests
                 var mine = list.GetChild(8);
                 Assert.Equal("Original", mine.Find("Badge/Text").GetComponent<Text>().text);
 
-                // Picked, it shows the delete button; deleted after the dialog's OK.
+                // Picked, it shows the delete button; deleted after the dialog's OK, with the vehicle
+                // that carries it.
                 Assert.False(Player.FindPath("UI/ActionPartsPanel/Menu/DeleteButton").activeSelf);
                 Assert.Null(UIInput.Tap(mine.gameObject));
                 game.Run("tap UI/ActionPartsPanel/Menu/DeleteButton", "wait 0.5", "tap UI/Dialog/Panel/Ok", "wait 2");
                 Assert.Empty(game.Server.Store.Modules);
+                Assert.Equal(new[] { "First" }, game.Server.Store.Vehicles.Values.Select(v => (string)v.Body["name"]));
                 Assert.False(PlayerPrefs.HasKey(module.Id.ToString()));
                 Assert.Equal(eSCENETYPE.ACTIONPARTSPANEL, Scene);
                 Assert.Equal(8, list.childCount);
@@ -255,6 +259,7 @@ namespace Game.Tests
 
                 game.Run("tap UI/ActionPartsPanel/BackButton", "wait 2");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
+                Assert.Equal("01/50", Shown("UI/MyPage/MobilmoCount"));
             }
         }
 
