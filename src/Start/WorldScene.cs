@@ -78,12 +78,15 @@ public static partial class GameStart
 		// The sky, whose two colours each area fades to (CameraEffect.setAreaEffect).
 		Find<Syretec.FSEffect>().skybox = new Material(Shader.Find("Skybox/Gradient"));
 
-		// The world camera's rig: a body that CameraJointing hinges to the vehicle's centre, its arm,
-		// and on the arm the spot (above and behind) that the main camera eases to.
-		var rig = Child3D(Find<CameraManager>().gameObject, "CameraRig");
+		// The world camera's rig: a body that CameraJointing hinges to the vehicle's centre, under the
+		// centre so that it goes with it as the hinge holds it (nothing moves bodies here); its arm
+		// (above and behind), and on the arm the spot that the main camera eases to, which each
+		// world entry and the pinch zoom move.
+		var rig = Child3D(Find<CameraManager>().transform.Find("MobilmoCenter").gameObject, "CameraRig");
 		rig.AddComponent<Rigidbody>();
 		var arm = Child3D(rig, "CameraParent");
-		Child3D(arm, "CameraSpot").transform.localPosition = new Vector3(0f, 8f, -15f);
+		arm.transform.localPosition = new Vector3(0f, 8f, -15f);
+		Child3D(arm, "CameraSpot");
 		Find<CameraManager>().CameraParent = arm.transform;
 
 		var recording = Find<RecordingManager>();

@@ -145,13 +145,13 @@ namespace Game.Tests
                 Assert.Equal(-1, MobilmoManager.Instance.nearmobObjList.Single().GetComponent<Mobilmo>().mobilmoId);
                 Assert.Equal(Say(LocalizeKey.T010_World_Landing_Serif, 6), Line);
 
-                // Another player's run, circled; met (the tap's call), its DNA, then the last script.
+                // Another player's run, circled; met by a touch on the circle, its DNA, then the last script.
                 Tap(game, 2f);
                 var met = MobilmoManager.Instance.nearmobObjList.Single();
                 Assert.Equal(-2, met.GetComponent<Mobilmo>().mobilmoId);
                 Assert.True(Tutorial.CircleRectTran.gameObject.activeSelf);
-                Tutorial.t_RecodeMobility.Encounter(met.GetComponentInChildren<Parts>().transform);
-                game.Run("wait 1");
+                Vector3 circle = Tutorial.CircleRectTran.position;
+                game.Run(FormattableString.Invariant($"touch {circle.x} {circle.y}"), "wait 1");
                 Assert.Equal(Say(LocalizeKey.T010_World_Landing_Serif, 8), Line);
                 game.Run("tap UI/Dna/TutorialGetModulePanel/OkButton", "wait 1");
                 Tap(game, 2f);

@@ -39,15 +39,11 @@ namespace Game.Tests
             return mine;
         }
 
-        // Drives so that the character stands between the camera and the vehicle, and taps it.
+        // Drives to 8 short of the character, the camera settling behind, and touches it.
         static void TapCharacter(GameHarness game, string name)
         {
             var chara = GameObject.Find(name).transform;
-            for (int i = 0; i < 2; i++)
-            {
-                Vehicle.transform.position = chara.position + (chara.position - Camera.main.transform.position).normalized * 8f;
-                game.Run("wait 1");
-            }
+            for (int i = 0; i < 2; i++) MoveTo(game, chara.position - CameraManager.Instance.CameraParent.forward * 8f, "wait 2");
             Vector3 p = Camera.main.WorldToScreenPoint(chara.position);
             game.Run(FormattableString.Invariant($"touch {p.x} {p.y}"), "wait 1");
         }
