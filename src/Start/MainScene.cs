@@ -166,8 +166,9 @@ public static partial class GameStart
 		for (int i = 0; i < teleporters.Length; i++)
 		{
 			teleporters[i] = Child3D(planet, "Teleporter" + i).transform;
-			// 10 below its area's ground: the respawn lifts the vehicle 11, so it stands just above it.
-			teleporters[i].position = AreaDirection(i) * (PlanetRadius - 10f);
+			// 10 below its area's ground, 10 off the equator (a saved start with a coordinate 0 is not
+			// kept): the respawn lifts the vehicle 11, so it stands just above the ground.
+			teleporters[i].position = AreaDirection(i) * (PlanetRadius - 10f) + Vector3.up * 10f;
 		}
 		Root("TeleportManager").AddComponent<TeleportManager>().Teleporters = teleporters;
 		Root("WorldMapManager").AddComponent<WorldMapManager>();

@@ -132,6 +132,11 @@ namespace Game.Tests
                 game.Run("tap UI/World/WorldMapButton", "wait 4", "key Space");
                 Assert.Equal(eSCENETYPE.WORLD, Scene);
                 Assert.True(vehicle.activeSelf);
+
+                // My Page, and the world in the next run: it starts where the teleport left the vehicle.
+                game.Run("tap UI/World/MyPageButton", "wait 2");
+                game.Restart("wait 10", TapStart, "wait 2", "tap UI/MyPage/WorldButton", "wait 2");
+                Assert.Equal(eAREATYPE.FRUITS_ICEBERG, WorldManager.Instance.NowArea);
             }
         }
 
