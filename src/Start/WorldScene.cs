@@ -36,6 +36,18 @@ public static partial class GameStart
 		users._recUserNameText = UIText(rec.gameObject, "UserName");
 		users._recUserRankText = UIText(rec.gameObject, "UserRank");
 		users._recUserCountoryText = UIText(rec.gameObject, "UserCountry");
+
+		// The panel that a replay's action part new to me opens: the part's copy on its tile (copied
+		// from the hidden template), and OK, which goes on to the replay's view.
+		var got = Child(UIRoot, "GetModulePanel");
+		got.SetActive(false);
+		Find<WorldManager>().GetModulePanel = got;
+		var modules = Find<ModuleManager>();
+		modules.getModulePanelContent = Child(got, "Content").transform;
+		var template = Child(got, "Prefabs");
+		template.SetActive(false);
+		modules.getModuleArea = UIImage(template, "ModuleArea").gameObject;
+		UIButton(got, "OkButton", Find<RecordMobility>().CloseRecMobilityUI);
 	}
 
 	// Each area: its parent (the colliders WorldManager switches per area), its ground slab on the

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using JObject = System.Text.Json.Nodes.JsonObject;
@@ -13,11 +14,11 @@ namespace Game.Tests
     public class WorldTests
     {
         // A vehicle as the client posts it: a cube core with a wheel (default action part -4) and a
-        // booster (-6) on two of its joints, both on lever A.
-        static GameServer.Store.Vehicle Vehicle(GameServer.Store store, GameServer.Store.User owner)
+        // booster (-6) on two of its joints, both on lever A, and the other action parts given.
+        static GameServer.Store.Vehicle Vehicle(GameServer.Store store, GameServer.Store.User owner, params int[] more)
         {
             var parts = new JsonArray();
-            int[] modules = { -4, -6 };
+            int[] modules = new[] { -4, -6 }.Concat(more).ToArray();
             for (int n = 0; n < modules.Length; n++)
             {
                 var row = JsonNode.Parse("{\"partsType\":\"Module\",\"childPartsColor\":0,\"childPartsJointNo\":0,\"parentPartsName\":\"ChildObj0\",\"parentPartsId\":0,"
@@ -25,7 +26,7 @@ namespace Game.Tests
                 row["moduleId"] = modules[n];
                 row["childPartsName"] = n.ToString();
                 row["childPartsId"] = (3 * n + 1) + "," + (3 * n + 2) + "," + (3 * n + 3);
-                row["parentPartsJointNo"] = n + 4;
+                row["parentPartsJointNo"] = (n + 4) % 6;
                 parts.Add(row);
             }
             var body = new JObject { ["name"] = owner.Name + "'s car", ["corePartsName"] = "partsCube", ["corePartsColor"] = 1,
@@ -47,9 +48,9 @@ namespace Game.Tests
             game.Run("wait 10");
             var store = game.Server.Store;
             var other = AddUser(store, "Hanako", "Hanako-device");
-            theirs = Vehicle(store, other);
+            theirs = Vehicle(store, other, ThreePlayers.Module(store, other.Id));
             theirs.Recordings.Add(new GameServer.Store.Recording { Id = store.NewRecordingId(), UserId = other.Id, Item = JsonNode.Parse(
-                "{\"recordedDate\":\"x\",\"startPointX\":0,\"startPointY\":0,\"startPointZ\":671,\"startRotateX\":90,\"startRotateY\":0,\"startRotateZ\":0,"
+                "{\"recordedDate\":\"x\",\"startPointX\":10,\"startPointY\":42,\"startPointZ\":680,\"startRotateX\":90,\"startRotateY\":0,\"startRotateZ\":0,"
                 + "\"motions\":[{\"motionStartTime\":0.5,\"motionNum\":1},{\"motionStartTime\":1,\"motionNum\":-1}]}").AsObject() });
             var me = AddUser(store, "Taro", "Taro-device");
             var mine = Vehicle(store, me);
@@ -149,11 +150,23 @@ namespace Game.Tests
                 var mine = EnterWorld(game, out theirs);
                 var replay = Assert.Single(SingletonMonoBehaviour<MobilmoManager>.Instance.nearmobObjList).GetComponent<Mobilmo>();
                 Assert.Equal(theirs.Id, replay.mobilmoId);
-                Assert.Equal(new Vector3(0f, 0f, 671f), replay.transform.position);
+                Assert.Equal(new Vector3(10f, 42f, 680f), replay.transform.position);
                 Assert.Equal(new[] { 1, -1 }, replay.recordingMotionDataList.Select(m => m.motionNum));
                 game.Run("wait 1");
                 var wheel = replay.ActionA[-40];
                 Assert.True(wheel.m_Anim.IsPlaying(wheel.m_ModuleAnim.name) || wheel.m_Anim.IsPlaying(wheel.m_ModuleReverseAnim.name));
+
+                // A touch on the replay, whose action part is new to me: the panel shows the part, and
+                // OK goes on to the replay's view, whose close brings the world back.
+                Vector3 p = Camera.main.WorldToScreenPoint(replay.GetComponentInChildren<Parts>().transform.position);
+                game.Run(FormattableString.Invariant($"touch {p.x} {p.y}"), "wait 2");
+                var got = Player.FindPath("UI/GetModulePanel");
+                Assert.True(got.activeSelf);
+                Assert.NotNull(got.transform.Find("Content/ModuleArea(Clone)/Module(Clone)"));
+                game.Run("tap UI/GetModulePanel/OkButton", "wait 1");
+                Assert.False(got.activeSelf);
+                Assert.Equal("Hanako's car", Shown("UI/Dna/MobilmoName"));
+                game.Run("tap UI/Dna/WorldCloseButton", "wait 1");
 
                 var vehicle = SingletonMonoBehaviour<PlayerMobilmoManager>.Instance.m_MobilmoObj.transform;
                 Vector3 start = vehicle.position;
