@@ -47,6 +47,7 @@ public static partial class GameStart
 		BuildActionParts();
 		BuildRader();
 		BuildTutorial();
+		BuildDebug();
 		foreach (GameObject root in s_Roots)
 		{
 			root.SetActive(true);
@@ -158,7 +159,8 @@ public static partial class GameStart
 	{
 		var world = Root("WorldManager").AddComponent<WorldManager>();
 		var planet = Root("Planet");
-		Child3D(planet, "PlanetMap");
+		// The planet's scenery, which GameManager's debug switch hides.
+		Player.SetField(Find<GameManager>(), "m_bgObj", new[] { Child3D(planet, "PlanetMap").AddComponent<MeshRenderer>() });
 		world.m_Planet = planet.transform;
 		world.AreaParentObject = new AreaParentObject[0];
 
@@ -238,6 +240,27 @@ public static partial class GameStart
 		var recording = Find<RecordingManager>();
 		recording.Recording = Child(worldPanel, "Recording").AddComponent<CanvasGroup>();
 		recording.RecordGuage = UIImage(recording.Recording.gameObject, "RecordGuage");
+	}
+
+	// The debug panel of GameManager's switches: the four friction choices, and a toggle, on, for
+	// each of the others.
+	static void BuildDebug()
+	{
+		var game = Find<GameManager>();
+		var panel = Child(UIRoot, "Debug");
+		for (int i = 0; i < 4; i++)
+		{
+			int type = i;
+			UIButton(panel, "Friction" + i, () => game.FrictionTypeChanged(type));
+		}
+		var switches = new Dictionary<string, UnityAction<bool>> { { "Shadow", game.ShadowOn }, { "Light", game.LightOn },
+			{ "RenderBG", game.RenderBGOn }, { "RenderNPC", game.RenderNPCOn }, { "Physic", game.PhysicOn } };
+		foreach (var pair in switches)
+		{
+			var toggle = UIImage(panel, pair.Key).gameObject.AddComponent<Toggle>();
+			toggle.isOn = true;
+			toggle.onValueChanged.AddListener(pair.Value);
+		}
 	}
 
 	// A root object of the scene, inactive until the scene wakes; a UI one has a RectTransform.

@@ -87,34 +87,36 @@ namespace Game.Tests
             using (var game = new GameHarness())
             {
                 game.Run("wait 3");
-                GameManager switches = GameManager.Instance;
                 var vehicle = new GameObject("Vehicle", typeof(SphereCollider), typeof(Rigidbody));
                 var rock = new GameObject("Rock", typeof(BoxCollider), typeof(Rigidbody));
                 PlayerMobilmoManager.Instance.SetMobilmo(vehicle.AddComponent<Mobilmo>());
 
-                switches.FrictionTypeChanged(1);
+                // The debug panel's switches, each on at first.
+                game.Run("tap UI/Debug/Friction1");
                 Assert.Equal(PhysicMaterialCombine.Minimum, Resources.Load<PhysicMaterial>("PhysicMaterials/MobilityPhysic").frictionCombine);
 
-                switches.ShadowOn(true);
-                Assert.All(LightManager.Instance.LightList, o => Assert.Equal(LightShadows.Hard, o.light.shadows));
-                switches.ShadowOn(false);
+                game.Run("tap UI/Debug/Shadow");
                 Assert.All(LightManager.Instance.LightList, o => Assert.Equal(LightShadows.None, o.light.shadows));
+                game.Run("tap UI/Debug/Shadow");
+                Assert.All(LightManager.Instance.LightList, o => Assert.Equal(LightShadows.Hard, o.light.shadows));
 
                 Light world = Array.Find(LightManager.Instance.LightList, o => o.type == eLIGHTTYPE.WORLD).light;
-                switches.LightOn(false);
+                game.Run("tap UI/Debug/Light");
                 Assert.False(world.enabled);
-                switches.LightOn(true);
+                game.Run("tap UI/Debug/Light");
                 Assert.True(world.enabled);
 
-                switches.PhysicOn(true);
-                Assert.False(rock.GetComponent<Rigidbody>().isKinematic);
-                switches.PhysicOn(false);
+                game.Run("tap UI/Debug/RenderBG", "tap UI/Debug/RenderNPC");
+                Assert.False(Player.FindPath("Planet/PlanetMap").GetComponent<MeshRenderer>().enabled);
+                Assert.False(Player.FindPath("Planet/Area1/TimeAttackChara").activeSelf);
+
+                game.Run("tap UI/Debug/Physic");
                 Assert.True(rock.GetComponent<Rigidbody>().isKinematic);
                 Assert.False(rock.GetComponent<Collider>().enabled);
                 Assert.False(vehicle.GetComponent<Rigidbody>().isKinematic);
                 Assert.True(vehicle.GetComponent<Collider>().enabled);
                 Assert.True(WorldManager.Instance.EreaFloor[0].GetComponent<Collider>().enabled);
-                switches.PhysicOn(true);
+                game.Run("tap UI/Debug/Physic");
                 Assert.False(rock.GetComponent<Rigidbody>().isKinematic);
                 Assert.True(rock.GetComponent<Collider>().enabled);
 
