@@ -165,7 +165,8 @@ public static partial class GameStart
 			move.ActionButtonTrans[i] = move.ActionButtons[i].rectTransform;
 		}
 		var list = Child(move.gameObject, "ListArea");
-		list.transform.localPosition = new Vector3(50f, 900f, 0f);
+		// Its entries' looks show only between world heights -3.5 and 5.5 (MobilmoAction._OutOfListRange).
+		list.transform.localPosition = new Vector3(50f, 4f, 0f);
 		var setArea = Child(move.gameObject, "SetArea");
 		setArea.transform.localPosition = new Vector3(0f, 300f, 0f);
 		move.ActionArea = new[] { list, setArea };

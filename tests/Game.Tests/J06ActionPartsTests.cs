@@ -190,6 +190,7 @@ namespace Game.Tests
                 {
                     game.Run("tap " + MoveSet + pick.Item1, "wait 0.5", "touch 300 200");
                     var entry = Player.FindPath(MoveSet + "ListArea").transform.Cast<Transform>().First(e => e.GetComponent<ActionObj>().Module.GetComponent<Module>().m_moduleId == pick.Item2);
+                    Assert.True(entry.GetComponent<ActionObj>().Module.activeSelf);
                     Assert.Null(UIInput.Tap(entry.gameObject));
                     game.Run("wait 0.5");
                     Assert.Equal(Player.FindPath(MoveSet + "SetArea").transform, entry.parent);
