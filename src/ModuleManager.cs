@@ -305,7 +305,9 @@ public class ModuleManager : SingletonMonoBehaviour<ModuleManager>
         if(_moduleModel.module_Id!=0)
         {
             //親オブジェクトを作る
-            moduleObj = new GameObject("Module");
+            // Each build keeps its own moduleObj and corePartsObj, as several can run at once; the
+            // fields name the latest one for the callers that read them after it.
+            GameObject moduleObj = this.moduleObj = new GameObject("Module");
 
             //タグ設定
             moduleObj.tag = "Module";
@@ -334,7 +336,7 @@ public class ModuleManager : SingletonMonoBehaviour<ModuleManager>
 
             // The prefab is loaded by name from Resources/Parts. An unknown name makes Instantiate
             // fail, so the names in the JSON must match prefab names.
-            corePartsObj = Instantiate(Resources.Load("Parts/" + _moduleModel.module_coreParts_Name)) as GameObject;
+            GameObject corePartsObj = this.corePartsObj = Instantiate(Resources.Load("Parts/" + _moduleModel.module_coreParts_Name)) as GameObject;
             partsCount++;
             //親オブジェクトの下にぶら下げる
             corePartsObj.transform.parent = childCoreObj.transform;

@@ -258,6 +258,29 @@ namespace Game.Tests
             }
         }
 
+        // Action parts not yet kept on the device are fetched together at the start (a copied one
+        // and two of one's own): each entry holds its own part, and the one picked is deleted.
+        [Fact]
+        public void PartsFetchedTogetherKeepTheirOwnEntries()
+        {
+            using (var game = new GameHarness())
+            {
+                var s = game.Server.Store;
+                int taro = AddUser(s, "Taro", "device-taro").Id, jiro = AddUser(s, "Jiro").Id;
+                int copy = ThreePlayers.Module(s, jiro, taro), first = ThreePlayers.Module(s, taro), second = ThreePlayers.Module(s, taro);
+                ThreePlayers.Vehicle(s, taro, "Alpha");
+                ThreePlayers.Start(game, taro);
+                game.Run("tap UI/MyPage/PartsListButton", "wait 1");
+                var list = Player.FindPath("UI/ActionPartsPanel/ModuleList/Content").transform;
+                var entries = list.Cast<Transform>().Skip(8).ToArray();
+                Assert.Equal(new[] { copy, first, second }, entries.Select(e => int.Parse(e.GetComponentInChildren<Module>().m_moduleId)).OrderBy(i => i));
+
+                Assert.Null(UIInput.Tap(entries.Single(e => e.GetComponentInChildren<Module>().m_moduleId == first.ToString()).gameObject));
+                game.Run("tap UI/ActionPartsPanel/Menu/DeleteButton", "wait 0.5", "tap UI/Dialog/Panel/Ok", "wait 2");
+                Assert.Equal(new[] { copy, second }, s.Modules.Keys.OrderBy(i => i));
+            }
+        }
+
         class Near : System.Collections.Generic.IEqualityComparer<float>
         {
             public bool Equals(float a, float b) { return Math.Abs(a - b) < 0.01f; }
