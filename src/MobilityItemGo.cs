@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 using System.Collections.Generic;
 using MiniJSON;
 using DG.Tweening;
@@ -65,7 +66,7 @@ public class MobilityItemGo : MonoBehaviour
 
         SingletonMonoBehaviour<WWWManager>.Instance.Connect
         (WWWConst.WWWLIST.API_GET_MOBILITY_DATA, WWWConst.WWWCONNECTTYPE.GET, null, urlData, headerData,
-            new WWWManager.WWWSuccess(OnGetMobilitySuccess), null, false, false
+            new WWWManager.WWWSuccess(www => StartCoroutine(OnGetMobilitySuccess(www))), null, false, false
         );
     }
 
@@ -73,7 +74,7 @@ public class MobilityItemGo : MonoBehaviour
     /// The root part and every child part are loaded from Resources under "Parts/" by name, so a
     /// name with no matching prefab makes the cast yield null and the next use of it fails.
     /// </summary>
-    private void OnGetMobilitySuccess(WWW www)
+    private IEnumerator OnGetMobilitySuccess(WWW www)
     {
         Dictionary<string, object> dicData = Json.Deserialize(www.text) as Dictionary<string, object>;
 
@@ -93,6 +94,49 @@ public class MobilityItemGo : MonoBehaviour
 
         foreach (var item in _mobility_list._mobility_childParts_list)
         {
+            // An action part's row names its module, not a part: the module is built as the champion
+            // podium builds it (built in, kept on the device, or fetched) and hangs on the core at its
+            // saved place (the tree has no holders for other parents); its parts take their ids' names.
+            if (item.mobility_childPartsList_Parts_Type == "Module")
+            {
+                ModuleManager moduleMgr = ModuleManager.Instance;
+                string moduleJson = item.mobility_childPartsList_Module_Id < 0 ? moduleMgr.defualtModuleJsons[-1 - item.mobility_childPartsList_Module_Id] : PlayerPrefs.GetString(item.mobility_childPartsList_Module_Id.ToString());
+                if (moduleJson == string.Empty)
+                {
+                    ApiModuleManager.Instance.getModuleJson = string.Empty;
+                    ApiModuleManager.Instance.GetRecreateModuleResponse(item.mobility_childPartsList_Module_Id.ToString());
+                    yield return new WaitUntil(() => ApiModuleManager.Instance.getModuleJson != string.Empty);
+                    moduleJson = ApiModuleManager.Instance.getModuleJson;
+                }
+                yield return StartCoroutine(moduleMgr.waitCreateModuleObject(moduleJson, true, true));
+
+                GameObject moduleCenter = new GameObject("ModuleCenter");
+                moduleCenter.transform.parent = _rootParts.transform;
+                moduleCenter.transform.localPosition = new Vector3(item.mobility_childPartsList_moduleCenter_position_X, item.mobility_childPartsList_moduleCenter_position_Y, item.mobility_childPartsList_moduleCenter_position_Z);
+                moduleCenter.transform.localRotation = Quaternion.Euler(item.mobility_childPartsList_childLeap_rotation_X, item.mobility_childPartsList_childLeap_rotation_Y, item.mobility_childPartsList_childLeap_rotation_Z);
+                GameObject moduleLeap = new GameObject("ModuleLeap");
+                moduleLeap.transform.parent = moduleCenter.transform;
+                moduleLeap.transform.localPosition = Vector3.zero;
+                moduleLeap.transform.localRotation = Quaternion.Euler(item.mobility_childPartsList_moduleLeap_rotation_X, item.mobility_childPartsList_moduleLeap_rotation_Y, item.mobility_childPartsList_moduleLeap_rotation_Z);
+
+                GameObject module = moduleMgr._moduleObject;
+                module.SetActive(true);
+                module.transform.parent = moduleLeap.transform;
+                module.transform.localScale = new Vector3(item.mobility_childPartsList_module_scale_X, item.mobility_childPartsList_module_scale_Y, item.mobility_childPartsList_module_scale_Z);
+                module.transform.localPosition = new Vector3(item.mobility_childPartsList_childParts_position_X, item.mobility_childPartsList_childParts_position_Y, item.mobility_childPartsList_childParts_position_Z);
+                module.transform.localRotation = Quaternion.Euler(item.mobility_childPartsList_childParts_rotation_X, item.mobility_childPartsList_childParts_rotation_Y, item.mobility_childPartsList_childParts_rotation_Z);
+
+                // Its parts take the row's ids read from the end, the last one left out, as the podium
+                // reads them: "1,2,3" names them Child2, Child1.
+                string[] ids = item.mobility_childPartsList_childParts_Id.Split(',');
+                Parts[] moduleParts = module.GetComponentsInChildren<Parts>();
+                for (int i = 0; i < moduleParts.Length && i < ids.Length - 1; i++)
+                {
+                    moduleParts[i].transform.GetChild(1).name = "Child" + ids[ids.Length - 2 - i];
+                }
+                continue;
+            }
+
 
             // Each child gets a holder placed at the parent's joint, with a centre object beneath
             // it that carries the child's own rotation and the part itself.

@@ -21,7 +21,8 @@ namespace Game.Tests
                 int module = ThreePlayers.Module(s, jiro, taro);
                 int beta = ThreePlayers.Vehicle(s, jiro, "Beta");
                 int gamma = ThreePlayers.Vehicle(s, taro, "Gamma", beta);
-                ThreePlayers.Vehicle(s, saburo, "Delta", gamma);
+                int deltas = ThreePlayers.Module(s, saburo);
+                ThreePlayers.Vehicle(s, saburo, "Delta", gamma, deltas);
                 ThreePlayers.Vehicle(s, saburo, "Echo", gamma);
                 int zeta = ThreePlayers.Vehicle(s, jiro, "Zeta", 0, module);
                 int alpha = ThreePlayers.Vehicle(s, taro, "Alpha", 0, module);
@@ -29,7 +30,8 @@ namespace Game.Tests
                 var myPage = SingletonMonoBehaviour<MyPageManager>.Instance;
                 Assert.Equal(gamma, myPage.CurrentMobility.GetComponent<Mobilmo>().mobilmoId);
 
-                // The copy's family tree: each item loads its vehicle and shows its name and core.
+                // The copy's family tree: each item loads its vehicle and shows its name and core, and
+                // Delta its action part (fetched, not kept on this device) on the core.
                 game.Run("tap UI/MyPage/DnaButton", "wait 1");
                 Assert.Equal(eSCENETYPE.MOBILITY_DNA, Scene);
                 var tree = Player.FindPath("UI/DnaFamilyTree").transform;
@@ -38,6 +40,7 @@ namespace Game.Tests
                 var children = tree.Find("Children").GetComponentsInChildren<MobilityItemGo>();
                 Assert.Equal(new[] { "Delta", "Echo" }, children.Select(c => c.transform.Find("Name").GetComponent<Text>().text));
                 Assert.All(tree.GetComponentsInChildren<MobilityItemGo>(), item => Assert.NotNull(item.transform.Find("partsCube(Clone)")));
+                Assert.Equal(deltas.ToString(), children[0].transform.Find("partsCube(Clone)/ModuleCenter/ModuleLeap/Module").GetComponent<Module>().m_moduleId);
 
                 // The encounter of the next vehicle: the server counts it, the rank comes from the reply.
                 game.Run("key Space", "wait 1", "tap UI/MyPage/Background/SwitchButtons/Next", "wait 1");
