@@ -353,7 +353,6 @@ public class EditMobilmo : MonoBehaviour
                     _createObj.GetComponent<Parts>().parentJoint.GetComponent<Joint>().m_bIsConnect = true;
                     _createObj.GetComponent<Parts>().m_PartsJointList[_segetParts.mobility_childPartsList_childPartsJoint_No].transform.GetComponent<Joint>().m_bIsConnect = true;
                     Leap.transform.position = _createObj.GetComponent<Parts>().m_PartsJointList[_segetParts.mobility_childPartsList_childPartsJoint_No].transform.position;
-                    Leap.transform.localEulerAngles = Vector3.zero;
                 }
                 catch
                 {

@@ -50,6 +50,13 @@ namespace Game.Tests
             return part.GetComponent<Parts>().m_PartsJointList.Where(j => !j.m_bIsConnect).OrderBy(j => j.transform.position.z).First();
         }
 
+        // A drag of 60 points to the right across the part: 30 degrees more tilt.
+        static void Tilt(GameHarness game, GameObject part)
+        {
+            Vector3 at = CameraManager.Instance.ModelingCamera.WorldToScreenPoint(part.transform.position);
+            game.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {1} 0.3", at.x, at.y, at.x + 60f), "wait 1");
+        }
+
         static bool Meet(Joint a, Joint b)
         {
             return Vector3.Distance(a.transform.position, b.transform.position) < 0.001f;
@@ -88,8 +95,7 @@ namespace Game.Tests
                 Assert.Equal(3, ApiMobilityManager.Instance.newMobilityPartsList.Count);
 
                 // The sphere tilted by a drag on it and recoloured, the capsule deleted.
-                Vector3 at = CameraManager.Instance.ModelingCamera.WorldToScreenPoint(sphere.transform.position);
-                game.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {1} 0.3", at.x, at.y, at.x + 60f), "wait 1");
+                Tilt(game, sphere);
                 Touch(game, sphere.transform, ModelingCamera);
                 game.Run("tap " + Mobilmo + "PartsConect/ConfigButton", "tap " + Mobilmo + "ConfigPanel/Palette/Color3", "tap " + Mobilmo + "ConfigPanel/CloseButton");
                 Touch(game, capsule.transform, ModelingCamera);
@@ -161,6 +167,10 @@ namespace Game.Tests
                 Assert.Equal(3, sphere.GetComponent<Parts>().ColorId);
                 Assert.Equal(2, ApiMobilityManager.Instance.newMobilityPartsList.Count);
 
+                // The sphere keeps its saved tilt, and a drag tilts it 30 degrees further.
+                Assert.Equal(330f, sphere.transform.parent.Find("Center/Leap").localEulerAngles.x, 1);
+                Tilt(game, sphere);
+
                 // A capsule on the sphere's front joint, then saved under a new name.
                 game.Run("tap " + Mobilmo + "PartsConect/PartsBarButton", "wait 1");
                 if (Player.FindPath(Bar + "PrimitivePartsButton").activeInHierarchy)
@@ -179,7 +189,7 @@ namespace Game.Tests
                 var sphereRow = Row(saved, "partsSphere");
                 Assert.Equal("Child1", (string)sphereRow["parentPartsName"]);
                 Assert.Equal(3, (int)sphereRow["childPartsColor"]);
-                Assert.Equal(330f, (float)sphereRow["childLeapRotationX"], 1);
+                Assert.Equal(300f, (float)sphereRow["childLeapRotationX"], 1);
                 var added = Row(saved, "partsCapsule");
                 Assert.Equal("Child2", (string)added["parentPartsName"]);
                 Assert.Equal(front.JointNum, (int)added["parentPartsJointNo"]);
