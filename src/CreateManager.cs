@@ -1259,6 +1259,8 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         m_SelectParts = m_Core;
         m_ColorMgr.BrightInit();
         corePartsName = m_Core.name.Split('(');
+        // The copied core is no longer a picked part, so the clean-ups that destroy CreObj leave it.
+        CreObj = null;
     }
 
     //************************************************

@@ -169,6 +169,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACopiedReplayOpensTheBuildScreenOnItsCore()
+        {
+            using (var game = new GameHarness())
+            {
+                GameServer.Store.Vehicle theirs;
+                EnterWorld(game, out theirs);
+                // The replay set in view beside mine (nothing drives it there), and touched.
+                var replay = Assert.Single(SingletonMonoBehaviour<MobilmoManager>.Instance.nearmobObjList).transform;
+                var camera = CameraManager.Instance.MainCamera;
+                replay.position = camera.transform.position + camera.transform.forward * 30f + camera.transform.right * 8f;
+                Vector3 p = camera.WorldToScreenPoint(replay.Find("ChildObj0").position);
+                game.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "touch {0} {1}", p.x, p.y), "wait 1");
+                Assert.Equal("Hanako", Shown("UI/Dna/UserName"));
+
+                // Its copy: the build screen on its core, which stays when a part is picked.
+                game.Run("tap UI/Dna/WorldCloseButton/CopyButton", "wait 2", "tap UI/Create/Mobilmo/PartsConect/PartsBarButton", "wait 1",
+                    "tap UI/Create/Mobilmo/PartsPanel/PartsBar/PrimitivePartsButton", "tap UI/Create/Mobilmo/PartsPanel/PartsBar/PrimitiveScroll/partsSphere", "wait 1");
+                Assert.Equal(eSCENETYPE.CREATE, Scene);
+                Assert.Same(Player.FindPath("CreateArea/partsCube(Clone)"), CreateManager.Instance.m_Core);
+                Assert.Equal("partsSphere(Clone)", CreateManager.Instance.CreObj.name);
+            }
+        }
+
+        [Fact]
         public void AreasFollowTheGroundUnderTheVehicleAndTheTeleportPoints()
         {
             using (var game = new GameHarness())
