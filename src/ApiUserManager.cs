@@ -979,6 +979,7 @@ public class ApiUserManager : SingletonMonoBehaviour<ApiUserManager> {
 						//データを受け取った後で初期化
 						SingletonMonoBehaviour<MyPageManager>.Instance.userSettingPanel.SetActive (true);
 						SingletonMonoBehaviour<MyPageManager>.Instance.userSettingPanel.GetComponent<UserSetting>().dropDown.AddOptions(countoryData);
+						SingletonMonoBehaviour<MyPageManager>.Instance.userSettingPanel.GetComponent<UserSetting>().dropDown.value = PlayerPrefs.GetInt("DropValue");
 					}
 				} else {
 					return;

@@ -180,6 +180,11 @@ namespace Game.Tests
                 Assert.Equal(25, user.Start[0]);
                 Assert.Equal("Speedy", Shown("UI/Profile/UserName"));
                 Assert.False(setting.gameObject.activeInHierarchy);
+
+                // The name alone: the country chosen before stays.
+                game.Run("tap UI/Profile/UserName", "wait 1", "type " + Setting + "NickName Zoom", "tap " + Setting + "OkButton", "wait 1");
+                Assert.Equal("Zoom", user.Name);
+                Assert.Equal(6, user.CountryNo);
             }
         }
 
