@@ -73,7 +73,7 @@ public class NearmobItemsModel : Model
             nearmob_items_corePartsId = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_ID);
             nearmob_items_corePartsName = JsonObject.GetStringForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_NAME);
             nearmob_items_createdUser_Id = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_CREATEDUSER_ID);
-            nearmob_items_createdUserName = JsonObject.GetStringForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_CREATEDUSER_ID);
+            nearmob_items_createdUserName = JsonObject.GetStringForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_CREATEDUSER_NAME);
             nearmob_items_coreParts_Color = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_COLOR);
             nearmob_items_coreParts_Scale_X = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_X);
             nearmob_items_coreParts_Scale_Y = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_Y);

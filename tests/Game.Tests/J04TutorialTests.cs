@@ -153,6 +153,7 @@ namespace Game.Tests
                 Tutorial.t_RecodeMobility.Encounter(met.GetComponentInChildren<Parts>().transform);
                 game.Run("wait 1");
                 Assert.Equal(Say(LocalizeKey.T010_World_Landing_Serif, 8), Line);
+                Assert.Equal("Navi", Shown("UI/Dna/UserName"));
                 game.Run("tap UI/Dna/TutorialGetModulePanel/OkButton", "wait 1");
                 Tap(game, 2f);
                 Assert.Equal(3, PlayerPrefs.GetInt("TutorialNum"));
