@@ -193,12 +193,10 @@ namespace Game.Tests
             {
                 GameServer.Store.Vehicle theirs;
                 EnterWorld(game, out theirs);
-                // The replay set in view beside mine (nothing drives it there), and touched.
-                var replay = Assert.Single(SingletonMonoBehaviour<MobilmoManager>.Instance.nearmobObjList).transform;
-                var camera = CameraManager.Instance.MainCamera;
-                replay.position = camera.transform.position + camera.transform.forward * 30f + camera.transform.right * 8f;
-                Vector3 p = camera.WorldToScreenPoint(replay.Find("ChildObj0").position);
-                game.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "touch {0} {1}", p.x, p.y), "wait 1");
+                // The replay, in view ahead of mine, touched; past the panel of its action part, its view.
+                var replay = Assert.Single(SingletonMonoBehaviour<MobilmoManager>.Instance.nearmobObjList);
+                Vector3 p = Camera.main.WorldToScreenPoint(replay.GetComponentInChildren<Parts>().transform.position);
+                game.Run(FormattableString.Invariant($"touch {p.x} {p.y}"), "wait 1", "tap UI/GetModulePanel/OkButton", "wait 1");
                 Assert.Equal("Hanako", Shown("UI/Dna/UserName"));
 
                 // Its copy: the build screen on its core, which stays when a part is picked.
