@@ -127,16 +127,14 @@ namespace Game.Tests
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
 
                 // My Page: the create button pointed at, then out to the world; a drive of 20 units
-                // (a move of the vehicle: nothing moves it here), back to the start, a recording.
+                // (carried by move to the time attack's character), back to the start, a recording.
                 Tap(game, 3f);
                 Tap(game);
                 game.Run("tap UI/MyPage/WorldButton", "wait 4");
                 Assert.Equal(eSCENETYPE.WORLD, Scene);
                 Assert.Equal(Say(LocalizeKey.T010_World_Landing_Serif, 3), Line);
                 Tap(game);
-                Transform player = PlayerMobilmoManager.Instance.m_MobilmoObj.transform;
-                player.position += player.forward * 21f;
-                game.Run("wait 2");
+                game.Run("move Planet/Mobilmo Planet/Area1/TimeAttackChara 1", "wait 2");
                 Assert.Equal(Say(LocalizeKey.T010_World_Landing_Serif, 4), Line);
                 Tap(game);
                 Tap(game);

@@ -248,8 +248,7 @@ namespace Game.Tests
                 // Picked, it shows the delete button; deleted after the dialog's OK, with the vehicle
                 // that carries it.
                 Assert.False(Player.FindPath("UI/ActionPartsPanel/Menu/DeleteButton").activeSelf);
-                Assert.Null(UIInput.Tap(mine.gameObject));
-                game.Run("tap UI/ActionPartsPanel/Menu/DeleteButton", "wait 0.5", "tap UI/Dialog/Panel/Ok", "wait 2");
+                game.Run("tap UI/ActionPartsPanel/ModuleList/Content/MyModuleArea(Clone)#9", "tap UI/ActionPartsPanel/Menu/DeleteButton", "wait 0.5", "tap UI/Dialog/Panel/Ok", "wait 2");
                 Assert.Empty(game.Server.Store.Modules);
                 Assert.Equal(new[] { "First" }, game.Server.Store.Vehicles.Values.Select(v => (string)v.Body["name"]));
                 Assert.False(PlayerPrefs.HasKey(module.Id.ToString()));

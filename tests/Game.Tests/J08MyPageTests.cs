@@ -159,8 +159,7 @@ namespace Game.Tests
                 Assert.True(setting.gameObject.activeInHierarchy);
                 Assert.Equal(game.Server.Store.Countries.Select(c => (string)c["countryName"]), setting.dropDown.options.Select(o => o.text));
 
-                game.Run("type " + Setting + "NickName Speedy");
-                setting.dropDown.value = 3;
+                game.Run("type " + Setting + "NickName Speedy", "type " + Setting + "Country Canada");
                 Assert.Equal("Canada", Shown(Setting + "Country/Caption"));
                 game.Run("tap " + Setting + "OkButton", "wait 1");
                 Assert.Equal("Speedy", user.Name);
@@ -172,8 +171,7 @@ namespace Game.Tests
                 Assert.False(setting.gameObject.activeInHierarchy);
 
                 // The country alone: the name stays.
-                game.Run("tap UI/Profile/UserName", "wait 1");
-                setting.dropDown.value = 5;
+                game.Run("tap UI/Profile/UserName", "wait 1", "type " + Setting + "Country France");
                 game.Run("tap " + Setting + "OkButton", "wait 1");
                 Assert.Equal("Speedy", user.Name);
                 Assert.Equal(6, user.CountryNo);

@@ -58,10 +58,10 @@ namespace Game.Tests
             Assert.True(Games.m_bIsGamePlay);
         }
 
+        // The vehicle carried there by the player's move.
         static void MoveTo(GameHarness game, Vector3 position, string wait = "frames 3")
         {
-            Vehicle.transform.position = position;
-            game.Run(wait);
+            game.Run(FormattableString.Invariant($"move Planet/Mobilmo {position.x},{position.y},{position.z}"), wait);
         }
 
         static string[] Marks()

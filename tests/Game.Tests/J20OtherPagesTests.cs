@@ -117,9 +117,9 @@ namespace Game.Tests
                 }
                 Assert.Equal("VERSION : " + Resources.Load<TextAsset>("Text/Version").text, Shown("UI/About/Version"));
 
-                game.Run("tap UI/Other/Privacy", "key Space");
+                game.Run("tap UI/Other/Privacy", "key Escape");
                 Assert.Equal(eSCENETYPE.OTHER, Scene);
-                game.Run("frames 1", "key Space");
+                game.Run("frames 1", "key Escape");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
 
                 game.Run("tap UI/MenuBar/OtherButton", "tap UI/Other/Tutorial");

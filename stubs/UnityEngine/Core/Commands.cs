@@ -99,9 +99,9 @@ namespace UnityEngine
         }
 
         // What the engine's dynamics would do to carry a body to a point: equal steps over that many
-        // seconds (at least one frame), a frame each, so that the contacts fire on the way; what hangs
-        // under it goes along, and after each step a body that is not kinematic and is held by a joint
-        // to one that moved goes along by as much (its parts, the camera rig hinged to its centre).
+        // seconds (at least one frame), a frame each, so that the contacts fire on the way. What the
+        // joints hold to it hangs under it or under what follows it (its parts; the camera rig under
+        // the vehicle's centre), and goes along.
         static void Move(Transform body, Vector3 to, float seconds)
         {
             int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
@@ -109,33 +109,9 @@ namespace UnityEngine
             Vector3 from = body.position;
             for (int i = 1; i <= steps && !IsQuitting && body != null; i++)
             {
-                Joint[] joints = Object.FindObjectsOfType<Joint>();
-                var before = new Dictionary<Transform, Vector3>();
-                foreach (Joint j in joints)
-                    if (j.connectedBody != null) { before[j.transform] = j.transform.position; before[j.connectedBody.transform] = j.connectedBody.transform.position; }
                 body.position = Vector3.Lerp(from, to, (float)i / steps);
                 RunFrames(1);
-                var moved = new HashSet<Transform>();
-                foreach (var b in before) if (b.Key != null && b.Key.position != b.Value) moved.Add(b.Key);
-                for (bool carried = true; carried; )
-                {
-                    carried = false;
-                    foreach (Joint j in joints)
-                    {
-                        if (j == null || j.connectedBody == null) continue;
-                        carried |= Carry(j.transform, j.connectedBody.transform, before, moved) || Carry(j.connectedBody.transform, j.transform, before, moved);
-                    }
-                }
             }
-        }
-
-        // b goes along with a when a moved and b, held to it and not kinematic, did not move itself.
-        static bool Carry(Transform a, Transform b, Dictionary<Transform, Vector3> before, HashSet<Transform> moved)
-        {
-            Rigidbody rb = b.GetComponent<Rigidbody>();
-            if (!moved.Contains(a) || moved.Contains(b) || rb == null || rb.isKinematic) return false;
-            b.position += a.position - before[a];
-            return moved.Add(b);
         }
 
         static void Report(string refusal)
