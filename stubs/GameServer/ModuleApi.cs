@@ -45,13 +45,20 @@ namespace GameServer
                 return new JsonObject { ["count"] = items.Count, ["items"] = items };
             });
 
-            // The module leaves every module list, and the asking user's vehicles that carry it go with it.
+            // A copy leaves the asking user's module list; its maker's deletion removes the module from
+            // every list. The asking user's vehicles that carry it go with it.
             Post("module/del/{id:int}", (c, b) =>
             {
-                if (!s.Modules.Remove(Id(c))) return null;
-                foreach (var u in s.Users.Values) u.Modules.Remove(Id(c));
+                Store.Module m;
+                if (!s.Modules.TryGetValue(Id(c), out m)) return null;
                 var me = s.UserByUuid(Uuid(c));
-                foreach (var v in s.Vehicles.Values.Where(v => me != null && v.UserId == me.Id && Carries(v, Id(c))).ToList()) s.Vehicles.Remove(v.Id);
+                if (me != null && me.Id != m.UserId) me.Modules.Remove(m.Id);
+                else
+                {
+                    s.Modules.Remove(m.Id);
+                    foreach (var u in s.Users.Values) u.Modules.Remove(m.Id);
+                }
+                foreach (var v in s.Vehicles.Values.Where(v => me != null && v.UserId == me.Id && Carries(v, m.Id)).ToList()) s.Vehicles.Remove(v.Id);
                 return new JsonObject();
             });
 

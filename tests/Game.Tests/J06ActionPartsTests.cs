@@ -283,6 +283,12 @@ namespace Game.Tests
                 Assert.Null(UIInput.Tap(entries.Single(e => e.GetComponentInChildren<Module>().m_moduleId == first.ToString()).gameObject));
                 game.Run("tap UI/ActionPartsPanel/Menu/DeleteButton", "wait 0.5", "tap UI/Dialog/Panel/Ok", "wait 2");
                 Assert.Equal(new[] { copy, second }, s.Modules.Keys.OrderBy(i => i));
+
+                // The copy deleted: it leaves my list, and its maker keeps it.
+                var copied = list.Cast<Transform>().Single(e => e.GetComponentInChildren<Module>().m_moduleId == copy.ToString());
+                game.Run("tap UI/ActionPartsPanel/ModuleList/Content/MyModuleArea(Clone)#" + (copied.GetSiblingIndex() + 1), "tap UI/ActionPartsPanel/Menu/DeleteButton", "wait 0.5", "tap UI/Dialog/Panel/Ok", "wait 2");
+                Assert.Equal(new[] { copy, second }, s.Modules.Keys.OrderBy(i => i));
+                Assert.Equal(new[] { second }, s.UserOf(taro).Modules);
             }
         }
 
