@@ -1240,25 +1240,14 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
 
     public void reCreateCopyedCore()
     {
-        m_Core = PlayerMobilmoManager.Instance.m_CoreObj;
-        m_Core.transform.FindChild("Joint").gameObject.SetActive(true);
-        m_Core.transform.parent = m_CreateArea.transform;
-        m_Core.transform.localPosition = Vector3.zero;
-        m_Core.layer = LayerMask.NameToLayer("Parts");
-        m_Core.GetComponent<Parts>().m_bIsConnect = true;         // ジョイント情報をコア以外全てオフ
-        m_Core.AddComponent<MobPhysics>();
+        // The copied core is built into a model as a core picked from the carousel is.
+        SetCore(PlayerMobilmoManager.Instance.m_CoreObj);
         // 物理属性を付ける
-        Rigidbody rigid = m_Core.AddComponent<Rigidbody>();
-        rigid.isKinematic = true;
+        Rigidbody rigid = m_Core.GetComponent<Rigidbody>();
         // The core's mass is 600 here, against 10 in SetCore, so the same model behaves
         // differently when rebuilt from a copy.
         rigid.mass = 600.0f;
         rigid.drag = 1;
-        rigid.angularDrag = 20;
-        rigid.collisionDetectionMode = CollisionDetectionMode.Continuous;
-        m_SelectParts = m_Core;
-        m_ColorMgr.BrightInit();
-        corePartsName = m_Core.name.Split('(');
         // The copied core is no longer a picked part, so the clean-ups that destroy CreObj leave it.
         CreObj = null;
     }

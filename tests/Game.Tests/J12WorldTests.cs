@@ -199,12 +199,17 @@ namespace Game.Tests
                 game.Run(FormattableString.Invariant($"touch {p.x} {p.y}"), "wait 1", "tap UI/GetModulePanel/OkButton", "wait 1");
                 Assert.Equal("Hanako", Shown("UI/Dna/UserName"));
 
-                // Its copy: the build screen on its core, which stays when a part is picked.
+                // Its copy: the build screen on its core, which stays when a part is picked; the part
+                // joined, the new vehicle is saved as the copied one's child.
                 game.Run("tap UI/Dna/WorldCloseButton/CopyButton", "wait 2", "tap UI/Create/Mobilmo/PartsConect/PartsBarButton", "wait 1",
                     "tap UI/Create/Mobilmo/PartsPanel/PartsBar/PrimitivePartsButton", "tap UI/Create/Mobilmo/PartsPanel/PartsBar/PrimitiveScroll/partsSphere", "wait 1");
                 Assert.Equal(eSCENETYPE.CREATE, Scene);
-                Assert.Same(Player.FindPath("CreateArea/partsCube(Clone)"), CreateManager.Instance.m_Core);
+                Assert.Same(Player.FindPath("CreateArea/Mobilmo/ChildObj0/partsCube(Clone)"), CreateManager.Instance.m_Core);
                 Assert.Equal("partsSphere(Clone)", CreateManager.Instance.CreObj.name);
+                game.Run("touchobj CreateArea/Mobilmo/ChildObj0/partsCube(Clone)/Joint/J5 CameraManager/ModelingCameraCenter/ModelingCamera",
+                    "touchobj PartsArea/partsSphere(Clone)/Joint/J3 PartsArea/SubCamera", "wait 1", "tap UI/Create/Mobilmo/PartsConect/CompleteButton", "wait 1",
+                    "tap UI/Dialog/Panel/Ok", "wait 1", "type UI/NameNew/NameInput Copy", "tap UI/NameNew/OkButton", "wait 3");
+                Assert.Equal(theirs.Id, GameServer.Store.Int(game.Server.Store.Vehicles.Values.Single(v => (string)v.Body["name"] == "Copy").Body["parentId"]));
             }
         }
 
