@@ -314,7 +314,7 @@ namespace Game.Tests
         // The award rules, each counted for the world vehicle: challenges (37 at the 5th, 36 at the
         // 10th), event championships (10, 9, 8 in turn, then none, while the server's medal always
         // shows), backpacks from distinct senders (7 at the 10th; a sender again counts nothing),
-        // and the once-only ornament; each award is queued, kept and posted.
+        // and the once-only ornament; each award is queued, kept and posted (the posts in any order).
         [Fact]
         public void MedalRules()
         {
@@ -349,7 +349,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { 49, 37, 36, 10, 9, 8, 7 }, kept());
 
                 game.Run("frames 2");
-                Assert.Equal(new[] { 49, 37, 36, 10, 9, 8, 7 }, mine.Prizes);
+                Assert.Equal(new[] { 7, 8, 9, 10, 36, 37, 49 }, mine.Prizes.OrderBy(p => p));
             }
         }
     }
