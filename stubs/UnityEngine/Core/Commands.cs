@@ -101,17 +101,21 @@ namespace UnityEngine
         // What the engine's dynamics would do to carry a body to a point: equal steps over that many
         // seconds (at least one frame), a frame each, so that the contacts fire on the way. What the
         // joints hold to it hangs under it or under what follows it (its parts; the camera rig under
-        // the vehicle's centre), and goes along.
+        // the vehicle's centre), and goes along. The body has the speed of its steps while it goes,
+        // and none once it arrives.
         static void Move(Transform body, Vector3 to, float seconds)
         {
             int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
             int steps = Math.Max(1, (int)Math.Round(seconds * fps));
             Vector3 from = body.position;
+            Rigidbody rb = body.GetComponent<Rigidbody>();
             for (int i = 1; i <= steps && !IsQuitting && body != null; i++)
             {
+                if (rb != null) rb.velocity = (to - from) * fps / steps;
                 body.position = Vector3.Lerp(from, to, (float)i / steps);
                 RunFrames(1);
             }
+            if (rb != null) rb.velocity = Vector3.zero;
         }
 
         static void Report(string refusal)
