@@ -474,8 +474,9 @@ public class ApiChampionManager : SingletonMonoBehaviour<ApiChampionManager> {
 
 	///ランキング用モビリティを破棄
 	public void DestoryRankingMobilityObject(){
-		// Resets numbering so the next load starts at No.1.
+		// Resets numbering so the next load starts at No.1, and the champion value with the list.
 		mobilityCnt = 0;
+		MiniGameManager.Instance.ResultChampionValue.text = "";
 		foreach (var rankObj in rankingObjList) {
 			Destroy (rankObj);
 		}

@@ -116,7 +116,7 @@ namespace Game.Tests
                 Assert.Empty(Games.GetComponent<TimeAttack>().CheckPointList);
 
                 // Again: the champion list from GET champion/1 holds my run; the new game starts
-                // clean; giving up asks first and posts nothing.
+                // clean; giving up asks first and posts nothing, and the champion value goes with the list.
                 TapCharacter(game, "Planet/Area1/TimeAttackChara");
                 Assert.Equal(eSCENETYPE.MINIGAME_Info, Scene);
                 var entry = Assert.Single(Player.FindPath("UI/MiniGameInfo/Champions/Content").GetComponentsInChildren<MiniGameChampionsData>());
@@ -139,6 +139,7 @@ namespace Game.Tests
                 game.Run("tap UI/MiniGamePlay/GameOverPannel/OkButton", "wait 1");
                 Assert.Equal(eSCENETYPE.WORLD, Scene);
                 Assert.Single(store.Results);
+                Assert.Equal("", Shown("UI/MiniGamePlay/ClearPannel/ChampionValue"));
             }
         }
 
