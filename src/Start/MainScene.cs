@@ -90,6 +90,7 @@ public static partial class GameStart
 		for (eLIGHTTYPE type = 0; type < eLIGHTTYPE.MAX; type++)
 		{
 			lightList.Add(new lightObj { type = type, light = Child3D(lights, type + "Light").AddComponent<Light>() });
+			lightList[lightList.Count - 1].light.shadows = LightShadows.Hard;
 		}
 		lights.AddComponent<LightManager>().LightList = lightList.ToArray();
 
@@ -243,11 +244,12 @@ public static partial class GameStart
 	}
 
 	// The debug panel of GameManager's switches: the four friction choices, and a toggle, on, for
-	// each of the others.
+	// each of the others (the lights start with their shadows). It shows with the world's screens,
+	// where the switches have the vehicle in play.
 	static void BuildDebug()
 	{
 		var game = Find<GameManager>();
-		var panel = Child(UIRoot, "Debug");
+		var panel = Panel("Debug", eSCENETYPE.WORLD, eSCENETYPE.WORLDMAP, eSCENETYPE.RECMOBILITY, eSCENETYPE.MINIGAME_Info, eSCENETYPE.MINIGAME_PLAY);
 		for (int i = 0; i < 4; i++)
 		{
 			int type = i;

@@ -86,15 +86,20 @@ namespace Game.Tests
         {
             using (var game = new GameHarness())
             {
+                // The debug panel shows with the world's screens only, not the title or My Page.
                 game.Run("wait 3");
-                var vehicle = new GameObject("Vehicle", typeof(SphereCollider), typeof(Rigidbody));
+                Assert.False(Player.FindPath("UI/Debug").activeSelf);
+                game.LogIn("wait 3", "{\"corePartsName\":\"partsCube\",\"corePartsColor\":0,\"corePartsScaleX\":1,\"corePartsScaleY\":1,\"corePartsScaleZ\":1,\"name\":\"First\",\"situation\":\"MAIN\",\"parentId\":0,\"childPartsList\":[]}");
+                Assert.False(Player.FindPath("UI/Debug").activeSelf);
+                game.Run("tap UI/MyPage/WorldButton", "wait 2");
+                var vehicle = PlayerMobilmoManager.Instance.playerMobilmo.gameObject;
                 var rock = new GameObject("Rock", typeof(BoxCollider), typeof(Rigidbody));
-                PlayerMobilmoManager.Instance.SetMobilmo(vehicle.AddComponent<Mobilmo>());
 
                 // The debug panel's switches, each on at first.
                 game.Run("tap UI/Debug/Friction1");
                 Assert.Equal(PhysicMaterialCombine.Minimum, Resources.Load<PhysicMaterial>("PhysicMaterials/MobilityPhysic").frictionCombine);
 
+                Assert.All(LightManager.Instance.LightList, o => Assert.Equal(LightShadows.Hard, o.light.shadows));
                 game.Run("tap UI/Debug/Shadow");
                 Assert.All(LightManager.Instance.LightList, o => Assert.Equal(LightShadows.None, o.light.shadows));
                 game.Run("tap UI/Debug/Shadow");
