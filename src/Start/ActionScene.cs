@@ -36,6 +36,9 @@ public static partial class GameStart
 		panel.PartsConect = modeling;
 		conect.Sequences = new[] { coreSelect.gameObject, modeling };
 		conect.Sliders = sliders;
+		var ui = UIRoot.GetComponent<UIManager>();
+		Player.SetField(ui, "m_CoreSelectModuleUIGO", coreSelect.gameObject);
+		Player.SetField(ui, "m_ModulePartsConect", conect);
 
 		var complete = UIButton(modeling, "CompleteButton", conect.OnCompleteModeling).gameObject;
 		mobilmoPanel.CompleteButton[1] = complete;
@@ -44,6 +47,9 @@ public static partial class GameStart
 		sliders.BackCoreSelectButton[1] = UIButton(modeling, "BackCoreSelectButton", conect.OnBackToCoreSelect).gameObject;
 		sliders.BackButton[1] = UIButton(modeling, "BackButton", conect.OnPartsListHide).gameObject;
 		sliders.ConfigButton[1] = UIButton(modeling, "ConfigButton", conect.OnConfigPanelShow).gameObject;
+		Player.SetField(ui, "m_gCompleteModuleButton", complete);
+		Player.SetField(ui, "m_gBackCoreSelectModuleButton", sliders.BackCoreSelectButton[1]);
+		Player.SetField(ui, "m_gBackSelectModuleButton", sliders.BackButton[1]);
 		var resetPanel = Child(modeling, "ResetPanel");
 		conect.Contents = new ModulePartsConectContents
 		{
@@ -98,6 +104,15 @@ public static partial class GameStart
 		set.ActionListPanel = Child(page, "ActionListPanel");
 		set.ActionListPanel.SetActive(false);
 		set.CompleteButton = UIButton(page, "CompleteButton", set.OnMoveToActionSet);
+		var ui = UIRoot.GetComponent<UIManager>();
+		Player.SetField(ui, "m_ActionSet", set);
+		Player.SetField(ui, "m_ActionNamePanel", set.ActionListPanel);
+		Player.SetField(ui, "m_ActionTitle", set.ActionTitle);
+		Player.SetField(ui, "m_PoseTitle", set.PoseTitle);
+		// The size panel, out at the side: back slides it out, or snaps it out on the way to the build.
+		var configPanel = set.ActionConfigPanel = Child(page, "ConfigPanel").AddComponent<ActionConfigPanel>();
+		configPanel.ConfigPanel = configPanel.gameObject;
+		Player.SetField(ui, "m_ActionSlidePanel", Slide(configPanel.gameObject, 0f, 75f));
 
 		// The list of action names: one button a name, with its label and an icon as wide as the label.
 		var buttons = set.ActionButtons = Child(set.ActionListPanel, "ActionButtons").AddComponent<ActionButtons>();
@@ -154,6 +169,7 @@ public static partial class GameStart
 		Find<MyPageManager>().Contents.mobilmoAction = action;
 		var move = action.MoveSet = Child(page, "MoveSet").AddComponent<MoveSet>();
 		move.mobilmoAction = action;
+		Player.SetField(UIRoot.GetComponent<UIManager>(), "m_MoveSet", move);
 
 		string[] names = { "X", "Y", "A", "B" };
 		move.ActionButtons = new Image[4];

@@ -53,6 +53,8 @@ public static partial class GameStart
 		var modeSelect = Child(Panel("CreateModeSelect", eSCENETYPE.CREATEMODESELECT), "Select").AddComponent<CreateModeSelect>();
 		UIButton(modeSelect.gameObject, "MobilmoButton", modeSelect.OnMoveToMobilmo);
 		UIButton(modeSelect.gameObject, "ModuleButton", modeSelect.OnMoveToModule);
+		var ui = UIRoot.GetComponent<UIManager>();
+		Player.SetField(ui, "m_CreateModeSelect", modeSelect);
 
 		// The core carousel, then the build screen (the connector's two steps).
 		var panel = creates.Mobilmo.GetComponent<MobilmoPanel>();
@@ -62,6 +64,8 @@ public static partial class GameStart
 		panel.CoreSelect = coreSelect.gameObject;
 		panel.PartsConect = modeling;
 		conect.Sequences = new[] { coreSelect.gameObject, modeling };
+		Player.SetField(ui, "m_CoreSelectUIGO", coreSelect.gameObject);
+		Player.SetField(ui, "m_MobilmoPartsConect", conect);
 
 		// The build screen's side buttons, which slide out while a sub window is open.
 		var sliders = creates.Mobilmo.transform.parent.gameObject.AddComponent<PartsPanelSliders>();
@@ -79,6 +83,9 @@ public static partial class GameStart
 		sliders.BackButton[0] = UIButton(modeling, "BackButton", conect.OnPartsListHide).gameObject;
 		sliders.ConfigButton = new GameObject[2];
 		sliders.ConfigButton[0] = UIButton(modeling, "ConfigButton", conect.OnConfigPanelShow).gameObject;
+		Player.SetField(ui, "m_gCompleteButton", complete);
+		Player.SetField(ui, "m_gBackCoreSelectButton", sliders.BackCoreSelectButton[0]);
+		Player.SetField(ui, "m_gBackSelectButton", sliders.BackButton[0]);
 		var resetPanel = Child(modeling, "ResetPanel");
 		conect.Contents = new MobilmoPartsConectContents
 		{
