@@ -38,13 +38,13 @@ public static partial class GameStart
 
 		// The info pages: a label and a text that slide up at the first touch, a close button.
 		var privacy = Panel("Privacy", eSCENETYPE.PRIVACY).AddComponent<PrivacyPanel>();
-		InfoPage(privacy.gameObject, out privacy.Label, out privacy.ScrollTextPanel, privacy.OnExpandFrameArea, privacy.OnCloseToOtherReturn);
+		InfoPage(privacy.gameObject, "Privacy Policy", out privacy.Label, out privacy.ScrollTextPanel, privacy.OnExpandFrameArea, privacy.OnCloseToOtherReturn);
 
 		var licenses = Panel("Licenses", eSCENETYPE.LICENCES).AddComponent<LicensesPanel>();
-		InfoPage(licenses.gameObject, out licenses.Label, out licenses.ScrollTextPanel, licenses.OnExpandFrameArea, licenses.OnCloseToOtherReturn);
+		InfoPage(licenses.gameObject, "Licences", out licenses.Label, out licenses.ScrollTextPanel, licenses.OnExpandFrameArea, licenses.OnCloseToOtherReturn);
 
 		var terms = Panel("Terms", eSCENETYPE.REGISTION).AddComponent<RegulationPanel>();
-		InfoPage(terms.gameObject, out terms.Label, out terms.ScrollTextPanel, terms.OnExpandFrameArea, terms.OnCloseToOtherReturn);
+		InfoPage(terms.gameObject, "Terms of Use", out terms.Label, out terms.ScrollTextPanel, terms.OnExpandFrameArea, terms.OnCloseToOtherReturn);
 
 		// About: the version label; its close button goes back (scene NONE).
 		var about = Panel("About", eSCENETYPE.ABOUT);
@@ -85,10 +85,11 @@ public static partial class GameStart
 		contacts.m_contactPanel = contact;
 	}
 
-	// An info page's label and text, which slide up at the first touch, and its close button.
-	static void InfoPage(GameObject page, out RectTransform label, out RectTransform text, UnityEngine.Events.UnityAction expand, UnityEngine.Events.UnityAction close)
+	// An info page's label with its name and its text (the maker's own, a blank placeholder here),
+	// which slide up at the first touch, and its close button.
+	static void InfoPage(GameObject page, string name, out RectTransform label, out RectTransform text, UnityEngine.Events.UnityAction expand, UnityEngine.Events.UnityAction close)
 	{
-		label = UIText(page, "Label").rectTransform;
+		label = UIText(page, "Label", name).rectTransform;
 		text = UIText(page, "ScrollText").rectTransform;
 		Hook(text.gameObject, expand);
 		UIButton(page, "Close", close);

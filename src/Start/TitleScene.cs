@@ -30,7 +30,7 @@ public static partial class GameStart
 
 		var linkPanel = TitlePanel(title, "LinkPanel", 1f);
 		var link = linkPanel.gameObject.AddComponent<TitlePanelLinkItem>();
-		link.TermsOfUseLinkText = UIText(linkPanel.gameObject, "TermsOfUse");
+		link.TermsOfUseLinkText = UIText(linkPanel.gameObject, "TermsOfUse", "Terms of Use");
 		link.TermsOfUseLinkText.enabled = false;
 		link.TermsOfUseLinkText.raycastTarget = false;
 		animator.TermsOfLinkEvent = Hook(link.TermsOfUseLinkText.gameObject, login.OnMoveToRegulation);
