@@ -572,7 +572,7 @@ public class ApiMobilityManager : SingletonMonoBehaviour<ApiMobilityManager>
 
             // Panel 0 holds the core selection and panel 1 holds the module selection. Each is
             // cleared only when the builder is in that mode.
-            if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.CORE)
+            if (SingletonMonoBehaviour<CreateManager>.Instance.m_eCreateType == eCreateType.MOBILMO)
             {
                 SingletonMonoBehaviour<MyPageManager>.Instance.createPanel[0].transform.GetComponent<CoreSelect>().DestoryAllCoreObj();
             }
