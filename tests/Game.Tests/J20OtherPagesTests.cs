@@ -122,6 +122,14 @@ namespace Game.Tests
                 game.Run("frames 1", "key Escape");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
 
+                // The back key on the build screens that My Page opens: the mode choice, a core choice, the action set.
+                game.Run("tap UI/MenuBar/CreateButton", "wait 1", "key Escape", "wait 1");
+                Assert.Equal(eSCENETYPE.MYPAGE, Scene);
+                game.Run("tap UI/MenuBar/CreateButton", "wait 1", "tap UI/CreateModeSelect/Select/ModuleButton", "wait 1", "key Escape", "wait 2");
+                Assert.Equal(eSCENETYPE.MYPAGE, Scene);
+                game.Run("tap UI/MyPage/ActionSetButton", "wait 2", "key Escape", "wait 2");
+                Assert.Equal(eSCENETYPE.MYPAGE, Scene);
+
                 game.Run("tap UI/MenuBar/OtherButton", "tap UI/Other/Tutorial");
                 Assert.Equal(eSCENETYPE.TUTORIAL, Scene);
                 Assert.Equal(0, SingletonMonoBehaviour<TutorialManager>.Instance.m_sTutorialNum);
