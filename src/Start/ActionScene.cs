@@ -47,7 +47,7 @@ public static partial class GameStart
 		sliders.BackCoreSelectButton[1] = UIButton(modeling, "BackCoreSelectButton", conect.OnBackToCoreSelect).gameObject;
 		sliders.BackButton[1] = UIButton(modeling, "BackButton", conect.OnPartsListHide).gameObject;
 		sliders.ConfigButton[1] = UIButton(modeling, "ConfigButton", conect.OnConfigPanelShow).gameObject;
-		Player.SetField(ui, "m_gCompleteModuleButton", complete);
+		Player.SetField(ui, "m_gCompleteModuleButton", sliders.PartsBarButton[1]);
 		Player.SetField(ui, "m_gBackCoreSelectModuleButton", sliders.BackCoreSelectButton[1]);
 		Player.SetField(ui, "m_gBackSelectModuleButton", sliders.BackButton[1]);
 		var resetPanel = Child(modeling, "ResetPanel");

@@ -83,7 +83,9 @@ public static partial class GameStart
 		sliders.BackButton[0] = UIButton(modeling, "BackButton", conect.OnPartsListHide).gameObject;
 		sliders.ConfigButton = new GameObject[2];
 		sliders.ConfigButton[0] = UIButton(modeling, "ConfigButton", conect.OnConfigPanelShow).gameObject;
-		Player.SetField(ui, "m_gCompleteButton", complete);
+		// OnBackKey tells an open config panel by the complete button being out: the buttons that the
+		// panel puts out (PartsBarButton) stand for it.
+		Player.SetField(ui, "m_gCompleteButton", sliders.PartsBarButton[0]);
 		Player.SetField(ui, "m_gBackCoreSelectButton", sliders.BackCoreSelectButton[0]);
 		Player.SetField(ui, "m_gBackSelectButton", sliders.BackButton[0]);
 		var resetPanel = Child(modeling, "ResetPanel");
