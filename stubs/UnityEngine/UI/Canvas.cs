@@ -1,5 +1,6 @@
 // Stand-in for the game engine (UnityEngine, UnityEngine.UI): Canvas, CanvasGroup, the graphic
-// raycaster, ScrollRect and RectTransformUtility (screen and rectangle points through a camera).
+// raycaster, ScrollRect, the horizontal and vertical layout groups and RectTransformUtility (screen
+// and rectangle points through a camera).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -84,4 +85,27 @@ namespace UnityEngine.UI
         // Nothing is laid out: the position is held as set (1 is the top).
         public float verticalNormalizedPosition { get { return m_VerticalNormalizedPosition; } set { m_VerticalNormalizedPosition = value; } }
     }
+
+    // Places its active children one after another, each by its own size, from the upper left
+    // corner of its rectangle, after the frame's scripts have moved them (no padding or spacing).
+    public abstract class HorizontalOrVerticalLayoutGroup : UIBehaviour
+    {
+        void LateUpdate()
+        {
+            Rect area = ((RectTransform)transform).rect;
+            Vector2 at = new Vector2(area.xMin, area.yMax);
+            foreach (Transform child in transform)
+            {
+                var r = child as RectTransform;
+                if (r == null || !r.gameObject.activeSelf) continue;
+                Vector2 size = r.rect.size;
+                r.localPosition = new Vector3(at.x + r.pivot.x * size.x, at.y - (1f - r.pivot.y) * size.y, r.localPosition.z);
+                if (this is VerticalLayoutGroup) at.y -= size.y; else at.x += size.x;
+            }
+        }
+    }
+
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 }
