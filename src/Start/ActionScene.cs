@@ -142,9 +142,16 @@ public static partial class GameStart
 	{
 		Find<CreateManager>().m_MobilityArea = Find<CameraAreaMonitor>().AreaObjs.MobilityArea.transform;
 
-		// On a canvas of its own, which stays on while the screen hides the main one.
+		// On a canvas of its own, which stays on while the screen hides the main one: the action-set
+		// camera's, at scale 0.01 where a canvas unit is a screen pixel (the screen's half height
+		// over the tangent of the camera's half field of view, in front of it).
 		var canvas = Root("MobilityCanvas", true);
-		canvas.AddComponent<Canvas>();
+		var camera = Find<CameraManager>().MobilityCamera;
+		var mobility = canvas.AddComponent<Canvas>();
+		mobility.renderMode = RenderMode.ScreenSpaceCamera;
+		mobility.worldCamera = camera;
+		canvas.transform.position = camera.transform.position + Vector3.forward * (Screen.height * 0.005f / Mathf.Tan(camera.fieldOfView * 0.5f * Mathf.Deg2Rad));
+		canvas.transform.localScale = Vector3.one * 0.01f;
 		canvas.AddComponent<GraphicRaycaster>();
 		UIRoot.GetComponent<UIManager>().UImodules.Add(canvas.transform);
 		var page = Panel("ActionPartsSet", eSCENETYPE.ACTIONPARTSSET);
@@ -164,17 +171,26 @@ public static partial class GameStart
 			move.ActionButtons[i] = UIButton(move.gameObject, "Button" + names[i], () => action.OnSwitchAction(num)).GetComponent<Image>();
 			move.ActionButtonTrans[i] = move.ActionButtons[i].rectTransform;
 		}
+		// The areas lay their entries out from their upper left corners, where the drops' rectangles
+		// start (300 by 350 and 1136 by 175 canvas units, right and down): the list on the left
+		// below the copy, whose entries' looks show between world heights -3.5 and 5.5, canvas
+		// heights -250 to 650 (MobilmoAction._OutOfListRange); the set area at the screen's foot.
 		var list = Child(move.gameObject, "ListArea");
-		// Its entries' looks show only between world heights -3.5 and 5.5 (MobilmoAction._OutOfListRange).
-		list.transform.localPosition = new Vector3(50f, 4f, 0f);
+		list.AddComponent<VerticalLayoutGroup>();
+		list.GetComponent<RectTransform>().pivot = new Vector2(0f, 1f);
+		list.transform.localPosition = new Vector3(-375f, 100f, 0f);
 		var setArea = Child(move.gameObject, "SetArea");
-		setArea.transform.localPosition = new Vector3(0f, 300f, 0f);
+		setArea.AddComponent<HorizontalLayoutGroup>();
+		setArea.GetComponent<RectTransform>().pivot = new Vector2(0f, 1f);
+		setArea.transform.localPosition = new Vector3(-375f, -400f, 0f);
 		move.ActionArea = new[] { list, setArea };
 		UIButton(move.gameObject, "CompleteButton", move.OnCompleteTo);
 		UIButton(move.gameObject, "BackButton", move.OnBackTo);
 
-		// An entry: the module's look in the list, or in the set area with its delete button.
+		// An entry: the module's look in the list, or in the set area with its delete button; as
+		// wide as the list, its look on its left.
 		var entry = UIImage(prefabs, "ActionObj").gameObject.AddComponent<ActionObj>();
+		entry.GetComponent<RectTransform>().sizeDelta = new Vector2(300f, 100f);
 		var inList = Child(entry.gameObject, "List");
 		var inSet = Child(entry.gameObject, "Set");
 		inSet.SetActive(false);

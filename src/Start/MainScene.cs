@@ -152,6 +152,9 @@ public static partial class GameStart
 		cameras.MiniWorldCamera = Child3D(rig, "MiniWorldCamera").AddComponent<Camera>();
 		cameras.WorldMapCamera = Child3D(rig, "WorldMapCamera").AddComponent<Camera>();
 		cameras.MobilityCamera = Child3D(rig, "MobilityCamera").AddComponent<Camera>();
+		// 10 before the mobility area and 1 below it: the action-set screen's copy of the vehicle,
+		// 1.5 above the area, shows above the screen's lists.
+		cameras.MobilityCamera.transform.localPosition = new Vector3(0f, -1f, -10f);
 	}
 
 	// The world's planet with its map, its teleport points (one an area), and the title's small planet.
