@@ -195,6 +195,11 @@ namespace Game.Tests
                     game.Run("wait 0.5");
                     Assert.Equal(Player.FindPath(MoveSet + "SetArea").transform, entry.parent);
                 }
+                // B: one bound, then dragged from its button back onto the list, where its look shows.
+                game.Run("tap " + MoveSet + "ButtonB", "wait 0.5", "touch 300 200", "tap " + MoveSet + "ListArea/ActionObj(Clone)", "wait 0.5",
+                    "touch 150 600", "tap " + MoveSet + "SetArea/ActionObj(Clone)", "wait 0.5");
+                Assert.Equal(0, Player.FindPath(MoveSet + "SetArea").transform.childCount);
+                Assert.All(Player.FindPath(MoveSet + "ListArea").GetComponentsInChildren<ActionObj>(), e => Assert.True(e.Module.activeSelf));
                 game.Run("tap " + MoveSet + "CompleteButton", "wait 2");
                 Assert.Equal(eSCENETYPE.MYPAGE, Scene);
                 Func<string, string> keys = path => string.Join(",", vehicle.Motions.Select(m => m["motionData"][0]).Single(d => d["posePath"].GetValue<string>() == path)["poseData"].AsArray().Select(k => (int)k["poseKeyValue"].GetValue<double>()));
