@@ -295,6 +295,7 @@ public class RecordMobility : MonoBehaviour
         copymodel.DeSerialize(responseDataTable);
 
         //CreateManagerの保存しているものをコピー元モビリティーのものにして
+        SingletonMonoBehaviour<CreateManager>.Instance.ChangeCreateType(CreateTypeExtensions.TypeNo(eCreateType.MOBILMO));
         SingletonMonoBehaviour<CreateManager>.Instance.selectCopyCoreParts(copymodel.mobility_coreParts_Name);
 
         SingletonMonoBehaviour<CameraManager>.Instance.SetBlur(false, 0.6f); 

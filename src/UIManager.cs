@@ -353,6 +353,7 @@ public class UIManager : SingletonMonoBehaviour< UIManager>
 				if (m_ActionNamePanel.activeInHierarchy)
 				{
 					m_ActionNamePanel.SetActive(false);
+					m_ActionSet.ActionButtons.DestroyAllActionNameButtons();
 					m_PoseTitle.SetActive(false);
 					m_ActionTitle.SetActive(true);
 				}

@@ -51,7 +51,10 @@ namespace Game.Tests
 
             game.Run("tap UI/Create/Module/PartsConect/CompleteButton", "wait 1");
             Assert.Equal(eSCENETYPE.ACTION, Scene);
-            game.Run("tap UI/Action/ActionButton", "tap UI/Action/ActionListPanel/ActionButtons/ActionIconButton(Clone)", "wait 0.5");
+            // The name list, closed by the back key and opened again, lists each name once.
+            game.Run("tap UI/Action/ActionButton", "key Escape", "wait 0.5", "tap UI/Action/ActionButton");
+            Assert.Equal(ActionManager.Instance.ActionIconNum, Player.FindPath("UI/Action/ActionListPanel/ActionButtons").transform.childCount);
+            game.Run("tap UI/Action/ActionListPanel/ActionButtons/ActionIconButton(Clone)", "wait 0.5");
             var leap = Player.FindPath(Front + "/Center/Leap").transform;
             Drag(game, Front + "/partsCube(Clone)", -60f);
             float pose1 = Angle(leap.localEulerAngles.x);

@@ -43,7 +43,7 @@ namespace Game.Tests
         // The first start downloads the bundles; the server then holds another player's vehicle
         // with a recorded run, and mine; the second start logs me in and My Page's world button
         // takes my vehicle onto the planet, at my start point.
-        static GameServer.Store.Vehicle EnterWorld(GameHarness game, out GameServer.Store.Vehicle theirs)
+        static GameServer.Store.Vehicle EnterWorld(GameHarness game, out GameServer.Store.Vehicle theirs, params string[] onMyPage)
         {
             game.Run("wait 10");
             var store = game.Server.Store;
@@ -57,7 +57,9 @@ namespace Game.Tests
             me.MainMobilityId = mine.Id;
             me.Start = new double[] { 20, 30, 679, 0, 0, 0 };
             OnDevice(me);
-            game.Restart("wait 10", TapStart, "wait 2", "tap UI/MyPage/WorldButton", "wait 2");
+            game.Restart("wait 10", TapStart, "wait 2");
+            game.Run(onMyPage);
+            game.Run("tap UI/MyPage/WorldButton", "wait 2");
             return mine;
         }
 
@@ -192,7 +194,8 @@ namespace Game.Tests
             using (var game = new GameHarness())
             {
                 GameServer.Store.Vehicle theirs;
-                EnterWorld(game, out theirs);
+                // The action-part mode chosen and left first: the copy is still a vehicle.
+                EnterWorld(game, out theirs, "tap UI/MenuBar/CreateButton", "wait 1", "tap UI/CreateModeSelect/Select/ModuleButton", "wait 1", "key Escape", "wait 2");
                 // The replay, in view ahead of mine, touched; past the panel of its action part, its view.
                 var replay = Assert.Single(SingletonMonoBehaviour<MobilmoManager>.Instance.nearmobObjList);
                 Vector3 p = Camera.main.WorldToScreenPoint(replay.GetComponentInChildren<Parts>().transform.position);
