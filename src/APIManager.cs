@@ -69,7 +69,6 @@ public class APIManager : SingletonMonoBehaviour<APIManager> {
 
 	public void makeUUID()
 	{
-		PlayerPrefs.DeleteKey ("uuid"); 
 		uuid = PlayerPrefs.GetString("uuid");
 		// UUIDがデータが空であるか判定する
 		if(uuid != string.Empty)
