@@ -597,7 +597,8 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
 		#region 画像上
 
 		// A new render texture is made on every capture and the camera renders into it once.
-		// Target and active texture are cleared afterwards so normal rendering resumes.
+		// Target and active texture are cleared and the texture released afterwards so normal
+		// rendering resumes.
 		posetex = new RenderTexture(createCamera.pixelHeight, createCamera.pixelHeight, 24);
 
         Texture2D img;
@@ -625,6 +626,8 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
 		
 		createCamera.targetTexture = null;
         RenderTexture.active = null;
+        posetex.Release();
+        Destroy(posetex);
 
 		#endregion
 	}

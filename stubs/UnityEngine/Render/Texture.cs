@@ -199,6 +199,8 @@ namespace UnityEngine
             return new RenderTexture(width, height, depthBuffer, format);
         }
 
+        public void Release() { }
+
         public static void ReleaseTemporary(RenderTexture temp)
         {
             if (temp != null && !pool.Contains(temp)) pool.Add(temp);
