@@ -58,13 +58,14 @@ public class ApiAuthenticationsManager : SingletonMonoBehaviour<ApiAuthenticatio
 		case HTTPRequestStates.Error:
 			SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
 			break;
-		// Aborts and timeouts take no action here, so the loading indicator is not cleared on
-		// those paths.
+		// Aborts take no action here, so the loading indicator is not cleared on that path.
 		case HTTPRequestStates.Aborted:
 			break;
 		case HTTPRequestStates.ConnectionTimedOut:
+			SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
 			break;
 		case HTTPRequestStates.TimedOut:
+			SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
 			break;
 		}
 
