@@ -89,17 +89,20 @@ public class ApiChampionManager : SingletonMonoBehaviour<ApiChampionManager> {
 
 				// The request finished with an unexpected error.
 			case HTTPRequestStates.Error:
-				// Only Error shows a dialog. The aborted and timed-out cases do nothing here.
+				// Only Error shows a dialog. The aborted and timed-out cases only end the loading.
 				APIManager.Instance.NetWorkErrorDialog ();
 				break;
 				// The request aborted, initiated by the user via a RequestOptions callback
 			case HTTPRequestStates.Aborted:
+				UIManager.Instance.SetLoading (false);
 				break;
 				// Ceonnecting to the server is timed out.
 			case HTTPRequestStates.ConnectionTimedOut:
+				UIManager.Instance.SetLoading (false);
 				break;
 				// The request didn't finished in the given time.
 			case HTTPRequestStates.TimedOut:
+				UIManager.Instance.SetLoading (false);
 				break;
 		}
 	}
@@ -358,7 +361,7 @@ public class ApiChampionManager : SingletonMonoBehaviour<ApiChampionManager> {
 										}
 										ModuleCenter.transform.localPosition = new Vector3 (child.champion_childPartsList_moduleCenter_position_X, child.champion_childPartsList_moduleCenter_position_Y, child.champion_childPartsList_moduleCenter_position_Z);
 										ModuleCenter.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_childLeap_rotation_X, child.champion_childPartsList_childLeap_rotation_Y, child.champion_childPartsList_childLeap_rotation_Z);
-										ModuleLeap.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_childLeap_rotation_X, child.champion_childPartsList_childLeap_rotation_Y, child.champion_childPartsList_childLeap_rotation_Z);
+										ModuleLeap.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_moduleLeap_rotation_X, child.champion_childPartsList_moduleLeap_rotation_Y, child.champion_childPartsList_moduleLeap_rotation_Z);
 										recreatedModuleObj.transform.localPosition = new Vector3 (child.champion_childPartsList_childParts_position_X, child.champion_childPartsList_childParts_position_Y, child.champion_childPartsList_childParts_position_Z);
 										recreatedModuleObj.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_childParts_rotation_X, child.champion_childPartsList_childParts_rotation_Y, child.champion_childPartsList_childParts_rotation_Z);
 									}
@@ -369,7 +372,7 @@ public class ApiChampionManager : SingletonMonoBehaviour<ApiChampionManager> {
 									Transform parentPartsInModule = parts.parent.parent.parent.transform;
 									ModuleCenter.transform.localPosition = new Vector3 (child.champion_childPartsList_moduleCenter_position_X, child.champion_childPartsList_moduleCenter_position_Y, child.champion_childPartsList_moduleCenter_position_Z);
 									ModuleCenter.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_childLeap_rotation_X, child.champion_childPartsList_childLeap_rotation_Y, child.champion_childPartsList_childLeap_rotation_Z);
-									ModuleLeap.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_childLeap_rotation_X, child.champion_childPartsList_childLeap_rotation_Y, child.champion_childPartsList_childLeap_rotation_Z);
+									ModuleLeap.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_moduleLeap_rotation_X, child.champion_childPartsList_moduleLeap_rotation_Y, child.champion_childPartsList_moduleLeap_rotation_Z);
 									recreatedModuleObj.transform.localPosition = new Vector3 (child.champion_childPartsList_childParts_position_X, child.champion_childPartsList_childParts_position_Y, child.champion_childPartsList_childParts_position_Z);
 									recreatedModuleObj.transform.localRotation = Quaternion.Euler (child.champion_childPartsList_childParts_rotation_X, child.champion_childPartsList_childParts_rotation_Y, child.champion_childPartsList_childParts_rotation_Z);
 								}
