@@ -194,8 +194,8 @@ public class ApiDnaManager : SingletonMonoBehaviour<ApiDnaManager> {
                 }
                 else
                 {
-                    // Only this HTTP error path clears loading; the Error, Aborted and timeout
-                    // states leave the spinner on.
+                    // This HTTP error path clears loading, as do the Error, Aborted and timeout
+                    // states below.
                     SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 }
                 break;
@@ -203,10 +203,13 @@ public class ApiDnaManager : SingletonMonoBehaviour<ApiDnaManager> {
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 break;
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
         }
     }
