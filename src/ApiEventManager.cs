@@ -180,8 +180,10 @@ public class ApiEventManager : SingletonMonoBehaviour<ApiEventManager>
             case HTTPRequestStates.Aborted:
                 break;
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 break;
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 break;
         }
     }
