@@ -36,6 +36,7 @@ public class ApiModuleManager : SingletonMonoBehaviour<ApiModuleManager>
 	 */
 	public void ModuleNewRequest(){
 
+        newModuleChildPartslist.Clear();
         foreach (KeyValuePair<string, GetModuleChildPartsList> dic in newModuleChildPartsDic)
         {
             newModuleChildPartslist.Add(dic.Value);
@@ -57,6 +58,11 @@ public class ApiModuleManager : SingletonMonoBehaviour<ApiModuleManager>
     public void SendModuleNewRequest()
     {
         ModuleNewRequest();
+        if (newModuleChildPartslist.Count == 0)
+        {
+            SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
+            return;
+        }
         HTTPRequest request = new HTTPRequest(new Uri(string.Format(WWWConst.getWWWApi(WWWConst.WWWLIST.API_POST_MODULE_NEW_DATA), "")), HTTPMethods.Post, OnModuleRequestFinished);
         request.RawData = Encoding.UTF8.GetBytes(moduleNewJson);
         SingletonMonoBehaviour<APIManager>.Instance.SendHeaerApiToServer(request);
