@@ -151,9 +151,9 @@ public class ApiModuleMotionManager : SingletonMonoBehaviour<ApiModuleMotionMana
                         SingletonMonoBehaviour<MotionManager>.Instance.curve.AddKey(SingletonMonoBehaviour<MotionManager>.Instance.ks[modulePoseDataCount - 1]);
                     }
                 }
-                // Dictionary.Add throws on a duplicate path, and m_pCurveDic1 is only cleared in
-                // Start, so loading the same path twice in one session stops this coroutine here.
-                m_pCurveDic1.Add(motionDataList.motionData_pose_Path, SingletonMonoBehaviour<MotionManager>.Instance.curve);
+                // m_pCurveDic1 is only cleared in Start, so a path loaded again in one session
+                // replaces its earlier curve.
+                m_pCurveDic1[motionDataList.motionData_pose_Path] = SingletonMonoBehaviour<MotionManager>.Instance.curve;
             }
             
         }
