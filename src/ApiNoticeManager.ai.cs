@@ -46,8 +46,8 @@ public class ApiNoticeManager : SingletonMonoBehaviour<ApiNoticeManager>{
         string parameter = "20170101000000," + languageCode;
         HTTPRequest request = new HTTPRequest(new Uri(string.Format(WWWConst.getWWWApi(WWWConst.WWWLIST.API_GET_NOTICE_DATA) + "{0}", parameter)),HTTPMethods.Get,OnNoticeCriteriaDateFinished);
 		SingletonMonoBehaviour<APIManager>.Instance.SendHeaerApiToServer(request);
-        // Loading turns on after sending; only a success or a status of 400 or more turns it off
-        // again.
+        // Loading turns on after sending; a success, a status of 400 or more, an abort or a timeout
+        // turns it off again.
         SingletonMonoBehaviour<UIManager>.Instance.SetLoading(true);
 
     }
@@ -73,12 +73,15 @@ public class ApiNoticeManager : SingletonMonoBehaviour<ApiNoticeManager>{
                 break;
 
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
 
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
 
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
         }
     }
