@@ -705,12 +705,15 @@ public class ApiUserManager : SingletonMonoBehaviour<ApiUserManager> {
 			break;
 			//Wifiリクエストがアボートされたときの処理 Wifiを切る
 		case HTTPRequestStates.Aborted:
+			SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 			break;
 
 		case HTTPRequestStates.ConnectionTimedOut:
+			SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
 			break;
 
 		case HTTPRequestStates.TimedOut:
+			SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
 			break;
 		}
 	}
