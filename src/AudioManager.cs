@@ -277,8 +277,8 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
         Debug.LogError(SelectClip.name + "////" + AreaBGMDic[areaType].name);
 
         // Compares names only, so two enum entries that load the same file never restart the
-        // track; no null check on MainAudio.clip here, unlike PlayBGM.
-        if (SelectClip.name == AreaBGMDic[areaType].name)
+        // track; like PlayBGM, the check applies only while MainAudio.clip is set.
+        if (MainAudio.clip != null && SelectClip.name == AreaBGMDic[areaType].name)
         {
             return;
         }
@@ -289,8 +289,10 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 
     public void StopBGM()
     {
-        // Stops the source but leaves SelectClip set, so asking for the same track again returns
-        // early and stays silent.
+        // Stops the source and clears its clip, so asking for the same track again starts it
+        // afresh.
+        StopCoroutine("FeedPlayBGM");
         MainAudio.Stop();
+        MainAudio.clip = null;
     }
 }
