@@ -119,6 +119,9 @@ public class CameraFollow : MonoBehaviour
 			{
 				return;
 			}
+
+			_FollowToCoreObj();
+			_LookToCoreObj();
 		}
 		else
 		{
