@@ -132,7 +132,7 @@ namespace DefsJsonKey{
 		/// <summary>
 		/// CreatedUserId
 		/// </summary>
-		public static readonly string CHAMPION_ITEM_MOBILITY_CREATED_USER_ID = "createUserId";
+		public static readonly string CHAMPION_ITEM_MOBILITY_CREATED_USER_ID = "createdUserId";
 
 		/// <summary>
 		/// Reaction
