@@ -159,6 +159,7 @@ public class DoubleTapPartsScaling : MonoBehaviour
             m_ScalingSelectState = eSCALINGSELECTSTATE.SCALING_SELECT_CORE;
             m_CoreObj = SingletonMonoBehaviour<CreateManager>.Instance.m_Core;
             m_PrevObj = null;
+            m_bOriginal = false;
             SetDefaultScale(m_CoreObj.transform.localScale.x);
         }
     }
