@@ -55,6 +55,10 @@ public class DownLoadAssetbundle : SingletonMonoBehaviour<DownLoadAssetbundle>
 		// After yield return www, isDone is true, so the else branch that fills the bar to 100
 		// does not run on a failed request either.
 		if (www.isDone == true) {
+			if (!string.IsNullOrEmpty (www.error) || www.bytes == null || www.bytes.Length == 0) {
+				Debug.LogError ("download failed==" + name + " " + www.error);
+				yield break;
+			}
 			Debug.LogError ("下载完成==" + name);
 			//書き込みコールバック
 			byte[] b = www.bytes;
