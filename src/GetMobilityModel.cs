@@ -85,7 +85,8 @@ public class GetMobilityModel: Model
 					}
 				}
 				// prized_list
-				mobility_prized_list = items[DefsJsonKey.Mobility.MOBILITY_PRIZEDLIST] as List<object>;
+				object prizedValue;
+				mobility_prized_list = (items.TryGetValue(DefsJsonKey.Mobility.MOBILITY_PRIZEDLIST, out prizedValue) ? prizedValue as List<object> : null) ?? new List<object>();
 
 				// encount_list
 				_mobility_encount_list = new List<GetMobilityEncountList>();
