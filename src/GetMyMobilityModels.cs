@@ -196,7 +196,8 @@ public class MyMobilityItemsModel : Model
             }
 
             // リワード・賞
-            myMobility_prized_list = item[DefsJsonKey.MyMobility.MYMOBILITY_ITEMS_PRIZEDLIST] as List<object>;
+            object prizedValue;
+            myMobility_prized_list = (item.TryGetValue(DefsJsonKey.MyMobility.MYMOBILITY_ITEMS_PRIZEDLIST, out prizedValue) ? prizedValue as List<object> : null) ?? new List<object>();
 
 
 
