@@ -15,8 +15,8 @@ public class GetResultModelInSuccsess : Model {
             Dictionary<string, object> itemDics = new Dictionary<string, object>();
             itemDics = JsonObject.GetJsonDicForKey(item, Result.RESULT_STATUS);
             if (itemDics != null) {
-                result_code = JsonObject.GetIntegerForKey(item, Result.RESULT_CODE);
-                result_message = JsonObject.GetStringForKey(item, Result.RESULT_MESSAGE);
+                result_code = JsonObject.GetIntegerForKey(itemDics, Result.RESULT_CODE);
+                result_message = JsonObject.GetStringForKey(itemDics, Result.RESULT_MESSAGE);
             }
         }
     }
