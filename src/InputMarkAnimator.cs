@@ -29,6 +29,8 @@ public class InputMarkAnimator : MonoBehaviour
 	{
 		// Only valid after StartSwing; the coroutine handle is null before that.
 		StopCoroutine( m_SwingCoroutine );
+		m_RectTrans.DOKill();
+		m_Input.CanvasGroup.DOKill();
 
 		// Snaps back to the rest position, since the loop may stop mid-tween.
 		transform.localPosition = new Vector3( 0f, 115f, 0f );
