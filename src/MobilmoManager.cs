@@ -850,7 +850,9 @@ public class MobilmoManager : SingletonMonoBehaviour<MobilmoManager> {
 			m_moduleCount = 0;
 			CreateManager.Instance.modCnt = 0;
 			
-			PlayerMobilmoManager.Instance.playerMobilmo = mobilmo.GetComponent<Mobilmo>();
+			if(isTouchRecoredObject == false) {
+				PlayerMobilmoManager.Instance.playerMobilmo = mobilmo.GetComponent<Mobilmo>();
+			}
 
 			mobilmo.transform.parent = WorldManager.Instance.m_Planet;
 
