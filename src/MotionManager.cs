@@ -25,7 +25,7 @@ public class MotionManager : SingletonMonoBehaviour<MotionManager> {
 
 	/// <summary>
 	/// Curve tables for the first four motions in the response, keyed by "path_property";
-	/// OnGetMotionSuccess only adds, so loading the same motion twice throws on the duplicate key.
+	/// OnGetMotionSuccess clears them and refills them on each download.
 	/// </summary>
 	[HideInInspector]
 	public Dictionary<string, AnimationCurve> m_pCurveDic1 = new Dictionary<string, AnimationCurve> ();
@@ -263,6 +263,10 @@ public class MotionManager : SingletonMonoBehaviour<MotionManager> {
 		var dict = Json.Deserialize(json) as Dictionary<string,object>;
 		GetMotionBase wrapper = new GetMotionBase();
 		wrapper.DeSerialize (dict);
+		m_pCurveDic1.Clear ();
+		m_pCurveDic2.Clear ();
+		m_pCurveDic3.Clear ();
+		m_pCurveDic4.Clear ();
 		int i = 0;
 		foreach (GetMotionModel motion in wrapper.motionList) {
 			// i never reaches motionList.Count before the increment, so this reset never fires
