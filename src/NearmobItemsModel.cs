@@ -75,9 +75,9 @@ public class NearmobItemsModel : Model
             nearmob_items_createdUser_Id = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_CREATEDUSER_ID);
             nearmob_items_createdUserName = JsonObject.GetStringForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_CREATEDUSER_NAME);
             nearmob_items_coreParts_Color = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_COLOR);
-            nearmob_items_coreParts_Scale_X = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_X);
-            nearmob_items_coreParts_Scale_Y = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_Y);
-            nearmob_items_coreParts_Scale_Z = JsonObject.GetIntegerForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_Z);
+            nearmob_items_coreParts_Scale_X = JsonObject.GetFloatForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_X);
+            nearmob_items_coreParts_Scale_Y = JsonObject.GetFloatForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_Y);
+            nearmob_items_coreParts_Scale_Z = JsonObject.GetFloatForKey(item, DefsJsonKey.Nearmob.NEARMOB_ITEMS_COREPARTS_SCALE_Z);
 
             // The reaction block is optional. When it is missing, the reaction count keeps its old
             // value (0 when new) and the reaction list stays null. Callers must null-check the
