@@ -15,11 +15,19 @@ public class NewsDetailPanel : UIPanel {
 	/// Registered in Awake, so the listener exists even before the panel is first enabled.
 	/// </summary>
 	private void Awake() {
-		EventManager.EventDispatcherExtension.RegisterListener(this,eEventID.GetNoticeDetail,((sender,param) => _OnNoticeDetailSuccess((GetNoticeDetailModel)param)));
+		EventManager.EventDispatcherExtension.RegisterListener(this,eEventID.GetNoticeDetail,_OnNoticeDetail);
+	}
+
+	private void _OnNoticeDetail(object sender, object param) {
+		_OnNoticeDetailSuccess((GetNoticeDetailModel)param);
+	}
+
+	private void OnDestroy() {
+		ApplicationQuit();
 	}
 
 	private void ApplicationQuit() {
-		EventManager.EventDispatcherExtension.RemoveListener(this,eEventID.GetNoticeDetail,((sender,param) => _OnNoticeDetailSuccess((GetNoticeDetailModel)param)));
+		EventManager.EventDispatcherExtension.RemoveListener(this,eEventID.GetNoticeDetail,_OnNoticeDetail);
 	}
 
 	/// <summary>
