@@ -43,11 +43,19 @@ public class NewsPanel : UIPanel, IEnhancedScrollerDelegate {
 	}
 
 	private void Awake() {
-		EventManager.EventDispatcherExtension.RegisterListener(this,eEventID.GetNoticeList,((sender,param) => _OnNoticeListSuccess((List<NoticeListModel>)param)));
+		EventManager.EventDispatcherExtension.RegisterListener(this,eEventID.GetNoticeList,OnNoticeListEvent);
+	}
+
+	private void OnNoticeListEvent(object sender, object param) {
+		_OnNoticeListSuccess((List<NoticeListModel>)param);
+	}
+
+	private void OnDestroy() {
+		ApplicationQuit();
 	}
 
 	private void ApplicationQuit() {
-		EventManager.EventDispatcherExtension.RemoveListener(this,eEventID.GetNoticeList,((sender,param) => _OnNoticeListSuccess((List<NoticeListModel>)param)));
+		EventManager.EventDispatcherExtension.RemoveListener(this,eEventID.GetNoticeList,OnNoticeListEvent);
 	}
 
 	/// <summary>
