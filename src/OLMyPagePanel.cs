@@ -27,19 +27,24 @@ public class OLMyPagePanel : MonoBehaviour
 	void Awake()
 	{
 
-		EventManager.EventDispatcherExtension.RegisterListener (this, eEventID.GetUser, (MonoBehaviour sender, object param) => {
-			_OnGetUserModel ((GetUserModel)param);
-		});
+		EventManager.EventDispatcherExtension.RegisterListener (this, eEventID.GetUser, _OnGetUserEvent);
+	}
+
+	void OnDestroy()
+	{
+		ApplicationQuit();
 	}
 
 	void ApplicationQuit()
 	{
 
-		// This passes a new lambda, not the one registered in Awake, so whether it is removed
-		// depends on how RemoveListener matches listeners.
-		EventManager.EventDispatcherExtension.RemoveListener (this, eEventID.GetUser, (MonoBehaviour sender, object param) => {
-			_OnGetUserModel ((GetUserModel)param);
-		});
+		// This passes the same method as the one registered in Awake, so the delegates compare equal.
+		EventManager.EventDispatcherExtension.RemoveListener (this, eEventID.GetUser, _OnGetUserEvent);
+	}
+
+	private void _OnGetUserEvent(MonoBehaviour sender, object param)
+	{
+		_OnGetUserModel ((GetUserModel)param);
 	}
 
 	private void _OnGetUserModel(GetUserModel userModel)
