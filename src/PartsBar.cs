@@ -98,12 +98,12 @@ public class PartsBar : MonoBehaviour
 	
 	void AddScrollContent( GameObject scroll, GameObject PartsObj )
 	{
-		// The count comes from the scroll that is passed in, but the item is always parented under
-		// the first tab's content.
+		// The count comes from the scroll that is passed in, and the item is parented under
+		// that scroll's content.
 		int num = scroll.transform.FindChild( "Viewport" ).GetChild( 0 ).childCount;
 		
 		GameObject contentObj = (GameObject)Instantiate(contentPrefab);
-		contentObj.transform.parent = BarObjects[0].Scroll.transform.FindChild( "Viewport" ).GetChild(0);
+		contentObj.transform.parent = scroll.transform.FindChild( "Viewport" ).GetChild(0);
 
 		// Items are placed 120 apart starting at x = 80; the third item (num 2) goes to x = 320.
 		contentObj.GetComponent<RectTransform>().anchoredPosition = new Vector2((num * 120) + 80, 0.0f );
