@@ -70,6 +70,8 @@ public class PartsBarSwitch : MonoBehaviour
 
 		ModuleBar[0].Scroll.SetActive(true);
 		ModuleBar[0].Tab.GetComponent<Image>().sprite = ActiveTab;
+
+		m_sNowTab = 0;
 	}
 	
 	/// <summary>
@@ -112,10 +114,13 @@ public class PartsBarSwitch : MonoBehaviour
 	void _SwitchTab(List<BarContants> contents, int index)
 	{
 		//タブ変更
-		contents[m_sNowTab].Tab.GetComponent<Image>().sprite = NonActiveTab;
+		for (int i = 0, num = contents.Count; i < num; i++)
+		{
+			contents[i].Tab.GetComponent<Image>().sprite = NonActiveTab;
+			contents[i].Scroll.SetActive(false);
+		}
 		contents[index].Tab.GetComponent<Image>().sprite = ActiveTab;
 		//スクロール変更
-		contents[m_sNowTab].Scroll.SetActive(false);
 		contents[index].Scroll.SetActive(true);
 		
 		m_sNowTab = index;
