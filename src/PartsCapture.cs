@@ -18,7 +18,7 @@ public class PartsCapture : MonoBehaviour
 
     private void Start()
     {
-        // With clear flags set to Nothing the camera neither clears nor draws the skybox, so
+        // With clear flags set to a transparent solid colour the camera does not draw the skybox, so
         // captures carry no background.
         IgnoreSkybox();
         StartCoroutine(CaptureToOrder());
@@ -26,7 +26,8 @@ public class PartsCapture : MonoBehaviour
 
     public void IgnoreSkybox()
     {
-        CaptureCamera.clearFlags = CameraClearFlags.Nothing;
+        CaptureCamera.clearFlags = CameraClearFlags.SolidColor;
+        CaptureCamera.backgroundColor = Color.clear;
     }
 
     public IEnumerator CaptureToOrder()
