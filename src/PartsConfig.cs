@@ -90,6 +90,11 @@ public class PartsConfig : MonoBehaviour
     /// <summary> 削除時に呼び出し </summary>
     public void UnregisterPartsConfigList(GameObject obj)
     {
+        _RemoveConfigParts(obj);
+        foreach (GameObject child in _GetChildParts(obj))
+        {
+            _RemoveConfigParts(child);
+        }
         _DeletePartsConfig(obj);
     }
 
@@ -285,8 +290,13 @@ public class PartsConfig : MonoBehaviour
 
     private void _RemoveConfigParts(GameObject obj)
     {
-        m_pConfigPartsMap.Remove(obj);
-        m_sItemOffset--;
+        GameObject config;
+        if (m_pConfigPartsMap.TryGetValue(obj, out config))
+        {
+            Destroy(config);
+            m_pConfigPartsMap.Remove(obj);
+            m_sItemOffset--;
+        }
     }
 
     #endregion
