@@ -30,6 +30,14 @@ public class RaderController : MonoBehaviour, IPointerDownHandler, IDragHandler 
     /// new-vehicle tab shown as selected.
     /// </summary>
     void OnEnable() {
+        if (isMobilmoDna)
+        {
+            for (int a = 0; a < raderUI.Length; a++)
+            {
+                raderUI[a].SetActive(true);
+            }
+            isMobilmoDna = false;
+        }
         SingletonMonoBehaviour<UIManager>.Instance.SetLoading(true);
         GetNewBilmoData();
         InitializationRaderPanel();
