@@ -510,11 +510,14 @@ public class RecordingManager : SingletonMonoBehaviour<RecordingManager>
         // skipped when the user, the new mobility or the module id is unset.
         if (SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.WORLD)
         {
-            // When this check fails, moduleCopyJson keeps whatever it held before and the request
-            // below still goes out with that body.
+            // When this check fails, no request is sent.
             if (SingletonMonoBehaviour<ApiNearmobManager>.Instance.createdUserId > 0 && moduleId > 0)
             {
                 moduleCopyJson = JsonUtility.ToJson(new CopyRecModuleDataInWorld(SingletonMonoBehaviour<ApiUserManager>.Instance.loginedUserId, moduleId));
+            }
+            else
+            {
+                return;
             }
         }
         else
