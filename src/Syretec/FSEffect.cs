@@ -237,20 +237,20 @@ namespace Syretec
 				this.dirLightCtrl.SetActive(this.dirLight);
 				this.dirLightCtrl.SetLightParam(this.lightColor, this.lightIntensity, this.shadowStrength);
 				this.dirLightCtrl.SetFlareParam(this.lightFlareBrightness);
-				// Outside play mode, the shadow distance follows the inspector live, and in the
-				// world scene the light is re-aimed every frame.
+				// Outside play mode, the shadow distance follows the inspector live. During play,
+				// in the world scene the light is re-aimed every frame.
 				if (!Application.isPlaying)
 				{
 					QualitySettings.shadowDistance = this.shadowDistance;
-					if (SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.WORLD)
-					{
-						Transform transform = SingletonMonoBehaviour<PlayerMobilmoManager>.Instance.playerMobilmo.transform;
-						// Turns world up onto the vehicle's direction from the world origin.
-						// Composing with the rotation captured at Start keeps the light's original
-						// offset relative to that local up.
-						Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, transform.position);
-						this.dirLightTrans.localRotation = quaternion * this.dirLightRot;
-					}
+				}
+				else if (SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.WORLD)
+				{
+					Transform transform = SingletonMonoBehaviour<PlayerMobilmoManager>.Instance.playerMobilmo.transform;
+					// Turns world up onto the vehicle's direction from the world origin.
+					// Composing with the rotation captured at Start keeps the light's original
+					// offset relative to that local up.
+					Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, transform.position);
+					this.dirLightTrans.localRotation = quaternion * this.dirLightRot;
 				}
 			}
 			// Pushed every frame so that swapping the LUT assets takes effect immediately.
