@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 
 /// <summary>
@@ -70,7 +71,7 @@ public class TimeAttack : MonoBehaviour
                 m_sTime += Time.deltaTime;
 
                 //画面に反映させる時間を最適化
-                string[] timeNum = m_sTime.ToString("F2").Split('.');
+                string[] timeNum = m_sTime.ToString("F2", CultureInfo.InvariantCulture).Split('.');
                 SingletonMonoBehaviour<MiniGameManager>.Instance.playContents.TimeSecondsText.text = timeNum[0].PadLeft(2, '0');
                 SingletonMonoBehaviour<MiniGameManager>.Instance.playContents.TimeMilliSecondsText.text = timeNum[1];
             }
