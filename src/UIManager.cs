@@ -26,6 +26,7 @@ public class UIManager : SingletonMonoBehaviour< UIManager>
 
 	//　ローディングオブジェクト
 	public GameObject LoadingUI;
+	private bool? m_bLoadingRequested = null;
 
 
 	[SerializeField]	private WorldMapPanel				m_WorldMapUI;
@@ -474,8 +475,9 @@ public class UIManager : SingletonMonoBehaviour< UIManager>
 		Debug.Log("Loading:" + (on ? "START" : "END"));
 
 		// Repeat calls with the same state are ignored, which stops stacked coroutines.
-		if (LoadingUI.activeSelf != on)
+		if ((m_bLoadingRequested ?? LoadingUI.activeSelf) != on)
 		{
+			m_bLoadingRequested = on;
 			// The canvas switches at once, but the overlay waits for the end of the frame.
 			UIHide(on);
 			StartCoroutine(waitCloseLoadingUI( on));
