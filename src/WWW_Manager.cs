@@ -343,9 +343,9 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager>
 		byte[] toEncryptArray = new byte[encrypted.Length];
 		MemoryStream msDecrypt = new MemoryStream( encrypted );
 		CryptoStream csDecrypt = new CryptoStream( msDecrypt, decryptor, CryptoStreamMode.Read );
-		csDecrypt.Read(toEncryptArray, 0, toEncryptArray.Length);
+		int readLength = csDecrypt.Read(toEncryptArray, 0, toEncryptArray.Length);
 
-		return System.Text.Encoding.UTF8.GetString( toEncryptArray );
+		return System.Text.Encoding.UTF8.GetString( toEncryptArray, 0, readLength ).TrimEnd('\0');
 	}
 }
 
