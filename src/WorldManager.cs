@@ -379,7 +379,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>
 
 					// It is then pushed 700 units along its own up axis to sit on the planet's
 					// surface.
-					rock.transform.Translate (700 * rock.transform.up, Space.Self);
+					rock.transform.Translate (700 * rock.transform.up, Space.World);
 					rock.transform.parent = m_DounutRock;
 					count++;
 
