@@ -98,10 +98,9 @@ public class NearmobItemsModel : Model
                 }
             }
 
-            // A direct indexer is used here, not a JsonObject helper. If the key is absent,
-            // Dictionary throws KeyNotFoundException and parsing of this item stops. If the value
-            // is not a List<object>, the "as" cast makes the prize list null.
-            nearmob_prized_list = item[DefsJsonKey.Nearmob.NEARMOB_ITEMS_PRIZEDLIST] as List<object>;
+            // An absent key or a value that is not a List<object> gives an empty prize list.
+            object prizedValue;
+            nearmob_prized_list = (item.TryGetValue(DefsJsonKey.Nearmob.NEARMOB_ITEMS_PRIZEDLIST, out prizedValue) ? prizedValue as List<object> : null) ?? new List<object>();
 
             // The encounter, registered-motion and child-part lists are always rebuilt for a
             // non-null item, so they are never null after DeSerialize.
