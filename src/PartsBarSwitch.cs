@@ -132,15 +132,14 @@ public class PartsBarSwitch : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Items are spaced 120 apart from x = 80 and always parented under the first module tab's
-	/// content.
+	/// Items are spaced 120 apart from x = 80 and parented under the given scroll's content.
 	/// </summary>
 	void AddScrollContent( GameObject scroll, GameObject PartsObj )
 	{
 		int num = scroll.transform.FindChild( "Viewport" ).GetChild( 0 ).childCount;
 		
 		GameObject contentObj = (GameObject)Instantiate(ContentPrefab);
-		contentObj.transform.parent = ModuleBar[0].Scroll.transform.FindChild( "Viewport" ).GetChild(0);
+		contentObj.transform.parent = scroll.transform.FindChild( "Viewport" ).GetChild(0);
 
 		contentObj.GetComponent<RectTransform>().anchoredPosition = new Vector2((num * 120) + 80, 0.0f );
 		contentObj.GetComponent<RectTransform>().sizeDelta = new Vector2( 100, -40 );
