@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 /// <summary>
@@ -101,7 +102,7 @@ public class CarryingBall : MonoBehaviour
             m_sTime += Time.deltaTime;
 
             //画面に反映させる時間を最適化
-            string[] timeNum = m_sTime.ToString("F2").Split('.');
+            string[] timeNum = m_sTime.ToString("F2", CultureInfo.InvariantCulture).Split('.');
             SingletonMonoBehaviour<MiniGameManager>.Instance.playContents.TimeSecondsText.text = timeNum[0].PadLeft(2, '0');
             SingletonMonoBehaviour<MiniGameManager>.Instance.playContents.TimeMilliSecondsText.text = timeNum[1];
         }
