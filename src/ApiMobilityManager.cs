@@ -133,17 +133,20 @@ public class ApiMobilityManager : SingletonMonoBehaviour<ApiMobilityManager>
             // The request finished with an unexpected error.
             case HTTPRequestStates.Error:
                 // Only transport errors show the network dialog. Aborted and timed-out requests
-                // fall through with no UI change.
+                // only end the loading.
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 break;
             // The request aborted, initiated by the user.
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // Connecting to the server is timed out.
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // The request didn't finished in the given time.
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
         }
     }
@@ -237,12 +240,15 @@ public class ApiMobilityManager : SingletonMonoBehaviour<ApiMobilityManager>
                 break;
             // The request aborted, initiated by the user.
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // Connecting to the server is timed out.
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // The request didn't finished in the given time.
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
         }
     }
@@ -386,12 +392,15 @@ public class ApiMobilityManager : SingletonMonoBehaviour<ApiMobilityManager>
                 break;
             // The request aborted, initiated by the user.
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // Connecting to the server is timed out.
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // The request didn't finished in the given time.
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
         }
     }
@@ -466,12 +475,15 @@ public class ApiMobilityManager : SingletonMonoBehaviour<ApiMobilityManager>
                 break;
             // The request aborted, initiated by the user.
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // Connecting to the server is timed out.
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
             // The request didn't finished in the given time.
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
         }
     }

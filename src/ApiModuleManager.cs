@@ -113,10 +113,13 @@ public class ApiModuleManager : SingletonMonoBehaviour<ApiModuleManager>
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 return;
 			case HTTPRequestStates.Aborted:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 			case HTTPRequestStates.ConnectionTimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 			case HTTPRequestStates.TimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 		}
 	}
@@ -173,10 +176,13 @@ public class ApiModuleManager : SingletonMonoBehaviour<ApiModuleManager>
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 return;
 			case HTTPRequestStates.Aborted:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 			case HTTPRequestStates.ConnectionTimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 			case HTTPRequestStates.TimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 		}
 	}
@@ -238,10 +244,13 @@ public class ApiModuleManager : SingletonMonoBehaviour<ApiModuleManager>
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 return;
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 return;
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 return;
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 return;
         }
     }
@@ -589,10 +598,13 @@ public class ApiModuleManager : SingletonMonoBehaviour<ApiModuleManager>
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 return;
             case HTTPRequestStates.Aborted:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 return;
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 return;
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 return;
         }
     }

@@ -105,12 +105,15 @@ public class ApiModuleMotionManager : SingletonMonoBehaviour<ApiModuleMotionMana
 			case HTTPRequestStates.Error:
                 SingletonMonoBehaviour<APIManager>.Instance.NetWorkErrorDialog();
                 return;
-			// Aborted and timed-out requests return silently without clearing the loading state.
+			// Aborted and timed-out requests return after clearing the loading state.
 			case HTTPRequestStates.Aborted:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 			case HTTPRequestStates.ConnectionTimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 			case HTTPRequestStates.TimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				return;
 		}
 	}

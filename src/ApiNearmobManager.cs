@@ -52,7 +52,7 @@ public class ApiNearmobManager : SingletonMonoBehaviour<ApiNearmobManager>
 
 	/// <summary>
 	/// Only a status under 400 goes on to rebuild vehicles; aborted and timed-out requests fall
-	/// through without clearing any loading state.
+	/// through after clearing the loading state.
 	/// </summary>
 	void OnGetNearmobRequestFinished(HTTPRequest request, HTTPResponse response)
 	{
@@ -75,12 +75,15 @@ public class ApiNearmobManager : SingletonMonoBehaviour<ApiNearmobManager>
 				break;
 
 			case HTTPRequestStates.Aborted:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				break;
 
 			case HTTPRequestStates.ConnectionTimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				break;
 
 			case HTTPRequestStates.TimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				break;
 		}
 	}

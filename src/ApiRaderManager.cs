@@ -89,12 +89,15 @@ public class ApiRaderManager : SingletonMonoBehaviour<ApiRaderManager>
 				break;
 
 			case HTTPRequestStates.Aborted:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				break;
 
 			case HTTPRequestStates.ConnectionTimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				break;
 
 			case HTTPRequestStates.TimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
 				break;
 		}
 	}

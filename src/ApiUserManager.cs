@@ -277,12 +277,15 @@ public class ApiUserManager : SingletonMonoBehaviour<ApiUserManager> {
 				break;
 				//Wifiリクエストがアボートされたときの処理 Wifiを切る
 			case HTTPRequestStates.Aborted:
-				// Aborts and timeouts fall through silently here and in every other callback; only
-				// HTTPRequestStates.Error shows the network dialog.
+				// Aborts and timeouts only end the loading here; only HTTPRequestStates.Error shows
+				// the network dialog.
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 				break;
 			case HTTPRequestStates.ConnectionTimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 				break;
 			case HTTPRequestStates.TimedOut:
+				SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 				break;
 		}
 	}
@@ -487,10 +490,13 @@ public class ApiUserManager : SingletonMonoBehaviour<ApiUserManager> {
 			break;
 			//Wifiリクエストがアボートされたときの処理 Wifiを切る
 		case HTTPRequestStates.Aborted:
+			SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 			break;
 		case HTTPRequestStates.ConnectionTimedOut:
+			SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 			break;
 		case HTTPRequestStates.TimedOut:
+			SingletonMonoBehaviour<UIManager>.Instance.SetLoading (false);
 			break;
 		}
 	}

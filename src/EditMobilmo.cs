@@ -941,13 +941,16 @@ public class EditMobilmo : MonoBehaviour
 
             case HTTPRequestStates.Aborted:
 
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
 
 
             case HTTPRequestStates.ConnectionTimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
 
             case HTTPRequestStates.TimedOut:
+                SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
                 break;
 
         }
