@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -153,6 +154,9 @@ namespace Game.Tests
                 game.Run("tap UI/MiniGameInfo/ChallengeButton", "wait 2.5");
                 Assert.Equal("0000", Shown("UI/MiniGamePlay/Time/Seconds") + Shown("UI/MiniGamePlay/Time/MilliSeconds"));
                 Assert.False(Games.m_bIsGamePlay);
+                // On a device that writes a decimal comma.
+                var culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
                 game.Run("wait 0.6");
                 Assert.True(Games.m_bIsGamePlay);
 
@@ -165,6 +169,8 @@ namespace Game.Tests
                 Assert.Equal(new[] { "PointOn", "PointOff", "PointOff" }, Marks());
                 Assert.True(Games.m_bIsGamePlay);
                 Assert.Equal("01", Shown("UI/MiniGamePlay/Time/Seconds"));
+                Assert.Equal(2, Shown("UI/MiniGamePlay/Time/MilliSeconds").Length);
+                CultureInfo.CurrentCulture = culture;
 
                 // Touching another area's ground ends the game; nothing is posted.
                 var other = GameObject.Find("Planet/Area2/Lv_P_P_top").transform;

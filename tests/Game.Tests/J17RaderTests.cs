@@ -106,6 +106,13 @@ namespace Game.Tests
                 Assert.True(raders.raderObjList.All(v => v.activeSelf));
                 Assert.False(Player.FindPath("UI/Dna").activeSelf);
                 Assert.True(Player.FindPath("UI/Rader/Tabs").activeSelf);
+
+                // Left for My Page with a DNA open, the radar comes back with its tabs and takes a touch.
+                TouchVehicle(game, raders.raderObjList[1]);
+                game.Run("tap UI/MenuBar/MyPageButton", "wait 2", "tap UI/MenuBar/RaderButton", "wait 1");
+                Assert.True(Player.FindPath("UI/Rader/Tabs").activeSelf);
+                TouchVehicle(game, raders.raderObjList[0]);
+                Assert.Equal("Gamma", Shown("UI/Dna/MobilmoName"));
             }
         }
 
