@@ -719,8 +719,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
 
         Debug.Log("fixed:" + m_ChildParts.transform.GetComponent<Parts>().m_bLeapFixed);
         Debug.LogError("Leep" + leapObj.transform.localEulerAngles);
-        // The (int) casts are the same comparison as the direct enum checks used elsewhere.
-        if ((int)m_eCreateType == (int)eCreateType.MODULE)
+        if (m_eCreateType == eCreateType.MODULE)
         {
             // Module mode saves to the module dictionary, including leapFix. Mobilmo mode saves to
             // the mobility list, with the module-only fields set to zero.
@@ -785,7 +784,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
             }
         }
 
-        if ((int)m_eCreateType == (int)eCreateType.MOBILMO)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             StartCoroutine(CheckMobilmoOfParts());
             Debug.LogError("＝＝＝＝モビルモ画面＝＝＝＝＝＝＝" + rollCount);
@@ -1303,7 +1302,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         // An x of -1 puts the sub-camera viewport entirely off screen.
         CameraManager.Instance.SubCamera.rect = new Rect(-1.0f, 0, 1.0f, 1.0f);
         //作成画面の初期化
-        if ((int)m_eCreateType == 0)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             m_MobilmoPanel.CoreSelect.SetActive(true);
             m_MobilmoPanel.PartsConect.SetActive(false);
@@ -1370,7 +1369,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         GetComponent<DoubleTapPartsScaling>().SetDefaultScale(CreObj.transform.localScale.x);
 
         // モードをモビルモに合わせる。
-        if ((int)m_eCreateType == 0)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             // Panel 0 is turned off in mobilmo mode and panel 1 in module mode.
             m_SubCameraHandler.PartsPanelSliders.PartsPanel[0].Enable = false;
@@ -1474,7 +1473,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
             m_Module.m_CoreObj = core;
             m_Core = core;
         }
-        if ((int)m_eCreateType == 0)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             m_ModelParent.name = "Mobilmo";
             m_ModelParent.AddComponent<Mobilmo>().m_CoreObj = core;
@@ -1562,7 +1561,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
             Transform checkTran = deleteObj.transform;
             // The same climb as in jointLimit finds the branch under the core. The parts are
             // counted before the object is removed, so the count includes the part being deleted.
-            if((int)m_eCreateType == 0)
+            if(m_eCreateType == eCreateType.MOBILMO)
             {
                 while (true)
                 {
@@ -1592,7 +1591,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
                 checkTran = m_ModelParent.transform;
             }
 
-            if (deleteObj.tag == "Module" && (int)m_eCreateType==0)
+            if (deleteObj.tag == "Module" && m_eCreateType == eCreateType.MOBILMO)
             {
                 // For a module inside a mobilmo, the joint it was attached to is freed.
                 deleteObj.GetComponentInParent<Module>().JointChildParts.GetComponent<Parts>().actionPartsParentJoint.GetComponent<Joint>().m_bIsConnect = false;
@@ -1658,7 +1657,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
     public void DeleteMobilityJsonData(GameObject selectObj)
     {
         int _modCount = 0;
-        if ((int)m_eCreateType == 0)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             // モビルモ・モジュールのJsonデータをあさってみる
             // 削除するパーツのData
@@ -2362,7 +2361,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
             _SetSelectParts(null);
             // パーツが一つ以下かつモジュールがない場合は先に進ませない、また一つだけモジュ-ルがある場合は
             // Type MOBILMO
-            if ((int)m_eCreateType == 0)
+            if (m_eCreateType == eCreateType.MOBILMO)
             {
                 GameObject[] children = m_ModelParent.GetChildren ();
                 bool hasModules = false;
@@ -2507,7 +2506,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
             return;
         }
 
-        if ((int)m_eCreateType == 0)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             if (!isEditing)
             {
@@ -2652,8 +2651,8 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         {
             m_GridObj.SetActive (true);
         }
-        if ((int)SingletonMonoBehaviour<CreateManager>.Instance
-            .m_eCreateType == 0)
+        if (SingletonMonoBehaviour<CreateManager>.Instance
+            .m_eCreateType == eCreateType.MOBILMO)
         {
             Mobilmo.SetActive (true);
             Module.SetActive (false);
@@ -2681,7 +2680,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
     public void InitCreatePanel()
     {
         GetComponent<DoubleTapPartsScaling>().Reset();
-        if ((int)m_eCreateType == 0)
+        if (m_eCreateType == eCreateType.MOBILMO)
         {
             MobilmoConect.Reset();
         }
@@ -2727,7 +2726,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         // in OnModelingEnd.
         if(ok)
         {
-            if((int)m_eCreateType == 0)
+            if(m_eCreateType == eCreateType.MOBILMO)
             {
                 m_MobilmoPanel.CompleteButton[0].GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             }
@@ -2738,7 +2737,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         }
         else
         {
-            if((int)m_eCreateType == 0)
+            if(m_eCreateType == eCreateType.MOBILMO)
             {
                 m_MobilmoPanel.CompleteButton[0].GetComponent<Image>().color = new Color(0.5f, 0.5f, 0.5f, 0.3f);
             }
@@ -2769,7 +2768,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
                 }
             }
         }
-        if((int)m_eCreateType==0)
+        if(m_eCreateType == eCreateType.MOBILMO)
         {
             Transform rootTran = obj;
             // Climbs until the transform four levels up is the model parent. With the layout
