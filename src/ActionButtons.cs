@@ -41,7 +41,7 @@ public class ActionButtons : MonoBehaviour
         ActionButtonName = ActionButton.GetComponentInChildren<Text>();
         for (int i = 0; i < SingletonMonoBehaviour<ActionManager>.Instance.ActionIconNum; i++)
         {
-            GameObject item = Instantiate(ActionIconButtonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject item = Instantiate(ActionIconButtonPrefab, Vector3.zero, Quaternion.identity);
             item.transform.SetParent(transform, false);
 
             EventTrigger eventTrigger = item.GetComponent<EventTrigger>();

@@ -196,7 +196,7 @@ public class ActionPartsPanelController : MonoBehaviour
 		SingletonMonoBehaviour<CreateManager>.Instance.m_Module = SingletonMonoBehaviour<ModuleManager>.Instance.moduleObj.GetComponent<Module>();
 		SingletonMonoBehaviour<ActionManager>.Instance.m_ModuleObj = SingletonMonoBehaviour<ModuleManager>.Instance.moduleObj;
 
-		SingletonMonoBehaviour<CreateManager>.Instance.m_GridObj = Instantiate(SingletonMonoBehaviour<CreateManager>.Instance.GridPrefab) as GameObject;
+		SingletonMonoBehaviour<CreateManager>.Instance.m_GridObj = Instantiate(SingletonMonoBehaviour<CreateManager>.Instance.GridPrefab);
 		SingletonMonoBehaviour<CreateManager>.Instance.m_GridObj.transform.parent = SingletonMonoBehaviour<CreateManager>.Instance.m_CreateArea;
 		SingletonMonoBehaviour<CreateManager>.Instance.m_GridObj.transform.localPosition = new Vector3(0.0f, 0f, 0.0f);
 		// The grid is sized around the core part taken from the rebuilt module.

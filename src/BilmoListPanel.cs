@@ -19,7 +19,7 @@ public class BilmoListPanel : MonoBehaviour {
 	 */
 	private void OnEnable() {
 		// 製造したmobilimoを３D空間にインスタンス作成
-		_mobilityObject = (GameObject)Instantiate( MyPageManager.Instance.CurrentMobility );
+		_mobilityObject = Instantiate( MyPageManager.Instance.CurrentMobility );
 
 		// 場所の調整
 		_mobilityObject.transform.localPosition = new Vector3( 0, 0, 0 );

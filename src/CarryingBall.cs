@@ -146,7 +146,7 @@ public class CarryingBall : MonoBehaviour
                 {
                     // Balls are parented to the planet so they move with it, and are pooled so
                     // Reset can destroy them.
-                    GameObject obj = Instantiate(createBall, pos, Quaternion.identity) as GameObject;
+                    GameObject obj = Instantiate(createBall, pos, Quaternion.identity);
                     obj.transform.parent = SingletonMonoBehaviour<WorldManager>.Instance.m_Planet;
                     poolBallObject.Add(obj);
 

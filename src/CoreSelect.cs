@@ -205,7 +205,7 @@ public class CoreSelect : MonoBehaviour {
 			CreateArea.transform.position + pos,
 			new Quaternion(),
 			CreateArea
-		) as GameObject;
+		);
 		coreObj.Obj.GetComponent<Parts>().setMaterial();
 	}
 

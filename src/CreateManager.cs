@@ -1510,7 +1510,7 @@ public class CreateManager : SingletonMonoBehaviour<CreateManager>
         // Ties the model parent's rigidbody to the core, so the model root follows the core.
         FixedJoint modelRigid = m_ModelParent.AddComponent<FixedJoint>();
         modelRigid.connectedBody = rigid;
-        m_GridObj = Instantiate(GridPrefab) as GameObject;
+        m_GridObj = Instantiate(GridPrefab);
         m_GridObj.transform.parent = m_CreateArea;
         m_GridObj.transform.localPosition = new Vector3(0, 0, 0);
         m_GridObj.GetComponent<CreateGrid>().model = m_Core;

@@ -53,7 +53,7 @@ public class MobilmoAction : MonoBehaviour
             if (SingletonMonoBehaviour<SceneManager>.Instance.m_SceneType == eSCENETYPE.ACTIONPARTSSET)
             {
                 m_OriginMobilmo = SingletonMonoBehaviour<CreateManager>.Instance.m_ModelParent.GetComponent<Mobilmo>();
-                m_CopyMobilmoObj = Instantiate(SingletonMonoBehaviour<CreateManager>.Instance.m_ModelParent) as GameObject;
+                m_CopyMobilmoObj = Instantiate(SingletonMonoBehaviour<CreateManager>.Instance.m_ModelParent);
 
                 foreach (var renderer in m_CopyMobilmoObj.GetComponentsInChildren<Renderer>())
                 {
@@ -282,7 +282,7 @@ public class MobilmoAction : MonoBehaviour
 
     private void _CreateActionObj(int id, string m_moduleId)
     {
-        actionObj = Instantiate(MoveSet.ActionContents.ActionObjPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        actionObj = Instantiate(MoveSet.ActionContents.ActionObjPrefab, Vector3.zero, Quaternion.identity);
         // Starts under the list area and moves to the set area only if the id is already selected.
         actionObj.transform.SetParent(MoveSet.ListArea().transform, false);
 
@@ -538,7 +538,7 @@ public class MobilmoAction : MonoBehaviour
         {
             if(item.Value.GetComponent<Module>().m_moduleId == id)
             {
-                GameObject showModule = Instantiate(item.Value, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject showModule = Instantiate(item.Value, Vector3.zero, Quaternion.identity);
                 showModule.transform.parent = actionObj.transform;
 
                 // Modules with more than 7 parts are drawn at half scale and shifted left so they
@@ -562,7 +562,7 @@ public class MobilmoAction : MonoBehaviour
         {
             if (item.Value.GetComponent<Module>().m_moduleId == id)
             {
-                GameObject showModule = Instantiate(item.Value, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject showModule = Instantiate(item.Value, Vector3.zero, Quaternion.identity);
                 showModule.transform.parent = actionObj.transform;
 
                 if (showModule.GetComponentsInChildren<Parts>().Length > 7)

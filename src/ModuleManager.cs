@@ -984,10 +984,10 @@ public class ModuleManager : SingletonMonoBehaviour<ModuleManager>
 			getModuleCnt++;
 
 			//獲得した画面で挟まれたの親のエリアとモビリティを作る
-			GameObject getModuleObj = Instantiate(moduleObj) as GameObject;
+			GameObject getModuleObj = Instantiate(moduleObj);
 			// A copy is shown in the panel. The module passed in is the one that gets registered
 			// below.
-			GameObject getModuleArea = Instantiate(this.getModuleArea) as GameObject;
+			GameObject getModuleArea = Instantiate(this.getModuleArea);
 
 			//色きめる
 			getModuleArea.GetComponent<Image>().color = new Color(0.824f, 0.824f, 0.824f, 1f);
@@ -1318,7 +1318,7 @@ public class ModuleManager : SingletonMonoBehaviour<ModuleManager>
 	/// <param name="obj"></param>
 	private void _CreateActionPartsPanelScrollObject(GameObject obj, eMYMODULETYPE moduleType)
 	{
-		GameObject moduleAera = Instantiate(myModuleArea) as GameObject;
+		GameObject moduleAera = Instantiate(myModuleArea);
 		// A Button is added at runtime. The prefab's first child holds a type badge, which is used
 		// as either hidden or labelled.
 		moduleAera.AddComponent<Button>();
@@ -1332,7 +1332,7 @@ public class ModuleManager : SingletonMonoBehaviour<ModuleManager>
 			moduleAera.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = moduleType.TypeName();
 			moduleAera.transform.GetChild(0).GetComponent<Image>().color = moduleType.TypeColor();
 		}
-		GameObject actionPartsObj = Instantiate(obj) as GameObject;
+		GameObject actionPartsObj = Instantiate(obj);
 
 		// The id is copied again onto the clone.
 		actionPartsObj.GetComponent<Module>().m_moduleId = obj.GetComponent<Module>().m_moduleId;
@@ -1506,9 +1506,9 @@ public class ModuleManager : SingletonMonoBehaviour<ModuleManager>
 	/// <param name="obj"></param>
 	private void _CreatePartsPanelScrollObject(GameObject obj)
 	{
-		GameObject moduleArea = Instantiate(selectModuleArea) as GameObject;
+		GameObject moduleArea = Instantiate(selectModuleArea);
 
-		GameObject actionPartsObj = Instantiate(obj) as GameObject;
+		GameObject actionPartsObj = Instantiate(obj);
 
 		actionPartsObj.GetComponent<Module>().m_moduleId = obj.GetComponent<Module>().m_moduleId;
 

@@ -102,7 +102,7 @@ public class PartsBar : MonoBehaviour
 		// that scroll's content.
 		int num = scroll.transform.FindChild( "Viewport" ).GetChild( 0 ).childCount;
 		
-		GameObject contentObj = (GameObject)Instantiate(contentPrefab);
+		GameObject contentObj = Instantiate(contentPrefab);
 		contentObj.transform.parent = scroll.transform.FindChild( "Viewport" ).GetChild(0);
 
 		// Items are placed 120 apart starting at x = 80; the third item (num 2) goes to x = 320.

@@ -138,7 +138,7 @@ public class PartsBarSwitch : MonoBehaviour
 	{
 		int num = scroll.transform.FindChild( "Viewport" ).GetChild( 0 ).childCount;
 		
-		GameObject contentObj = (GameObject)Instantiate(ContentPrefab);
+		GameObject contentObj = Instantiate(ContentPrefab);
 		contentObj.transform.parent = scroll.transform.FindChild( "Viewport" ).GetChild(0);
 
 		contentObj.GetComponent<RectTransform>().anchoredPosition = new Vector2((num * 120) + 80, 0.0f );

@@ -140,7 +140,7 @@ public class PartsConfig : MonoBehaviour
     /// <summary> パーツの設定を作成 </summary>
     private GameObject _CreatePartsConfig(string partsName, GameObject keyObj)
     {
-        GameObject PartsConfig = Instantiate(ConfigPartsPrefab) as GameObject;
+        GameObject PartsConfig = Instantiate(ConfigPartsPrefab);
         PartsConfig.transform.SetParent(ParentToPartsConfigList.transform);
 
         //Image のSprite

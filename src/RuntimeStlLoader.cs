@@ -179,7 +179,7 @@ public sealed class RuntimeStlLoader : MonoBehaviour
         {
             // The prefab must carry a MeshFilter; GetComponent returns null otherwise and the
             // assignment below throws.
-            GameObject targetObject = (GameObject)Instantiate(prefab);
+            GameObject targetObject = Instantiate(prefab);
             targetObject.name = "StlPrefab" + i;
             targetObject.transform.parent = parent.transform;
             MeshFilter targetMesh = targetObject.GetComponent<MeshFilter>();
@@ -1089,7 +1089,7 @@ public sealed class RuntimeStlLoader : MonoBehaviour
         //prefabに入れる
         for (int i = 0; i < mesh_list.Count; i++)
         {
-            GameObject targetObject = (GameObject)Instantiate(prefab);
+            GameObject targetObject = Instantiate(prefab);
             targetObject.name = "StlPrefab" + i;
             targetObject.transform.parent = parent.transform;
             MeshFilter targetMesh = targetObject.GetComponent<MeshFilter>();

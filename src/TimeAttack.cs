@@ -99,7 +99,7 @@ public class TimeAttack : MonoBehaviour
             //----------------------------------
 
             //指定された位置にポイントオブジェクト生成
-            GameObject obj = Instantiate(PointObj, CheckPointPos[i], Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(PointObj, CheckPointPos[i], Quaternion.identity);
             // Parented to the planet so the checkpoints follow it.
             obj.transform.parent = SingletonMonoBehaviour<WorldManager>.Instance.m_Planet;
             CheckPointList.Add(obj);

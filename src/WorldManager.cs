@@ -313,7 +313,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>
 			{
 				if (m_DounutRocks == null)
 				{
-					m_DounutRocks = Instantiate (DounutRock) as GameObject;
+					m_DounutRocks = Instantiate (DounutRock);
 					m_DounutRocks.transform.parent = DounutArea;
 				}
 			}
@@ -363,7 +363,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>
 					lat = UnityEngine.Random.Range (lonlat.min.y, lonlat.max.y);
 					lng = UnityEngine.Random.Range (lonlat.min.x, lonlat.max.x);
 
-					GameObject rock = Instantiate (CubeRock) as GameObject;
+					GameObject rock = Instantiate (CubeRock);
 					rock.transform.localScale = new Vector3 (50, 50, 50);
 					rock.transform.position = new Vector3 (0, 0, 0);
 				
