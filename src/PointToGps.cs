@@ -30,14 +30,14 @@ public class PointToGps : SingletonMonoBehaviour<PointToGps>
 		float radY = Mathf.Atan2(point.y, xz); //角度を求める Y軸が正面のため[XZ,Y]で入力している
 
 		// 57.29578 is 180/π; for example, a point on the +Y axis gives 90.
-		float latitude = 57.29578f * radY; //ラジアンから度数法に変換　（-90度から 90度に変換される）
+		float latitude = Mathf.Rad2Deg * radY; //ラジアンから度数法に変換　（-90度から 90度に変換される）
 
 		//緯度が求まりました
 
 		//次は経度を求める
 		float radXZ = Mathf.Atan2(point.z, point.x); //角度を求める[XZ,Y]の順番
 
-		float longitude = 57.29578f * radXZ; //ラジアンから度数法に変換（-180度から180度）
+		float longitude = Mathf.Rad2Deg * radXZ; //ラジアンから度数法に変換（-180度から180度）
 
 		// x holds longitude and y holds latitude.
 		return new Vector2(longitude, latitude);

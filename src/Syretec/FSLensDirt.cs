@@ -59,7 +59,7 @@ namespace Syretec
 			// Height of the view at distance 1 is 2·tan(fov/2). At fov 60 that is about 1.155; in
 			// landscape it is multiplied by aspect, so 16:9 gives about 2.05 and the square quad
 			// covers the wider side.
-			float num = 2f * Mathf.Tan(this.cam.fieldOfView / 2f * 0.0174532924f);
+			float num = 2f * Mathf.Tan(this.cam.fieldOfView / 2f * Mathf.Deg2Rad);
 			if (this.cam.pixelHeight >= this.cam.pixelWidth)
 			{
 				this.trans_.localScale = num * Vector3.one;
