@@ -30,8 +30,7 @@ public class DownLoadAssetbundle : SingletonMonoBehaviour<DownLoadAssetbundle>
  	/// <returns></returns>
  	internal static string GetDownLoadUrl()
 	{
-		string str = Application.persistentDataPath;
-		return str;
+		return Application.persistentDataPath;
 	}
 
 	void Awake()

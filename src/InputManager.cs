@@ -120,16 +120,12 @@ public class InputManager : SingletonMonoBehaviour<InputManager> {
 
     public float Pinch()
     {
-        float result = m_fPinch;
-
-        return result;
+        return m_fPinch;
     }
 
     //ダブルタップ検出
     public bool DoubleTap()
     {
-        bool result = m_bIsDoubleTap;
-
-        return result;
+        return m_bIsDoubleTap;
     }
 }

@@ -32,8 +32,7 @@ public class LoadAssetBundle : SingletonMonoBehaviour<LoadAssetBundle> {
 	/// <returns></returns>
 	internal static string GetLoadUrl()
 	{
-		string str =Application.persistentDataPath;
-		return str;
+		return Application.persistentDataPath;
 	}
 
 	void Awake()

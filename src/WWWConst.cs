@@ -148,8 +148,7 @@ public class WWWConst : MonoBehaviour {
 
     public static string getImageURL()
     {
-        string ImageUrl = WWW_DOMAIN + "image?path=";
-        return ImageUrl;
+        return WWW_DOMAIN + "image?path=";
     }
 	
 	public enum WWWCONNECTTYPE
