@@ -342,8 +342,8 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             return;
         }
 
-		int rrt = animCurve.AddKey(animKey);
-        if (rrt == -1)
+		int keyIndex = animCurve.AddKey(animKey);
+        if (keyIndex == -1)
         {
             animCurve.MoveKey(num, animKey);
         }
@@ -730,15 +730,15 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     public string PathName2(Transform child)
     {
         string path = child.name;
-        bool pbl = false;
+        bool hasPartsChild = false;
         for (var i = 0; i < child.childCount; i++)
         {
             if (child.GetChild(i).GetComponent<Parts>() != null)
             {
-                pbl = true;
+                hasPartsChild = true;
             }
         }
-        if (!pbl)
+        if (!hasPartsChild)
         {
             path = PathName2(child.parent) + "/" + child.name;
         }
@@ -840,13 +840,13 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
 
 		_PoseUIDraw();
 
-		AnimationClip aaaa = _ModelingAnim(m_Module);
+		AnimationClip ani = _ModelingAnim(m_Module);
 
 		// The model is only sampled at the requested time if the rebuilt clip reaches that far.
 		// Otherwise it falls back to the module's own clip at time 0.
-		if (aaaa != null && aaaa.length >= sPoseTime)
+		if (ani != null && ani.length >= sPoseTime)
 		{
-			aaaa.SampleAnimation(m_ModuleObj, sPoseTime);
+			ani.SampleAnimation(m_ModuleObj, sPoseTime);
             SingletonMonoBehaviour<RotationController>.Instance.ParameterUpdate();
         }
 		else if (m_ModuleObj != null)

@@ -44,13 +44,13 @@ public static class ModuleTypeExtensions
 
         // Same index rule as TypeName: entry order must follow the enum values, and adding an enum
         // member requires adding a colour here.
-        Color[] strs =
+        Color[] colors =
         {
             Color.yellow,
             y,
             o,
             g
         };
-        return strs[(int)self];
+        return colors[(int)self];
     }
 }
