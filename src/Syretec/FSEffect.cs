@@ -265,11 +265,11 @@ namespace Syretec
 		private void OnRenderImage(RenderTexture source, RenderTexture destination)
 		{
 			// Size of every working buffer. For example, 1920x1080 at 0.25 gives 480x270.
-			int num = Mathf.FloorToInt((float)source.width * this.bufferDownPercent);
-			int num2 = Mathf.FloorToInt((float)source.height * this.bufferDownPercent);
-			RenderTexture temporary = null;
-			RenderTexture temporary2 = null;
-			RenderTexture renderTexture = null;
+			int bufferWidth = Mathf.FloorToInt((float)source.width * this.bufferDownPercent);
+			int bufferHeight = Mathf.FloorToInt((float)source.height * this.bufferDownPercent);
+			RenderTexture blurTarget = null;
+			RenderTexture softTex = null;
+			RenderTexture bloomTex = null;
 			if (this.softFocus)
 			{
 				// Graphics.Blit uses the material state at call time, so keywords and _Parameter
@@ -277,25 +277,25 @@ namespace Syretec
 				this.gaussianBlurMaterial.EnableKeyword("DOWNSAMPLE");
 				this.gaussianBlurMaterial.DisableKeyword("BLOOM");
 				source.filterMode = FilterMode.Bilinear;
-				temporary2 = RenderTexture.GetTemporary(num, num2, 0, source.format);
-				Graphics.Blit(source, temporary2, this.gaussianBlurMaterial, 0);
+				softTex = RenderTexture.GetTemporary(bufferWidth, bufferHeight, 0, source.format);
+				Graphics.Blit(source, softTex, this.gaussianBlurMaterial, 0);
 				// The blur offset is scaled by the buffer fraction. For example, softBlurSize 2 at
 				// 0.25 gives 0.5.
 				this.gaussianBlurMaterial.SetVector("_Parameter", new Vector4(this.bufferDownPercent * this.softBlurSize, 0f, this.bloomThreshold, this.bloomIntensity));
-				temporary = RenderTexture.GetTemporary(num, num2, 0, source.format);
-				temporary.filterMode = FilterMode.Bilinear;
-				Graphics.Blit(temporary2, temporary, this.gaussianBlurMaterial, 1);
-				RenderTexture.ReleaseTemporary(temporary2);
-				// temporary2 ends up holding the soft result. It stays alive past the bloom and
+				blurTarget = RenderTexture.GetTemporary(bufferWidth, bufferHeight, 0, source.format);
+				blurTarget.filterMode = FilterMode.Bilinear;
+				Graphics.Blit(softTex, blurTarget, this.gaussianBlurMaterial, 1);
+				RenderTexture.ReleaseTemporary(softTex);
+				// softTex ends up holding the soft result. It stays alive past the bloom and
 				// the final blit because _SoftTex still points at it.
-				temporary2 = temporary;
-				temporary = RenderTexture.GetTemporary(num, num2, 0, source.format);
-				temporary.filterMode = FilterMode.Bilinear;
-				Graphics.Blit(temporary2, temporary, this.gaussianBlurMaterial, 2);
-				RenderTexture.ReleaseTemporary(temporary2);
-				temporary2 = temporary;
+				softTex = blurTarget;
+				blurTarget = RenderTexture.GetTemporary(bufferWidth, bufferHeight, 0, source.format);
+				blurTarget.filterMode = FilterMode.Bilinear;
+				Graphics.Blit(softTex, blurTarget, this.gaussianBlurMaterial, 2);
+				RenderTexture.ReleaseTemporary(softTex);
+				softTex = blurTarget;
 				this.colorGradingMaterial.EnableKeyword("SOFT");
-				this.colorGradingMaterial.SetTexture("_SoftTex", temporary2);
+				this.colorGradingMaterial.SetTexture("_SoftTex", softTex);
 			}
 			else
 			{
@@ -310,7 +310,7 @@ namespace Syretec
 				if (this.softFocus)
 				{
 					this.gaussianBlurMaterial.DisableKeyword("DOWNSAMPLE");
-					tex = temporary2;
+					tex = softTex;
 				}
 				else
 				{
@@ -320,20 +320,20 @@ namespace Syretec
 				// Overwrites the soft-focus values. This is only correct because those blits have
 				// already been issued.
 				this.gaussianBlurMaterial.SetVector("_Parameter", new Vector4(this.bufferDownPercent * this.bloomBlurSize, 0f, this.bloomThreshold, this.bloomIntensity));
-				renderTexture = RenderTexture.GetTemporary(num, num2, 0, source.format);
-				Graphics.Blit(tex, renderTexture, this.gaussianBlurMaterial, 0);
-				temporary = RenderTexture.GetTemporary(num, num2, 0, source.format);
-				temporary.filterMode = FilterMode.Bilinear;
-				Graphics.Blit(renderTexture, temporary, this.gaussianBlurMaterial, 1);
-				RenderTexture.ReleaseTemporary(renderTexture);
-				renderTexture = temporary;
-				temporary = RenderTexture.GetTemporary(num, num2, 0, source.format);
-				temporary.filterMode = FilterMode.Bilinear;
-				Graphics.Blit(renderTexture, temporary, this.gaussianBlurMaterial, 2);
-				RenderTexture.ReleaseTemporary(renderTexture);
-				renderTexture = temporary;
+				bloomTex = RenderTexture.GetTemporary(bufferWidth, bufferHeight, 0, source.format);
+				Graphics.Blit(tex, bloomTex, this.gaussianBlurMaterial, 0);
+				blurTarget = RenderTexture.GetTemporary(bufferWidth, bufferHeight, 0, source.format);
+				blurTarget.filterMode = FilterMode.Bilinear;
+				Graphics.Blit(bloomTex, blurTarget, this.gaussianBlurMaterial, 1);
+				RenderTexture.ReleaseTemporary(bloomTex);
+				bloomTex = blurTarget;
+				blurTarget = RenderTexture.GetTemporary(bufferWidth, bufferHeight, 0, source.format);
+				blurTarget.filterMode = FilterMode.Bilinear;
+				Graphics.Blit(bloomTex, blurTarget, this.gaussianBlurMaterial, 2);
+				RenderTexture.ReleaseTemporary(bloomTex);
+				bloomTex = blurTarget;
 				this.colorGradingMaterial.EnableKeyword("BLOOM");
-				this.colorGradingMaterial.SetTexture("_BloomTex", renderTexture);
+				this.colorGradingMaterial.SetTexture("_BloomTex", bloomTex);
 			}
 			else
 			{
@@ -360,8 +360,8 @@ namespace Syretec
 			// The composite reads source plus _SoftTex and _BloomTex. That is why the temporaries
 			// are released only after it.
 			Graphics.Blit(source, destination, this.colorGradingMaterial, 0);
-			RenderTexture.ReleaseTemporary(temporary2);
-			RenderTexture.ReleaseTemporary(renderTexture);
+			RenderTexture.ReleaseTemporary(softTex);
+			RenderTexture.ReleaseTemporary(bloomTex);
 		}
 	}
 }
