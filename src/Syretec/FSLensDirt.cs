@@ -59,14 +59,14 @@ namespace Syretec
 			// Height of the view at distance 1 is 2·tan(fov/2). At fov 60 that is about 1.155; in
 			// landscape it is multiplied by aspect, so 16:9 gives about 2.05 and the square quad
 			// covers the wider side.
-			float num = 2f * Mathf.Tan(this.cam.fieldOfView / 2f * Mathf.Deg2Rad);
+			float viewHeight = 2f * Mathf.Tan(this.cam.fieldOfView / 2f * Mathf.Deg2Rad);
 			if (this.cam.pixelHeight >= this.cam.pixelWidth)
 			{
-				this.trans_.localScale = num * Vector3.one;
+				this.trans_.localScale = viewHeight * Vector3.one;
 			}
 			else
 			{
-				this.trans_.localScale = num * this.cam.aspect * Vector3.one;
+				this.trans_.localScale = viewHeight * this.cam.aspect * Vector3.one;
 			}
 		}
 	}
