@@ -50,24 +50,24 @@ public class ColorManager : SingletonMonoBehaviour<ColorManager>
 	/// </summary>
 	public Color ToRGB(uint color)
 	{
-		Color color2;
+		Color result;
 		// This is 1/255, so each byte maps onto 0..1.
-		float num = 0.003921569f;
+		float byteToUnit = 0.003921569f;
 		if (color > 16777215)
 		{
-			color2.r = (float)(color >> 24 & 255) * num;
-			color2.g = (float)(color >> 16 & 255) * num;
-			color2.b = (float)(color >> 8 & 255) * num;
-			color2.a = (float)(color & 255) * num;
+			result.r = (float)(color >> 24 & 255) * byteToUnit;
+			result.g = (float)(color >> 16 & 255) * byteToUnit;
+			result.b = (float)(color >> 8 & 255) * byteToUnit;
+			result.a = (float)(color & 255) * byteToUnit;
 		}
 		else
 		{
-			color2.r = (float)(color >> 16 & 255) * num;
-			color2.g = (float)(color >> 8 & 255) * num;
-			color2.b = (float)(color & 255) * num;
-			color2.a = 1f;
+			result.r = (float)(color >> 16 & 255) * byteToUnit;
+			result.g = (float)(color >> 8 & 255) * byteToUnit;
+			result.b = (float)(color & 255) * byteToUnit;
+			result.a = 1f;
 		}
-		return color2;
+		return result;
 	}
 
 	private void _ShowColorButtonsVertical(Vector3 pos, Vector2 size)
