@@ -21,7 +21,7 @@ public class TEST : MonoBehaviour {
 	private float timeStart;
 	private float timeStartt;
 	private float timeEnd;
-	private GameObject[] ttt=new GameObject[999];
+	private GameObject[] loadedFrames=new GameObject[999];
 
 	// Use this for initialization
 	void Start () {
@@ -43,7 +43,7 @@ public class TEST : MonoBehaviour {
 			}
 			Resources.UnloadUnusedAssets ();
 			GC.Collect();
-			ttt [i] = Resources.Load ("WaterOBJ500/" + preFilePath) as GameObject;
+			loadedFrames [i] = Resources.Load ("WaterOBJ500/" + preFilePath) as GameObject;
 
 
 			if (i < number+1) {
