@@ -3,6 +3,7 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Text;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -127,8 +128,8 @@ public sealed class RuntimeStlLoader : MonoBehaviour
         }
 
         List<Mesh> mesh_list;
-        // Format detection reads only the first line: "solid" anywhere in it means text, "STL
-        // binary" means binary.
+        // Format detection reads the first line: "solid" anywhere in it means text unless the
+        // file has a binary file's size, "STL binary" means binary.
         EN_STL_FILE_FORMAT analyze_format = analyzeStlFormat(file_path);
         switch (analyze_format)
         {
@@ -301,9 +302,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
 
         //Soridが始まっていればテキスト形式と断定
         System.Text.RegularExpressions.Regex reg_text = new System.Text.RegularExpressions.Regex("solid", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-        // Matching "solid" is case-insensitive and anywhere in the line, so a binary header
-        // containing that word is treated as text and then fails in the text parser.
-        if (reg_text.IsMatch(read_line))
+        // Matching "solid" is case-insensitive and anywhere in the line. A binary file whose
+        // header holds that word, as many exporters write, is still told apart by its size.
+        if (reg_text.IsMatch(read_line) && !hasBinaryStlSize(File.ReadAllBytes(file_name)))
         {
             //テキストファイル形式
             UnityEngine.Debug.Log("This is text format");
@@ -356,7 +357,7 @@ public sealed class RuntimeStlLoader : MonoBehaviour
 
         //Soridが始まっていればテキスト形式と断定
         System.Text.RegularExpressions.Regex reg_text = new System.Text.RegularExpressions.Regex("solid", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-        if (reg_text.IsMatch(read_line))
+        if (reg_text.IsMatch(read_line) && !hasBinaryStlSize(data))
         {
             //テキストファイル形式
             UnityEngine.Debug.Log("This is text format");
@@ -376,6 +377,15 @@ public sealed class RuntimeStlLoader : MonoBehaviour
         return EN_STL_FILE_FORMAT.UNKNOWN;
     }
 
+
+    /// <summary>
+    /// True when the data is as long as a binary STL with the triangle count at byte 80: an
+    /// 80-byte header, that count and 50 bytes per triangle.
+    /// </summary>
+    private static bool hasBinaryStlSize(byte[] data)
+    {
+        return data.Length >= 84 && data.Length == 84 + 50L * BitConverter.ToUInt32(data, 80);
+    }
 
     /// <summary>
     /// Loads the mesh from bin.
@@ -604,9 +614,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
                         // The pattern only matches scientific notation with a dot and exponent,
                         // such as -1.5e+01; plain values like 1.5 or 10 give fewer than three
                         // matches and fail the line.
-                        float z = float.Parse(regex_capture[2]);
-                        float y = float.Parse(regex_capture[1]);
-                        float x = float.Parse(regex_capture[0]);
+                        float z = float.Parse(regex_capture[2], CultureInfo.InvariantCulture);
+                        float y = float.Parse(regex_capture[1], CultureInfo.InvariantCulture);
+                        float x = float.Parse(regex_capture[0], CultureInfo.InvariantCulture);
                         // Text vertices are built as (z, y, x) from parsed x, y, z, mirroring the
                         // axis swap in the binary path so both formats land the same way.
                         Vector3 v_1 = new Vector3(z, y, x);
@@ -620,9 +630,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
                             return null;
                         }
                         regex_capture = parseVertexes(read_line);
-                        z = float.Parse(regex_capture[2]);
-                        y = float.Parse(regex_capture[1]);
-                        x = float.Parse(regex_capture[0]);
+                        z = float.Parse(regex_capture[2], CultureInfo.InvariantCulture);
+                        y = float.Parse(regex_capture[1], CultureInfo.InvariantCulture);
+                        x = float.Parse(regex_capture[0], CultureInfo.InvariantCulture);
                         Vector3 v_2 = new Vector3(z, y, x);
                         read_line = reader.ReadLine();
                         if (!regex_list[3].IsMatch(read_line))
@@ -631,9 +641,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
                             return null;
                         }
                         regex_capture = parseVertexes(read_line);
-                        z = float.Parse(regex_capture[2]);
-                        y = float.Parse(regex_capture[1]);
-                        x = float.Parse(regex_capture[0]);
+                        z = float.Parse(regex_capture[2], CultureInfo.InvariantCulture);
+                        y = float.Parse(regex_capture[1], CultureInfo.InvariantCulture);
+                        x = float.Parse(regex_capture[0], CultureInfo.InvariantCulture);
                         Vector3 v_3 = new Vector3(z, y, x);
 
                         // Reverse order matches the binary path so both formats share the same
@@ -815,9 +825,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
                             return null;
                         }
                         regex_capture = parseVertexes(read_line);
-                        float z = float.Parse(regex_capture[2]);
-                        float y = float.Parse(regex_capture[1]);
-                        float x = float.Parse(regex_capture[0]);
+                        float z = float.Parse(regex_capture[2], CultureInfo.InvariantCulture);
+                        float y = float.Parse(regex_capture[1], CultureInfo.InvariantCulture);
+                        float x = float.Parse(regex_capture[0], CultureInfo.InvariantCulture);
                         Vector3 v_1 = new Vector3(z, y, x);
                         read_line = reader.ReadLine();
                         if (!regex_list[3].IsMatch(read_line))
@@ -826,9 +836,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
                             return null;
                         }
                         regex_capture = parseVertexes(read_line);
-                        z = float.Parse(regex_capture[2]);
-                        y = float.Parse(regex_capture[1]);
-                        x = float.Parse(regex_capture[0]);
+                        z = float.Parse(regex_capture[2], CultureInfo.InvariantCulture);
+                        y = float.Parse(regex_capture[1], CultureInfo.InvariantCulture);
+                        x = float.Parse(regex_capture[0], CultureInfo.InvariantCulture);
                         Vector3 v_2 = new Vector3(z, y, x);
                         read_line = reader.ReadLine();
                         if (!regex_list[3].IsMatch(read_line))
@@ -837,9 +847,9 @@ public sealed class RuntimeStlLoader : MonoBehaviour
                             return null;
                         }
                         regex_capture = parseVertexes(read_line);
-                        z = float.Parse(regex_capture[2]);
-                        y = float.Parse(regex_capture[1]);
-                        x = float.Parse(regex_capture[0]);
+                        z = float.Parse(regex_capture[2], CultureInfo.InvariantCulture);
+                        y = float.Parse(regex_capture[1], CultureInfo.InvariantCulture);
+                        x = float.Parse(regex_capture[0], CultureInfo.InvariantCulture);
                         Vector3 v_3 = new Vector3(z, y, x);
 
                         mesh_vertices.Add(v_3);

@@ -57,7 +57,14 @@ namespace Game.Tests
             Player.Frame();
 
             RuntimeStlLoader loader = RuntimeStlLoader.getInstance();
-            foreach (string file in new[] { text, binary })
+            // A binary file whose header begins with "solid", read on a device that writes a decimal comma.
+            string solidBinary = Path.Combine(dir, "cube-solid.stl");
+            byte[] bytes = File.ReadAllBytes(binary);
+            Encoding.ASCII.GetBytes("solid cube").CopyTo(bytes, 0);
+            File.WriteAllBytes(solidBinary, bytes);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+            foreach (string file in new[] { text, binary, solidBinary })
             {
                 GameObject parent = loader.loadStlToScene(file, prefab, null);
                 Assert.Equal(1, parent.transform.childCount);
@@ -72,6 +79,7 @@ namespace Game.Tests
                 Assert.Equal(new Vector3(-1, 0, 0), mesh.normals[0]);
                 Assert.Equal(new Vector3(3, 2, 12.5f), mesh.bounds.max);
             }
+            CultureInfo.CurrentCulture = culture;
             loader.m_vetex_limit = 30;
             Assert.Equal(2, loader.loadStlToScene(binary, prefab, null).transform.childCount);
             Directory.Delete(dir, true);
