@@ -614,7 +614,7 @@ public class ApiMobilityManager : SingletonMonoBehaviour<ApiMobilityManager>
         // The time value is serialized as a float alongside the integer ids.
         mobilityPrizeJson = JsonUtility.ToJson(new GetMobilityPrizeJson(_prizedTypeId, _mobilityId, _eventId, _point, _time));
 
-        HTTPRequest request = new HTTPRequest(new Uri(string.Format(WWWConst.getWWWApi(WWWConst.WWWLIST.API_POST_MOBILITY_UPDATE_DATA))), HTTPMethods.Post, OnGetMobilityUpdateRequestFinished);
+        HTTPRequest request = new HTTPRequest(new Uri(string.Format(WWWConst.getWWWApi(WWWConst.WWWLIST.API_POST_PRIZED_DATA))), HTTPMethods.Post, OnGetMobilityUpdateRequestFinished);
         request.RawData = new System.Text.UTF8Encoding().GetBytes(mobilityPrizeJson);
         SingletonMonoBehaviour<APIManager>.Instance.SendHeaerApiToServer(request);
     }

@@ -842,9 +842,13 @@ public class EditMobilmo : MonoBehaviour
         //ここで選択されたモビの情報を取得する
         int _SelectMobId = SingletonMonoBehaviour<MyPageManager>.Instance.CurrentMobility.GetComponent<Mobilmo>().mobilmoId;
 
-        // Saved builds have positive ids. An id of zero or less does not start a request.
+        // Saved builds have positive ids. An id of zero or less does not start a request, and the
+        // loading that the edit button turned on ends.
         if (_SelectMobId <= 0)
+        {
+            SingletonMonoBehaviour<UIManager>.Instance.SetLoading(false);
             return;
+        }
         //初期化
         SingletonMonoBehaviour<ApiMobilityManager>.Instance.newMobilityPartsList.Clear();
 

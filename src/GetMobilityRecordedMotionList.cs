@@ -38,13 +38,12 @@ public class GetMobilityRecordedMotionList : Model
             // A fresh list on each call, so deserializing again replaces earlier entries rather
             // than adding to them.
             _mobility_recordedMotionList_motionsData = new List<GetMobilityRecordedMotionListMotions>();
-            // The motions are read from the key named for registered-motion pose data, not from a
-            // recorded-motion key. The loop assumes a list comes back.
-            List<Dictionary<string, object>> poseDataList = JsonObject.GetListJsonDicForKey(item, DefsJsonKey.Mobility.MOBILITY_ITEMS_REGISTERDMOTIONLIST_MOTION_DATA_POSE_DATA);
-            for (int i = 0; i < poseDataList.Count; i++)
+            // The loop assumes a list comes back.
+            List<Dictionary<string, object>> motionList = JsonObject.GetListJsonDicForKey(item, DefsJsonKey.Mobility.MOBILITY_RECORDEDMOTIONLIST_MOTIONS);
+            for (int i = 0; i < motionList.Count; i++)
             {
                 var element = new GetMobilityRecordedMotionListMotions();
-                element.DeSerialize(poseDataList[i]);
+                element.DeSerialize(motionList[i]);
                 _mobility_recordedMotionList_motionsData.Add(element);
             }
         }

@@ -238,11 +238,11 @@ public class Module : MonoBehaviour
             if (child_tr.GetComponentInChildren<Parts>().parentJoint != null)
             {
                 GameObject child = child_tr.GetComponentInChildren<Parts>().parentJoint.parent.parent.gameObject;
-                FixedJoint joint = child.AddComponent<FixedJoint>();
-                // The joint always gets added, but it is connected only when both parts belong to
-                // the same Module, so joints that cross modules are left without a connected body.
+                // The joint is added only when both parts belong to the same Module: a FixedJoint
+                // with no connected body would pin the part to the world.
                 if (child.GetComponentInParent<Module>() != null && child.GetComponentInParent<Module>() == child_tr.GetComponentInParent<Module>())
                 {
+                    FixedJoint joint = child.AddComponent<FixedJoint>();
                     joint.connectedBody = child_tr.FindChild("Center").GetComponent<Rigidbody>();
                 }
             }

@@ -585,6 +585,7 @@ public class PrizedManager : SingletonMonoBehaviour<PrizedManager>
             return;
         }
         var prizedkey = "Key" + mobilmoId;
+        _prizedList = PlayerPrefsUtility.LoadList<int>(prizedkey);
 
         if (count >= 10)
         {
@@ -593,9 +594,7 @@ public class PrizedManager : SingletonMonoBehaviour<PrizedManager>
                 if (count >= 100)
                 {
                     prizednum = prizednum - 2;
-                    // Checks the instance list as it is when this method starts, because this
-                    // method does not reload from preferences. Each tier is skipped if the list
-                    // already holds its id.
+                    // Each tier is skipped if this vehicle's list already holds its id.
                     if (_prizedList.IndexOf(prizednum) == -1)
                     {
                         UIManager.Instance.SetPrized(prizednum);
@@ -773,12 +772,15 @@ public class PrizedManager : SingletonMonoBehaviour<PrizedManager>
         for(int i = 19;i > 1; i --)
         {
             // Runs for i = 19 down to 2, which is 18 iterations. Each pass appends, saves, shows
-            // and sends one id, with no check for ids already in the list.
+            // and sends one id that the list doesn't hold yet.
             Debug.Log(i);
-            _prizedList.Add(i);
-            PlayerPrefsUtility.SaveList<int>(prizedkey, _prizedList);
-            UIManager.Instance.SetPrized(i);
-            ApiPrizedManager.Instance.SendPrizedRequest(i, mobilmoId);
+            if (_prizedList.IndexOf(i) == -1)
+            {
+                _prizedList.Add(i);
+                PlayerPrefsUtility.SaveList<int>(prizedkey, _prizedList);
+                UIManager.Instance.SetPrized(i);
+                ApiPrizedManager.Instance.SendPrizedRequest(i, mobilmoId);
+            }
         }
     }
 }
